@@ -1,0 +1,13 @@
+namespace solvaRia {
+    /// <summary>
+    /// Status returned from port detection.
+    /// </summary>
+    public enum DetectStatus {
+        /// <summary>
+        /// SUCCESS is explicitly zero; the other statuses follow in declaration order.
+        /// </summary>
+        SUCCESS = 0,
+        FAILED,
+        PORT_IN_USE
+    }
+}
