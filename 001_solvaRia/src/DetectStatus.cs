@@ -8,6 +8,10 @@ namespace solvaRia {
         /// </summary>
         SUCCESS = 0,
         FAILED,
-        PORT_IN_USE
+        PORT_IN_USE,
+        Ok = SUCCESS,
+        eDS_OK = SUCCESS,
+        eDS_LOCKED = PORT_IN_USE,
+        eDS_UNKOWN = FAILED
     }
 }

@@ -17,5 +17,10 @@ namespace solvaRia {
         public cmSensor Sensor;
 
         public DetectStatus Status;
+
+        /// <summary>
+        /// The dir of cmSensor.LogEvent: 1 is a line the host sent.
+        /// </summary>
+        public enum DataDirection { Transmit = 1 }
     }
 }

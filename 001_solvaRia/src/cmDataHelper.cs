@@ -76,7 +76,7 @@ namespace solvaRia
                 Times.RemoveRange(0, ind);
             } else
             {
-                Times.RemoveRange(0, ind * -1);
+                Times.RemoveRange(0, ~ind);
             }
             int count = 0;
             foreach (DateTime time in Times)

@@ -102,7 +102,7 @@ namespace solvaRia
 
 
 
-        public cmDataType(dType type, double mult)
+        public cmDataType(dType type, double mult = 1)
         {
             Type = type;
             Dec = isDec(Type);
