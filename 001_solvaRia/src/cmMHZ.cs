@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+
+namespace solvaRia
+{
+    /// <summary>
+    /// Skeleton: its driver issue writes it.
+    /// </summary>
+    public class cmMHZ : cmSensor
+    {
+        public cmMHZ(string port, string name) : base(port, name)
+        {
+        }
+
+        public override void Configure(bool setLogPage = false)
+        {
+        }
+
+        public override bool HasLogging()
+        {
+            return false;
+        }
+
+        public override void Read(cmDataType type, DateTime time)
+        {
+        }
+
+        public override void Read(dType type, DateTime time, int ind = 0)
+        {
+        }
+
+        public override void setValues()
+        {
+        }
+    }
+}
