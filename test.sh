@@ -3,6 +3,9 @@
 # and Xvfb. Prints the totals as one line "N passed, N failed"; exits non-zero when a test fails.
 set -euo pipefail
 cd "$(dirname "$0")"
+# One build and test run at a time on this machine, since they share bin/ and obj/.
+exec 9>/tmp/gaslab-test.lock
+flock 9
 gcc -shared -fPIC -o stubs/serial-lines/libserial-lines.so stubs/serial-lines/serial-lines.c -ldl
 dotnet build GasLab.slnx -nologo -v quiet
 packages="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
