@@ -172,15 +172,19 @@ namespace GasLab {
             }
 
             // Runs on the timer thread and blocks it; no other tick starts until this returns.
-            SensorInfo si = detect.QueryPort(port);
+            // A port where no sensor answers is reported unknown; its entry stays null, so it is
+            // probed again on the next tick.
+            SensorInfo si = detect.QueryPort(port) ?? new SensorInfo { PortName = port, Status = DetectStatus.eDS_UNKOWN };
 
-            // This is the timer thread's context, not m_uiContext; LogEvent below does the hop to
-            // the UI itself.
-            si.Sensor.CallerContext = SynchronizationContext.Current;
-            si.Sensor.OnLogEvent += new cmSensor.LogEvent(LogEvent);
+            if (si.Sensor != null) {
+                // This is the timer thread's context, not m_uiContext; LogEvent below does the hop
+                // to the UI itself.
+                si.Sensor.CallerContext = SynchronizationContext.Current;
+                si.Sensor.OnLogEvent += new cmSensor.LogEvent(LogEvent);
 
-            // Once non-null the port is not detected again until it disappears and reappears.
-            m_ports[port] = si.Sensor;
+                // Once non-null the port is not detected again until it disappears and reappears.
+                m_ports[port] = si.Sensor;
+            }
 
             // End sensor detection
             if (m_uiContext != SynchronizationContext.Current) {
