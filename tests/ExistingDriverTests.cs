@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace solvaRia.Tests
+{
+    /// <summary>
+    /// Each existing driver, connected as GasLab connects it, reads what the stand-in sensor
+    /// (stubs/sensor-sim) was started with.
+    /// </summary>
+    public class ExistingDriverTests
+    {
+        [Fact]
+        public void ZG09ReadsCO2OverModbus()
+        {
+            using (var sim = new SimDevice("zg09", "--address", "1", "--co2", "612"))
+                Assert.Equal(612, sim.Read(sim.Connect(new cm_ZG09(sim.PortName, "zg", 1)), dType.CO2));
+        }
+
+        [Fact]
+        public void ZG09ReadsCO2OverI2C()
+        {
+            // In I2C mode the constructor flashes Radiant\ZG9_I2C_Passthru...hex from the working
+            // directory; the stand-in uploader needs only a valid Intel HEX file.
+            string dir = Path.Combine(Path.GetTempPath(), "zg09-i2c-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "Radiant"));
+            File.WriteAllText(Path.Combine(dir, "Radiant", "ZG9_I2C_Passthru.ino.eightanaloginputs.hex"), ":00000001FF\n");
+            string cwd = Environment.CurrentDirectory;
+            using (var sim = new SimDevice("zg09", "--address", "98", "--co2", "1234", "--i2c"))
+            {
+                cm_ZG09 zg;
+                Environment.CurrentDirectory = dir;
+                try { zg = new cm_ZG09(sim.PortName, "zg", 98, true, 0); }
+                finally { Environment.CurrentDirectory = cwd; Directory.Delete(dir, true); }
+                Assert.Equal(1234, sim.Read(sim.Connect(zg), dType.CO2));
+            }
+        }
+
+        [Fact]
+        public void S11ReadsCO2()
+        {
+            using (var sim = new SimDevice("s11", "--address", "254", "--co2", "777"))
+                Assert.Equal(777, sim.Read(sim.Connect(new cm_S11(sim.PortName, "s11", 254)), dType.CO2));
+        }
+
+        [Fact]
+        public void CU11xxReadsCO2()
+        {
+            using (var sim = new SimDevice("cu11xx", "--co2", "1234"))
+                Assert.Equal(1234, sim.Read(sim.Connect(new cm_CU11xx(sim.PortName, "cu", 0, false)), dType.CO2));
+        }
+
+        [Fact]
+        public void PMxxReadsParticles()
+        {
+            using (var sim = new SimDevice("pmxx", "--pm1", "5", "--pm25", "12", "--pm10", "20"))
+            {
+                var pm = sim.Connect(new cm_PMxx(sim.PortName, "pm", 2, false));
+                Assert.Equal(12, sim.Read(pm, dType.P25UM));
+                Assert.Equal(5, pm.Data.Type(dType.P10UM).getVal());
+                Assert.Equal(20, pm.Data.Type(dType.P100UM).getVal());
+            }
+        }
+
+        [Fact]
+        public void SHTxReadsMethane()
+        {
+            using (var sim = new SimDevice("shtx", "--ch4", "2500"))
+                Assert.Equal(2500, sim.Read(sim.Connect(new cm_SHTx(sim.PortName, "sht", 4, false)), dType.CH4));
+        }
+
+        [Fact]
+        public void PSenseReadsTheLatestStreamedValues()
+        {
+            using (var sim = new SimDevice("psense", "--co2", "612", "--temp", "21.5", "--rh", "40"))
+            {
+                var ps = sim.Connect(new cm_pSense(sim.PortName, "ps"));
+                Assert.True(SimDevice.Until(() => sim.Read(ps, dType.CO2) == 612), sim.Output);
+                Assert.Equal(21.5, sim.Read(ps, dType.TEMP));
+                Assert.Equal(40, sim.Read(ps, dType.RH));
+            }
+        }
+
+        [Fact]
+        public void AQ500ReadsItsInputRegisters()
+        {
+            using (var sim = new SimDevice("aq500", "--co2", "612", "--temp", "21.5", "--rh", "40", "--o2", "2090", "--ch4", "2500"))
+            {
+                var aq = sim.Connect(new cmAQ500(sim.PortName, "aq", 254));
+                var types = new[] { dType.CO2, dType.TEMP, dType.RH, dType.OX, dType.CH4 };
+                Assert.Equal(types, aq.Data.Types.Select(t => t.Type).ToArray());
+                Assert.Equal(new[] { 612, 21.5, 40, 2090, 2500 }, types.Select(t => sim.Read(aq, t)));
+            }
+        }
+
+        [Fact]
+        public void SAN11ReadsItsDeviceInformation()
+        {
+            using (var sim = new SimDevice("san11", "--serial", "4711"))
+            {
+                var san = sim.Connect(new cm_SAN11(sim.PortName, "san", 1));
+                Assert.True(SimDevice.Until(() => san.serialNumber == 4711), sim.Output);
+                Assert.Equal(3, san.logPeriodIndex);   // 300 s
+                Assert.Equal(2, san.hiAlarmIndex);     // 10000ppm
+            }
+        }
+
+        [Fact]
+        public void AReplyInTwoChunksReachesTheDriverWhole()
+        {
+            using (var sim = new SimDevice("zg09", "--address", "1", "--co2", "845", "--chunked"))
+                Assert.Equal(845, sim.Read(sim.Connect(new cm_ZG09(sim.PortName, "zg", 1)), dType.CO2));
+        }
+    }
+}
