@@ -60,6 +60,14 @@ namespace solvaRia
             Read(type.Type, time);
         }
 
+        /// <summary>
+        /// Logging reads once, since one read fills every type.
+        /// </summary>
+        public override void ReadALL(DateTime time)
+        {
+            Read(Data.Types[0].Type, time);
+        }
+
         public override void Read(dType type, DateTime time, int ind = 0)
         {
             List<int> values = new List<int>();

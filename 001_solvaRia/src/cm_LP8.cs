@@ -39,6 +39,14 @@ namespace solvaRia
             Read(type.Type, time);
         }
 
+        /// <summary>
+        /// Logging reads once, since one read fills every type.
+        /// </summary>
+        public override void ReadALL(DateTime time)
+        {
+            Read(dType.CO2, time);
+        }
+
         public override void Read(dType type, DateTime time, int ind = 0)
         {
             List<byte> start = new List<byte> { (byte)Address, 0x41, 0x00, 0x80, 0x01, 0x10 };
