@@ -881,8 +881,8 @@ namespace solvaRia
                     }
                     clearPort();
                     writeHex(readPacket, 2);
-                    callback(true);
                     receiveDataPacket = null;
+                    callback(true);
                 }
             };
         }

@@ -836,9 +836,9 @@ namespace solvaRia
 
                     writeHex(readPacket, 2);
 
-                    callback(true);
-
                     receiveDataPacket = null;
+
+                    callback(true);
                 }
             };
 
@@ -1004,9 +1004,9 @@ namespace solvaRia
 
                     writeHex(readPacket, 2);
 
-                    callback(true);
-
                     receiveDataPacket = null;
+
+                    callback(true);
                 }
             };
 
@@ -1168,9 +1168,9 @@ namespace solvaRia
 
                     writeHex(readPacket, 2);
 
-                    callback(true);
-
                     receiveDataPacket = null;
+
+                    callback(true);
                 }
             };
 
