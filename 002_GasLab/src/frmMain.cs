@@ -79,13 +79,17 @@ namespace GasLab
             cmbFTPInt.SelectedIndex = 0;
 
             // Network-deployed installs title the window with the deployed version; otherwise the
-            // assembly version is used.
-            if (System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
+            // assembly version is used. Mono has no System.Deployment: deployedTitle then fails to
+            // load and counts as not deployed.
+            bool deployed = false;
+            try
             {
-                vers = System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion;
-                this.Text = string.Format("Gaslab v{0}.{1}.{2}.{3}", vers.Major, vers.Minor, vers.Build, vers.Revision);
+                deployed = deployedTitle();
             }
-            else
+            catch (Exception)
+            {
+            }
+            if (!deployed)
             {
                 this.Text = string.Format("Gaslab v{0}", typeof(frmMain).Assembly.GetName().Version);
                 this.textBox2.Text = string.Format("Version {0}", typeof(frmMain).Assembly.GetName().Version);
@@ -96,6 +100,20 @@ namespace GasLab
             logginBackgroundWorker.RunWorkerCompleted += LogginBackgroundWorker_RunWorkerCompleted;
             logginBackgroundWorker.WorkerReportsProgress = true;
             logginBackgroundWorker.WorkerSupportsCancellation = true;
+        }
+
+        /// <summary>
+        /// Names System.Deployment, so it is kept out of the constructor, which must still JIT
+        /// under Mono.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool deployedTitle()
+        {
+            if (!System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
+                return false;
+            vers = System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion;
+            this.Text = string.Format("Gaslab v{0}.{1}.{2}.{3}", vers.Major, vers.Minor, vers.Build, vers.Revision);
+            return true;
         }
 
         /// <summary>
@@ -677,7 +695,7 @@ namespace GasLab
             // Losing the selection while sensors remain snaps back to the first one. Setting
             // SelectedIndex raises this handler again, so the body below also runs for index 0
             // inside that nested call.
-            if(K==-1 && lstConnected.Items.Count > 0)
+            if(K==-1 && Sensors.Count > 0)
             { 
                 lstConnected.SelectedIndex = 0;
                 K = 0;
