@@ -5,11 +5,11 @@ using System.IO.Ports;
 namespace solvaRia
 {
     /// <summary>
-    /// Driver for the Telaire T6XXX CO2 sensors over UART, at 19200 baud, each model in the
-    /// protocol of its family. The T6613 and the T6615 (its dual-channel variant) take the T66xx
-    /// framed protocol without checksum, [0xFF, 0xFE, length, command, data]: command 0x02
-    /// (read) of 0x03 (gas ppm) is answered [0xFF, 0xFA, 0x02, ppm high, ppm low]. The T6713 and
-    /// the T6715 (its 5% variant) take Modbus RTU at 8E1 and address 0x15, with the ppm in input
+    /// Driver for the Telaire T6XXX CO2 sensors over UART, at 19200 baud. Each model speaks the
+    /// protocol of its family, the dual-channel 5% variants T6615 and T6715 included. The T6613
+    /// and T6615 take the T66xx framed protocol without checksum, [0xFF, 0xFE, length, command,
+    /// data]: command 0x02 (read) of 0x03 (gas ppm) is answered [0xFF, 0xFA, 0x02, ppm high, ppm
+    /// low]. The T6713 and T6715 take Modbus RTU at 8E1 and address 0x15, with the ppm in input
     /// register 5003 (0x138B). Reads are synchronous.
     /// </summary>
     public class cm_T6XXX_UART : cmSensor
