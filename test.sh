@@ -13,7 +13,7 @@ runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 results="$(mktemp -d)/results.xml"
 status=0
 xvfb-run -a -s "-screen 0 1280x1024x24" env LD_PRELOAD="$PWD/stubs/serial-lines/libserial-lines.so" MONO_IOMAP=all \
-    mono "$runner" tests/bin/Debug/net48/tests.dll -noshadow -xml "$results" "$@" || status=$?
+    mono "$runner" tests/bin/Debug/net48/tests.dll -noshadow -parallel none -xml "$results" "$@" || status=$?
 python3 - "$results" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")
