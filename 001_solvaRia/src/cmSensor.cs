@@ -652,7 +652,7 @@ namespace solvaRia
 
         public void writeValueForDataType(cmDataType t, int value)
         {
-            writeLine("\t\t" + t.String + " = " + (value * t.Mult).ToString(), 1);
+            writeLine("\t\t" + t.String + " = " + t.getString((int)(value * t.Mult)), 1);
         }
 
         /// <summary>
