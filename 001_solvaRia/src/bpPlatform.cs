@@ -1,36 +1,17 @@
-using System;
-using System.Collections.Generic;
-
 namespace solvaRia
 {
     /// <summary>
-    /// Skeleton: its driver issue writes it.
+    /// Driver for the Backplane platform. Neither the code nor a public datasheet gives its
+    /// protocol, so it reads CO2 (ppm), temperature and humidity from the project's own Modbus
+    /// input registers at address (cmInputRegSensor), synchronously. Its Protocol is cmsBP, so
+    /// custom packets sent with the checksum box get one trailing byte, the byte-wrapped sum.
     /// </summary>
-    public class bpPlatform : cmSensor
+    public class bpPlatform : cmInputRegSensor
     {
-        public bpPlatform(string port, string name, int address) : base(port, name)
+        public bpPlatform(string port, string name, int address)
+            : base(port, name, address, dType.CO2, dType.TEMP, dType.RH)
         {
-        }
-
-        public override void Configure(bool setLogPage = false)
-        {
-        }
-
-        public override bool HasLogging()
-        {
-            return false;
-        }
-
-        public override void Read(cmDataType type, DateTime time)
-        {
-        }
-
-        public override void Read(dType type, DateTime time, int ind = 0)
-        {
-        }
-
-        public override void setValues()
-        {
+            Protocol = packetType.cmsBP;
         }
     }
 }

@@ -1,35 +1,14 @@
-using System;
-using System.Collections.Generic;
-
 namespace solvaRia
 {
     /// <summary>
-    /// Skeleton: its driver issue writes it.
+    /// Driver for the CI1000 CO2 sensor. Neither the code nor a public datasheet gives its
+    /// protocol, so it reads CO2 (ppm) from the project's own Modbus input register at 0xFE
+    /// (cmInputRegSensor), synchronously.
     /// </summary>
-    public class cm_1000 : cmSensor
+    public class cm_1000 : cmInputRegSensor
     {
-        public cm_1000(string port, string name) : base(port, name)
-        {
-        }
-
-        public override void Configure(bool setLogPage = false)
-        {
-        }
-
-        public override bool HasLogging()
-        {
-            return false;
-        }
-
-        public override void Read(cmDataType type, DateTime time)
-        {
-        }
-
-        public override void Read(dType type, DateTime time, int ind = 0)
-        {
-        }
-
-        public override void setValues()
+        public cm_1000(string port, string name)
+            : base(port, name, 0xFE, dType.CO2)
         {
         }
     }

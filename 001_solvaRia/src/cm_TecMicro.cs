@@ -1,35 +1,15 @@
-using System;
-using System.Collections.Generic;
-
 namespace solvaRia
 {
     /// <summary>
-    /// Skeleton: its driver issue writes it.
+    /// Driver for the TecMicro CO2 sensor. Neither the code nor a public datasheet gives its
+    /// protocol, so it reads CO2 (ppm) from the project's own Modbus input register at address,
+    /// asynchronously (cmInputRegSensorAsync): frmMain prints nothing after Read and redraws
+    /// through updateGraph when the value arrives.
     /// </summary>
-    public class cm_TecMicro : cmSensor
+    public class cm_TecMicro : cmInputRegSensorAsync
     {
-        public cm_TecMicro(string port, string name, int address) : base(port, name)
-        {
-        }
-
-        public override void Configure(bool setLogPage = false)
-        {
-        }
-
-        public override bool HasLogging()
-        {
-            return false;
-        }
-
-        public override void Read(cmDataType type, DateTime time)
-        {
-        }
-
-        public override void Read(dType type, DateTime time, int ind = 0)
-        {
-        }
-
-        public override void setValues()
+        public cm_TecMicro(string port, string name, int address)
+            : base(port, name, address, dType.CO2)
         {
         }
     }

@@ -1,35 +1,14 @@
-using System;
-using System.Collections.Generic;
-
 namespace solvaRia
 {
     /// <summary>
-    /// Skeleton: its driver issue writes it.
+    /// Driver for the G-Series CO sensors (G100; the CONDIRG types of SensorType). Neither the
+    /// code nor a public datasheet gives their protocol, so it reads CO (ppm) from the project's
+    /// own Modbus input register at 0xFE (cmInputRegSensor), synchronously.
     /// </summary>
-    public class gSeries : cmSensor
+    public class gSeries : cmInputRegSensor
     {
-        public gSeries(string port, string name) : base(port, name)
-        {
-        }
-
-        public override void Configure(bool setLogPage = false)
-        {
-        }
-
-        public override bool HasLogging()
-        {
-            return false;
-        }
-
-        public override void Read(cmDataType type, DateTime time)
-        {
-        }
-
-        public override void Read(dType type, DateTime time, int ind = 0)
-        {
-        }
-
-        public override void setValues()
+        public gSeries(string port, string name)
+            : base(port, name, 0xFE, dType.CO)
         {
         }
     }
