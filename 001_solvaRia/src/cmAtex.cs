@@ -1,36 +1,19 @@
-using System;
-using System.Collections.Generic;
-
 namespace solvaRia
 {
     /// <summary>
-    /// Skeleton: its driver issue writes it.
+    /// Driver for the GSS SprintIR sensors behind the "Sprintir MCU" (SensorType *_SPR), which
+    /// speak the ASCII protocol of cmCozir. The model index picks the range: 0-1%/2%, 0-65%,
+    /// 0-100%. That protocol is point to point and carries no address, so the address typed in
+    /// the form is only kept in Address and nothing is sent with it.
     /// </summary>
-    public class cmAtex : cmSensor
+    public class cmAtex : cmCozir
     {
-        public cmAtex(int model, string port, string name, int address, int kit) : base(port, name)
-        {
-        }
+        static readonly int[] rangeMultipliers = { 1, 100, 100 };
 
-        public override void Configure(bool setLogPage = false)
+        public cmAtex(int model, string port, string name, int address, int kit)
+            : base(port, name, kit, rangeMultipliers[model])
         {
-        }
-
-        public override bool HasLogging()
-        {
-            return false;
-        }
-
-        public override void Read(cmDataType type, DateTime time)
-        {
-        }
-
-        public override void Read(dType type, DateTime time, int ind = 0)
-        {
-        }
-
-        public override void setValues()
-        {
+            Address = address;
         }
     }
 }
