@@ -199,5 +199,20 @@ namespace solvaRia.Tests
                 });
             }
         }
+        [Fact]
+        public void AQ500LogDownloadsInTheBackgroundAsTimedRecords()
+        {
+            using (SimDevice sim = new SimDevice("aq500", "--co2", "812"))
+            {
+                run(new cmAQ500(sim.PortName, "aq"), s => { s.getConfig(); return new cm_frmAQ500Config(s); }, form =>
+                {
+                    click(form, "btnDownload");
+                    TextBox log = find<TextBox>(form, "txtLog");
+                    Assert.True(pump(() => log.Text != ""), sim.Output);
+                    Assert.Equal("2024-03-05 14:02:30,812,0,0,0", log.Lines[3]);
+                    Assert.Equal("", log.Lines[4]);
+                });
+            }
+        }
     }
 }

@@ -71,28 +71,28 @@ namespace solvaRia
             lblStatus.Text = "Settings sent.";
         }
 
-        private void btnClock_Click(object sender, EventArgs e)
+        /// <summary>
+        /// The clock, memory and calibration commands, which the sensor does not answer.
+        /// </summary>
+        private void btnCommand_Click(object sender, EventArgs e)
         {
-            sensor.resetRTC();
-            lblStatus.Text = "Clock set to this computer's time.";
-        }
-
-        private void btnMemory_Click(object sender, EventArgs e)
-        {
-            sensor.resetMemory();
-            lblStatus.Text = "Log memory cleared.";
-        }
-
-        private void btnAmbient_Click(object sender, EventArgs e)
-        {
-            sensor.ambientCalibrate();
-            lblStatus.Text = "Ambient calibration sent.";
-        }
-
-        private void btnZero_Click(object sender, EventArgs e)
-        {
-            sensor.zeroCalibrate();
-            lblStatus.Text = "Zero calibration sent.";
+            if (sender == btnClock)
+            {
+                sensor.resetRTC();
+            }
+            else if (sender == btnMemory)
+            {
+                sensor.resetMemory();
+            }
+            else if (sender == btnAmbient)
+            {
+                sensor.ambientCalibrate();
+            }
+            else
+            {
+                sensor.zeroCalibrate();
+            }
+            lblStatus.Text = ((Button)sender).Text + ": sent.";
         }
 
         private void btnDownload_Click(object sender, EventArgs e)
