@@ -199,6 +199,7 @@ namespace solvaRia.Tests
                 });
             }
         }
+
         [Fact]
         public void AQ500LogDownloadsInTheBackgroundAsTimedRecords()
         {
