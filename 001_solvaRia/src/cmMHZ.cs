@@ -73,7 +73,7 @@ namespace solvaRia
         /// <summary>
         /// 0xFF minus the byte-wrapped sum of bytes 1 to 7, plus 1: 0x79 for the CO2 read.
         /// </summary>
-        public static byte checksum(List<byte> frame)
+        static byte checksum(List<byte> frame)
         {
             byte sum = 0;
             for (int i = 1; i < 8; i++)
