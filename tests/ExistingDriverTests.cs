@@ -21,18 +21,10 @@ namespace solvaRia.Tests
         [Fact]
         public void ZG09ReadsCO2OverI2C()
         {
-            // In I2C mode the constructor flashes Radiant\ZG9_I2C_Passthru...hex from the working
-            // directory; the stand-in uploader needs only a valid Intel HEX file.
-            string dir = Path.Combine(Path.GetTempPath(), "zg09-i2c-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "Radiant"));
-            File.WriteAllText(Path.Combine(dir, "Radiant", "ZG9_I2C_Passthru.ino.eightanaloginputs.hex"), ":00000001FF\n");
-            string cwd = Environment.CurrentDirectory;
+            // In I2C mode the constructor flashes the I2C passthrough firmware.
             using (var sim = new SimDevice("zg09", "--address", "98", "--co2", "1234", "--i2c"))
             {
-                cm_ZG09 zg;
-                Environment.CurrentDirectory = dir;
-                try { zg = new cm_ZG09(sim.PortName, "zg", 98, true, 0); }
-                finally { Environment.CurrentDirectory = cwd; Directory.Delete(dir, true); }
+                var zg = SimDevice.WithFirmware(@"Radiant\ZG9_I2C_Passthru.ino.eightanaloginputs.hex", () => new cm_ZG09(sim.PortName, "zg", 98, true, 0));
                 Assert.Equal(1234, sim.Read(sim.Connect(zg), dType.CO2));
             }
         }

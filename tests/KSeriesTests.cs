@@ -25,17 +25,9 @@ namespace solvaRia.Tests
         [Fact]
         public void K30ReadsCO2ThroughTheI2CPassthrough()
         {
-            // The constructor flashes Senseair\S11_I2C_Passthru...hex from the working directory.
-            string dir = Path.Combine(Path.GetTempPath(), "k30-i2c-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "Senseair"));
-            File.WriteAllText(Path.Combine(dir, "Senseair", "S11_I2C_Passthru.ino.eightanaloginputs.hex"), ":00000001FF\n");
-            string cwd = Environment.CurrentDirectory;
             using (var sim = new SimDevice("k30", "--address", "104", "--co2", "812", "--i2c"))
             {
-                kSeries k;
-                Environment.CurrentDirectory = dir;
-                try { k = new kSeries(0, sim.PortName, "k30", true, 0, 104, 0); }
-                finally { Environment.CurrentDirectory = cwd; Directory.Delete(dir, true); }
+                var k = SimDevice.WithFirmware(@"Senseair\S11_I2C_Passthru.ino.eightanaloginputs.hex", () => new kSeries(0, sim.PortName, "k30", true, 0, 104, 0));
                 Assert.Equal(812, sim.Read(sim.Connect(k), dType.CO2));
             }
         }

@@ -70,22 +70,10 @@ namespace solvaRia.Tests
         [Fact]
         public void NonzeroKitFlashesThePassthroughFirmware()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "kit-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "Radiant"));
-            File.WriteAllText(Path.Combine(dir, "Radiant", "ZG9_all_comm.ino.eightanaloginputs.hex"), ":00000001FE\n");
-            string cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = dir;
-            try
-            {
-                // The stand-in uploader checks each record; this one's checksum is wrong.
-                Assert.Throws<FormatException>(() => new cm_DM72("/dev/null", "dm", 254, false, 1));
-                new cm_DM72("/dev/null", "dm", 254);
-            }
-            finally
-            {
-                Environment.CurrentDirectory = cwd;
-                Directory.Delete(dir, true);
-            }
+            // The stand-in uploader checks each record; this one's checksum is wrong.
+            string hex = @"Radiant\ZG9_all_comm.ino.eightanaloginputs.hex";
+            Assert.Throws<FormatException>(() => SimDevice.WithFirmware(hex, () => new cm_DM72("/dev/null", "dm", 254, false, 1), ":00000001FE\n"));
+            SimDevice.WithFirmware(hex, () => new cm_DM72("/dev/null", "dm", 254), ":00000001FE\n");
         }
     }
 }

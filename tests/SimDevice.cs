@@ -91,6 +91,22 @@ namespace solvaRia.Tests
             return true;
         }
 
+        /// <summary>
+        /// Builds a driver in a temporary working directory that holds hexFile (as the drivers name
+        /// it, e.g. Radiant\x.hex) with the given text, since drivers flash firmware from there.
+        /// </summary>
+        public static T WithFirmware<T>(string hexFile, Func<T> build, string text = ":00000001FF\n")
+        {
+            string cwd = Environment.CurrentDirectory;
+            string dir = Path.Combine(Path.GetTempPath(), "fw-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(dir, hexFile.Replace('\\', '/'));
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, text);
+            Environment.CurrentDirectory = dir;
+            try { return build(); }
+            finally { Environment.CurrentDirectory = cwd; Directory.Delete(dir, true); }
+        }
+
         /// <summary>Connects the driver as GasLab does, Connect(false); Dispose disconnects it.</summary>
         public T Connect<T>(T driver) where T : cmSensor
         {

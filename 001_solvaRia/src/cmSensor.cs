@@ -390,7 +390,7 @@ namespace solvaRia
             {
                 return r[r.Count - 1] == 0x0A;
             }
-            if (Protocol == packetType.AQ || r.Count < 3)
+            if (Protocol == packetType.AQ || Protocol == packetType.ir || r.Count < 3)
             {
                 return false;
             }
