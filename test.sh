@@ -13,10 +13,13 @@ runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 results="$(mktemp -d)/results.xml"
 status=0
 xvfb-run -a -s "-screen 0 1280x1024x24" env LD_PRELOAD="$PWD/stubs/serial-lines/libserial-lines.so" MONO_IOMAP=all \
-    mono "$runner" tests/bin/Debug/net48/tests.dll -noshadow -parallel none -xml "$results" "$@" || status=$?
+    timeout 3000 mono "$runner" tests/bin/Debug/net48/tests.dll -noshadow -parallel none -xml "$results" "$@" || status=$?
 python3 - "$results" <<'PY'
 import sys, xml.etree.ElementTree as ET
-a = ET.parse(sys.argv[1]).getroot().find("assembly")
+try:
+    a = ET.parse(sys.argv[1]).getroot().find("assembly")
+except (OSError, ET.ParseError):
+    sys.exit(print("0 passed, 1 failed (the test run did not finish)"))
 print(f"{a.get('passed')} passed, {a.get('failed')} failed, {a.get('skipped')} skipped")
 PY
 exit $status
