@@ -41,6 +41,9 @@ namespace GasLab {
 
         private SynchronizationContext m_uiContext;
 
+        // Set by ShutdownManager, so a tick still running then does not start the timer again.
+        private bool m_shutdown = false;
+
         public PortManager(SynchronizationContext originalContext) {
             m_uiContext = originalContext;
 
@@ -56,6 +59,7 @@ namespace GasLab {
         public void Stop() { m_timer.Stop(); }
 
         public void ShutdownManager() {
+            m_shutdown = true;
             m_timer.Stop();
             DisconnectAllSensors();
 
@@ -97,7 +101,7 @@ namespace GasLab {
             try {
                 PortRefresh();
             } catch (Exception) { }    // our UI may have changed!
-            finally { m_timer.Start(); }
+            finally { if (!m_shutdown) { m_timer.Start(); } }
         }
 
         protected void PopulatePorts() {
@@ -172,9 +176,13 @@ namespace GasLab {
             }
 
             // Runs on the timer thread and blocks it; no other tick starts until this returns.
-            // A port where no sensor answers is reported unknown; its entry stays null, so it is
-            // probed again on the next tick.
-            SensorInfo si = detect.QueryPort(port) ?? new SensorInfo { PortName = port, Status = DetectStatus.eDS_UNKOWN };
+            // A port where no sensor answers, or that cannot be opened (a probe then throws), is
+            // reported unknown; its entry stays null, so it is probed again on the next tick.
+            SensorInfo si = null;
+            try {
+                si = detect.QueryPort(port);
+            } catch (Exception) { }
+            si = si ?? new SensorInfo { PortName = port, Status = DetectStatus.eDS_UNKOWN };
 
             if (si.Sensor != null) {
                 // This is the timer thread's context, not m_uiContext; LogEvent below does the hop
