@@ -611,7 +611,7 @@ namespace GasLab {
 			if (sd.ShowDialog() == DialogResult.OK && sd.FileName.Length > 0) {
 				// try to save
 				try {
-					zedGraph.MasterPane.GetImage().Save(sd.FileName);
+					zedGraph.MasterPane.GetImage().Save(sd.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 				} catch (Exception) {
 					MessageBox.Show("We were unable to save your Graph Image, please try again.", "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
