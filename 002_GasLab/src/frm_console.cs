@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using solvaRia;
 
@@ -16,8 +15,6 @@ namespace GasLab {
 		}
 
 		public void WriteLine(string line, bool isTX) {
-			rtb_console.SelectionStart = rtb_console.TextLength;
-			rtb_console.SelectionColor = isTX ? Color.Blue : Color.DarkGreen;
 			rtb_console.AppendText((isTX ? "Host>>>  " : "Sensor>>>  ") + line + Environment.NewLine);
 			rtb_console.ScrollToCaret();
 		}
