@@ -12,18 +12,32 @@ namespace solvaRia.Tests
     /// </summary>
     public class ConfigDialogTests
     {
+        /// <summary>
+        /// Posts to the dialog's thread, as under Application.Run, for a BackgroundWorker: Mono's
+        /// WindowsFormsSynchronizationContext serves only the first thread that made one.
+        /// </summary>
+        class OnDialog : SynchronizationContext
+        {
+            readonly Control form;
+            public OnDialog(Control form) { this.form = form; }
+            public override void Post(SendOrPostCallback d, object state) { form.BeginInvoke(d, state); }
+        }
+
         /// <summary>Connects the sensor, shows its dialog and runs the test on it.</summary>
         static void run<T>(T sensor, Func<T, Form> dialog, Action<Form> test) where T : cmSensor
         {
             Assert.True(sensor.Connect(false));
+            SynchronizationContext old = SynchronizationContext.Current;
             Form form = dialog(sensor);
             try
             {
                 form.Show();
+                SynchronizationContext.SetSynchronizationContext(new OnDialog(form));
                 test(form);
             }
             finally
             {
+                SynchronizationContext.SetSynchronizationContext(old);
                 form.Dispose();
                 sensor.disconnect();
             }
