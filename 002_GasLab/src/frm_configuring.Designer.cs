@@ -39,7 +39,7 @@ namespace GasLab
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Configuring";
-            this.VisibleChanged += new System.EventHandler(this.frm_configuring_VisibleChanged);
+            this.Shown += new System.EventHandler(this.frm_configuring_Shown);
             this.ResumeLayout(false);
 
         }

@@ -15,12 +15,12 @@ namespace GasLab
         }
 
         /// <summary>
-        /// The UI thread is busy connecting right after Show, so the window paints itself at once.
+        /// The UI thread is busy connecting right after Show, so the window is brought up and
+        /// painted here, which takes the pending window messages.
         /// </summary>
-        private void frm_configuring_VisibleChanged(object sender, EventArgs e)
+        private void frm_configuring_Shown(object sender, EventArgs e)
         {
-            if (this.Visible)
-                this.Refresh();
+            Application.DoEvents();
         }
     }
 }
