@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO.Ports;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -20,8 +22,9 @@ namespace solvaRia.Tests
     public class FrmMainWatchTests
     {
         /// <summary>
-        /// Posts through a control of the UI thread: Mono's WindowsFormsSynchronizationContext
-        /// posts to the first UI thread of the process only.
+        /// Posts through a control of the UI thread. Mono's WindowsFormsSynchronizationContext
+        /// posts to the first UI thread of the process only, so OnMain also keeps Mono from
+        /// installing one with each new control.
         /// </summary>
         class UiContext : SynchronizationContext
         {
@@ -69,6 +72,8 @@ namespace solvaRia.Tests
         static void OnMain(Action<Form> body, params SimDevice[] sims)
         {
             ExceptionDispatchInfo error = null;
+            bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             var ui = new Thread(() =>
             {
                 Form main = null;
@@ -76,6 +81,11 @@ namespace solvaRia.Tests
                 {
                     SynchronizationContext.SetSynchronizationContext(new UiContext());
                     main = new frm_main();
+                    // The ports the machine already has count as probed, so only the sims are:
+                    // cmAQ500 probes a silent port for minutes (GAPS 2.1.6), calling
+                    // Application.DoEvents on the timer thread, which can crash Mono.
+                    var probed = F<Dictionary<string, cmSensor>>(F(main, "m_portManager"), "m_ports");
+                    foreach (string port in SerialPort.GetPortNames().Except(sims.Select(s => s.PortName))) probed[port] = new dummySensor();
                     main.Show();
                     Assert.True(Pump(() => sims.All(s => Node(main, s) != null && Node(main, s).Text.EndsWith("(connected)"))),
                         string.Join(", ", Tree(main).Nodes.Cast<TreeNode>().Select(n => n.Text)));
@@ -87,6 +97,7 @@ namespace solvaRia.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             ui.Join();
+            WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
             if (error != null) error.Throw();
         }
 
