@@ -14,17 +14,25 @@ namespace solvaRia
     {
         public static void upload(bool i2c, string port, int kit)
         {
-            string[] hexcode = File.ReadAllLines(i2c ? @"Radiant\ZG9_I2C_Passthru.ino.eightanaloginputs.hex" : @"Radiant\ZG9_all_comm.ino.eightanaloginputs.hex");
-
             // Kits 1 to 6 as cm_ZG09 maps them; 0 and any other value give an UnoR3.
             ArduinoModel[] boards = { ArduinoModel.UnoR3, ArduinoModel.UnoR3, ArduinoModel.Due, ArduinoModel.Micro, ArduinoModel.Leonardo, ArduinoModel.Mega1284, ArduinoModel.Mega2560 };
+            upload(i2c ? @"Radiant\ZG9_I2C_Passthru.ino.eightanaloginputs.hex" : @"Radiant\ZG9_all_comm.ino.eightanaloginputs.hex",
+                i2c ? "I2C_Passthru.ino.standard.hex" : "UART_Passthru.ino.standard.hex",
+                port, kit > 0 && kit < boards.Length ? boards[kit] : ArduinoModel.UnoR3);
+        }
+
+        /// <summary>
+        /// Flashes the lines of hexFile to the board on port.
+        /// </summary>
+        public static void upload(string hexFile, string fileName, string port, ArduinoModel board)
+        {
             var uploaderOptions = new ArduinoSketchUploaderOptions()
             {
-                FileName = i2c ? "I2C_Passthru.ino.standard.hex" : "UART_Passthru.ino.standard.hex",
+                FileName = fileName,
                 PortName = port,
-                ArduinoModel = kit > 0 && kit < boards.Length ? boards[kit] : ArduinoModel.UnoR3
+                ArduinoModel = board
             };
-            new ArduinoSketchUploader(uploaderOptions).UploadSketch(hexcode);
+            new ArduinoSketchUploader(uploaderOptions).UploadSketch(File.ReadAllLines(hexFile));
         }
     }
 }

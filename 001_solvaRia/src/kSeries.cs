@@ -1,8 +1,6 @@
-using ArduinoUploader;
 using ArduinoUploader.Hardware;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 
 namespace solvaRia
@@ -70,13 +68,7 @@ namespace solvaRia
         {
             ArduinoModel[] boards = { ArduinoModel.NanoR3, ArduinoModel.NanoR3, ArduinoModel.UnoR3, ArduinoModel.Micro,
                 ArduinoModel.Leonardo, ArduinoModel.Mega1284, ArduinoModel.Mega2560 };
-            var options = new ArduinoSketchUploaderOptions()
-            {
-                FileName = fileName,
-                PortName = port,
-                ArduinoModel = kit > 0 && kit < boards.Length ? boards[kit] : ArduinoModel.NanoR3
-            };
-            new ArduinoSketchUploader(options).UploadSketch(File.ReadAllLines(hexFile).ToList());
+            PassthroughFirmware.upload(hexFile, fileName, port, kit > 0 && kit < boards.Length ? boards[kit] : ArduinoModel.NanoR3);
         }
 
         public override void Configure(bool setLogPage = false)
