@@ -77,7 +77,7 @@ namespace solvaRia.Tests
         }
 
         [Fact]
-        public void ZG09AddressChangeIsReadBackAndTheSensorFollows()
+        public void ZG09AddressChangeIsReadBackAndAmbientCalibrationIsDone()
         {
             using (SimDevice sim = new SimDevice("zg09"))
             {
@@ -91,12 +91,14 @@ namespace solvaRia.Tests
                     Assert.True(pump(() => loaded(form)), sim.Output);
                     Assert.Equal(5, sensor.Address);
                     Assert.Equal(5, find<NumericUpDown>(form, "numAddress").Value);
+                    click(form, "btnAmbient");
+                    Assert.True(pump(() => find<Label>(form, "lblStatus").Text == "Calibration done."), sim.Output);
                 });
             }
         }
 
         [Fact]
-        public void ASilentSensorTimesOutAndLeavesTheSettingsDisabled()
+        public void ASilentSensorTimesOutLeavesTheSettingsDisabledAndFailsCalibration()
         {
             using (SimDevice sim = new SimDevice("zg09", "--address", "9"))
             {
@@ -106,6 +108,8 @@ namespace solvaRia.Tests
                     Assert.True(pump(() => find<Label>(form, "lblStatus").Text == cm_RequestQueue.NoAnswer));
                     Assert.False(loaded(form));
                     Assert.Null(sensor.receiveDataPacket);
+                    click(form, "btnAmbient");
+                    Assert.True(pump(() => find<Label>(form, "lblStatus").Text == "Calibration failed."));
                 });
             }
         }

@@ -138,10 +138,10 @@ namespace solvaRia
         /// <summary>
         /// Queues a calibration and shows its result in the status line.
         /// </summary>
-        public void Calibrate(Action<Action<bool>> request, bool silent = false)
+        public void Calibrate(Action<Action<bool>> request)
         {
             status.Text = "Calibrating...";
-            Add(request, silent, ok => status.Text = ok ? "Calibration done." : "Calibration failed.");
+            Add(request, false, ok => status.Text = ok ? "Calibration done." : "Calibration failed.");
         }
 
         /// <summary>

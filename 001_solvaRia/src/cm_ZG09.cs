@@ -506,6 +506,8 @@ namespace solvaRia
                     writeHex(readPacket, 2);
 
                     receiveDataPacket = null;
+
+                    callback(true);
                 }
             };
 
@@ -1342,6 +1344,8 @@ namespace solvaRia
                     writeHex(readPacket, 2);
 
                     receiveDataPacket = null;
+
+                    callback(true);
                 }
             };
 

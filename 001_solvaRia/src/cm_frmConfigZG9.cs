@@ -61,8 +61,7 @@ namespace solvaRia
             }
             if (sensor.i2cProtocol && numI2C.Value != i2c)
             {
-                // setI2CAddress never reports success; the reading below shows whether it took.
-                requests.Set(cb => sensor.setI2CAddress((int)numI2C.Value, cb), true);
+                requests.Set(cb => sensor.setI2CAddress((int)numI2C.Value, cb));
             }
             if (numAddress.Value != sensor.Address)
             {
@@ -73,8 +72,7 @@ namespace solvaRia
 
         private void btnAmbient_Click(object sender, EventArgs e)
         {
-            // calibrateAmbient never reports success, so silence counts as done.
-            requests.Calibrate(sensor.calibrateAmbient, true);
+            requests.Calibrate(sensor.calibrateAmbient);
         }
 
         private void btnZero_Click(object sender, EventArgs e)
