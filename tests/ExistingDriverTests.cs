@@ -65,11 +65,11 @@ namespace solvaRia.Tests
         [Fact]
         public void PSenseReadsTheLatestStreamedValues()
         {
-            using (var sim = new SimDevice("psense", "--co2", "612", "--temp", "21.5", "--rh", "40"))
+            using (var sim = new SimDevice("psense", "--co2", "612", "--temp", "18.9", "--rh", "40"))
             {
                 var ps = sim.Connect(new cm_pSense(sim.PortName, "ps"));
                 Assert.True(SimDevice.Until(() => sim.Read(ps, dType.CO2) == 612), sim.Output);
-                Assert.Equal(21.5, sim.Read(ps, dType.TEMP));
+                Assert.Equal(18.9, sim.Read(ps, dType.TEMP), 6);
                 Assert.Equal(40, sim.Read(ps, dType.RH));
             }
         }

@@ -43,11 +43,10 @@ namespace solvaRia
                 case dType.WET: val = tmpWet; break;
             }
 
-            // Types with decimals are stored as hundredths, e.g. 21.57 becomes 2157; the cast
-            // truncates instead of rounding.
+            // Types with decimals are stored as hundredths, e.g. 21.57 becomes 2157.
             if (Type(type).Dec)
             {
-                tmpVal = (int)(val * 100);
+                tmpVal = (int)Math.Round(val * 100);
             }
             else
             {
