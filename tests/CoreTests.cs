@@ -29,6 +29,9 @@ namespace solvaRia.Tests
             Assert.Equal(2, cmDataHelper.mergeToCSV(new List<cmDataSet> { sensor.Data }, file, ref last));
 
             List<cmSensor> back = cmDataHelper.importCSV(file);
+            // A last time equal to the first reading keeps that reading.
+            last = t;
+            Assert.Equal(2, cmDataHelper.mergeToCSV(new List<cmDataSet> { sensor.Data }, file, ref last));
             File.Delete(file);
             cmSensor s = Assert.Single(back);
             Assert.Equal("k30 [K30]", s.Name);

@@ -69,9 +69,9 @@ namespace solvaRia
             // BinarySearch returns the index of a match, or the bitwise complement of the
             // insertion point when there is none.
             int ind = Times.BinarySearch(lastRecorded);
-            // A match at index zero takes the else branch, where RemoveRange(0, 0) removes
-            // nothing, so a match is kept either way.
-            if (ind > 0)
+            // A match, at index zero too, is kept; without one, every time before the insertion
+            // point is removed.
+            if (ind >= 0)
             {
                 Times.RemoveRange(0, ind);
             } else
