@@ -55,6 +55,16 @@ namespace solvaRia.Tests
         }
 
         [Fact]
+        public void EC200ReadsTheMX200COInHundredthsOfAPercentAsPpm()
+        {
+            using (var sim = new SimDevice("ec200", "--co", "2.5"))
+            {
+                var mx = sim.Connect(new cmEC200(9, sim.PortName, "mx", 1, false, 0) { Model = "MX200 CO 5%" });
+                Assert.Equal(25000, sim.Read(mx, dType.CO));
+            }
+        }
+
+        [Fact]
         public void EC200ReadsTheLuminOxLineOfTheLOXO2()
         {
             using (var sim = new SimDevice("luminox", "--o2", "20.9", "--temp", "-5.5", "--press", "1000"))

@@ -116,7 +116,7 @@ namespace solvaRia
             }
             else
             {
-                Data.AddType(new cmDataType(dType.CO) { String = model[1] });
+                Data.AddType(new cmDataType(dType.CO, model[0] == "MX200" ? 100 : 1) { String = model[1] });
             }
             if (model[0] == "MX200" && model[1] == "O2")
             {

@@ -1,7 +1,7 @@
 // Stands in for: an EC200 or MX200 sensor, read with the project's Modbus fallback at its RS-485
 // address (default 1) or the any-sensor address 0xFE. Input registers from 0 hold, in this order:
-// the gas (--o2 in 0.01 %, else --gas as given), --ppo2 (0.01 mbar) when given, --temp (0.1 °C),
-// --rh (0.1 %) and --press (mbar).
+// the gas (--o2, or --co for the MX200 CO, in 0.01 %, else --gas as given), --ppo2 (0.01 mbar)
+// when given, --temp (0.1 °C), --rh (0.1 %) and --press (mbar).
 using System;
 
 namespace SensorSim
@@ -16,7 +16,8 @@ namespace SensorSim
         public override void Init()
         {
             int r = 0;
-            Input[r++] = (ushort)(Has("o2") ? Math.Round(Get("o2", 0) * 100) : GetInt("gas", 0));
+            string percent = Has("o2") ? "o2" : "co";
+            Input[r++] = (ushort)(Has(percent) ? Math.Round(Get(percent, 0) * 100) : GetInt("gas", 0));
             if (Has("ppo2")) Input[r++] = (ushort)Math.Round(Get("ppo2", 0) * 100);
             Input[r++] = (ushort)Math.Round(Get("temp", 25) * 10);
             Input[r++] = (ushort)Math.Round(Get("rh", 50) * 10);
