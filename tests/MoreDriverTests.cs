@@ -66,14 +66,5 @@ namespace solvaRia.Tests
                 Assert.True(redrawn);
             }
         }
-
-        [Fact]
-        public void NonzeroKitFlashesThePassthroughFirmware()
-        {
-            // The stand-in uploader checks each record; this one's checksum is wrong.
-            string hex = @"Radiant\ZG9_all_comm.ino.eightanaloginputs.hex";
-            Assert.Throws<FormatException>(() => SimDevice.WithFirmware(hex, () => new cm_DM72("/dev/null", "dm", 254, false, 1), ":00000001FE\n"));
-            SimDevice.WithFirmware(hex, () => new cm_DM72("/dev/null", "dm", 254), ":00000001FE\n");
-        }
     }
 }

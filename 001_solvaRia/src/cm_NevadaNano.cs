@@ -11,8 +11,8 @@ namespace solvaRia
     /// over the header, taken with the CRC field zero, and the payload, which follows. A reply is
     /// command, status, length (2 bytes), CRC (2 bytes), then the payload, checked the same way.
     /// Readings are little-endian floats: gas (command 0x03, %LEL, stored as CH4), temperature
-    /// (0x21, °C) and humidity (0x23, %). Reads are synchronous. With a nonzero kit the
-    /// passthrough firmware is flashed first; address and i2c are unused (frmMain passes false).
+    /// (0x21, °C) and humidity (0x23, %). Reads are synchronous. Address, i2c and kit are unused
+    /// (frmMain passes false and 0).
     /// </summary>
     public class cm_NevadaNano : cmSensor
     {
@@ -24,10 +24,6 @@ namespace solvaRia
             // The CRC sits inside the header, so custom packets go out as typed ("Auto-add nothing").
             Protocol = packetType.ir;
             Address = address;
-            if (kit != 0)
-            {
-                PassthroughFirmware.upload(false, port, kit);
-            }
         }
 
         public override void Configure(bool setLogPage = false)
