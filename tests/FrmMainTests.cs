@@ -101,6 +101,12 @@ namespace solvaRia.Tests
         {
             Get<ComboBox>(f, "cmbSeries").SelectedIndex = series;
             Get<ComboBox>(f, "cmbMod").SelectedIndex = model;
+            Connect(f, port, address);
+        }
+
+        /// <summary>Picks port and address as a user does, then clicks Connect.</summary>
+        static void Connect(frmMain f, string port, string address)
+        {
             ComboBox ports = Get<ComboBox>(f, "cmbPorts");
             if (!ports.Items.Contains(port)) ports.Items.Add(port);
             ports.SelectedItem = port;
@@ -161,6 +167,7 @@ namespace solvaRia.Tests
                         Assert.Contains("FrmMainTests-start.csv", Get<ListBox>(f, "lstLogs").Items.Cast<string>());
                         Assert.Equal(18, Get<ZedGraphControl>(f, "zedGraph").GraphPane.YAxisList.Count);
                         Assert.StartsWith("Gaslab v", f.Text);
+                        Assert.Equal("FTDI(default)", Get<ComboBox>(f, "kitDropdown").Text);
                     });
             }
             finally { File.Delete(log); }
@@ -184,15 +191,28 @@ namespace solvaRia.Tests
         [Fact]
         public void ConnectAddsTheSensorAndDisconnectRemovesIt()
         {
-            OnZg09((f, said) =>
-            {
-                Assert.Equal(f.Sensors[0].ToString(), Get<ListBox>(f, "lstConnected").Items[0]);
-                Assert.Contains("ZG09   'sensor' Connected on /dev/ttyUSB", Get<RichTextBox>(f, "rtbTerm").Text);
-                Do(f, "btnDisconnect_Click");
-                Assert.Empty(f.Sensors);
-                Assert.Empty(Get<ListBox>(f, "lstConnected").Items);
-                Assert.False(Get<GroupBox>(f, "grpCommands").Enabled);
-            });
+            using (var first = new SimDevice("zg09", "--co2", "612"))
+            using (var second = new SimDevice("zg09", "--co2", "700"))
+                OnMain((f, said) =>
+                {
+                    // The same product, picked again for a second port.
+                    foreach (SimDevice sim in new[] { first, second })
+                    {
+                        Get<ComboBox>(f, "cmbProduct").SelectedItem = "ZG09";
+                        Connect(f, sim.PortName, "1");
+                    }
+                    Assert.Equal(2, f.Sensors.Count);
+                    Assert.Empty(Application.OpenForms.OfType<frm_connecting>());
+                    Assert.Equal(f.Sensors.Select(s => s.ToString()), Get<ListBox>(f, "lstConnected").Items.Cast<string>());
+                    Assert.Contains("ZG09   'sensor' Connected on " + first.PortName, Get<RichTextBox>(f, "rtbTerm").Text);
+                    Do(f, "btnDisconnect_Click");
+                    // A lost selection snaps back to the sensor that is left.
+                    Get<ListBox>(f, "lstConnected").SelectedIndex = -1;
+                    Do(f, "btnDisconnect_Click");
+                    Assert.Empty(f.Sensors);
+                    Assert.Empty(Get<ListBox>(f, "lstConnected").Items);
+                    Assert.False(Get<GroupBox>(f, "grpCommands").Enabled);
+                });
         }
 
         [Fact]
@@ -258,26 +278,39 @@ namespace solvaRia.Tests
         [Fact]
         public void LoggingAsksForTheFileAndAppendsARowEachIntervalUntilStopped()
         {
-            string log = Logs + "FrmMainTests-logging.csv";
-            File.Delete(log);
+            string[] logs = { Logs + "FrmMainTests-logging.csv", Logs + "FrmMainTests-logging-new.csv" };
+            int named = 0;
+            Array.ForEach(logs, File.Delete);
             try
             {
                 OnZg09((f, said) =>
                 {
                     Get<TextBox>(f, "txtInterval").Text = "0.2";
-                    Do(f, "btnStartAuto_Click");
-                    Assert.Equal(log, f.SessionFileName);
-                    Pump(() => File.ReadAllLines(log).Length >= 6);
-                    Do(f, "btnStartAuto_Click");
-                    Pump(() => Get<Button>(f, "btnStartAuto").Text == "Start Logging");
-                    string[] rows = File.ReadAllLines(log);
-                    Assert.Equal(new[] { ",sensor [ZG09],", ",CO2," }, rows.Take(2));
-                    Assert.All(rows.Skip(2), r => Assert.EndsWith(",\"612\",", r));
-                    SimDevice.Until(() => { Application.DoEvents(); return false; }, 500);
-                    Assert.Equal(rows.Length, File.ReadAllLines(log).Length);
-                }, d => { if (d is frmName) d.Controls["txtName"].Text = Path.GetFileName(log); });
+                    foreach (string log in logs)
+                    {
+                        Do(f, "btnStartAuto_Click");
+                        Assert.Equal(log, f.SessionFileName);
+                        Pump(() => File.ReadAllLines(log).Length >= 6);
+                        Do(f, "btnStartAuto_Click");
+                        Pump(() => Get<Button>(f, "btnStartAuto").Text == "Start Logging");
+                        string[] rows = File.ReadAllLines(log);
+                        Assert.Equal(new[] { ",sensor [ZG09],", ",CO2," }, rows.Take(2));
+                        Assert.All(rows.Skip(2), r => Assert.EndsWith(",\"612\",", r));
+                        SimDevice.Until(() => { Application.DoEvents(); return false; }, 500);
+                        Assert.Equal(rows.Length, File.ReadAllLines(log).Length);
+                    }
+                    // The file that answering No started opens in the log view.
+                    Do(f, "timCheckPort_Tick");
+                    Get<ListBox>(f, "lstLogs").SelectedItem = Path.GetFileName(logs[1]);
+                    Assert.Equal("sensor [ZG09]", f.Sensors.Single().Name);
+                    Assert.Equal(new[] { "frmName", "Would you like to append to the previous log?", "frmName" }, said);
+                }, d =>
+                {
+                    if (d is frmName) d.Controls["txtName"].Text = Path.GetFileName(logs[named++]);
+                    else d.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick();
+                });
             }
-            finally { File.Delete(log); }
+            finally { Array.ForEach(logs, File.Delete); }
         }
 
         [Fact]
@@ -305,6 +338,9 @@ namespace solvaRia.Tests
         {
             string log = Logs + "FrmMainTests-view.csv";
             DateTime last = DateTime.MinValue;
+            // An older log keeps this one off the list's first row.
+            File.WriteAllText(Logs + "FrmMainTests-older.csv", "");
+            Thread.Sleep(50);
             cmDataHelper.mergeToCSV(new List<cmDataSet> { Dummy("old", 500, 510, 520).Data }, log, ref last);
             try
             {
@@ -317,11 +353,17 @@ namespace solvaRia.Tests
                     IPointList points = Get<ZedGraphControl>(f, "zedGraph").GraphPane.CurveList[0].Points;
                     Assert.Equal(new double[] { 500, 510, 520 }, Enumerable.Range(0, points.Count).Select(i => points[i].Y));
                     Do(f, "btnLogView_Click");
+                    // The 2.5 s refresh of the log list keeps the live view.
+                    Do(f, "timCheckPort_Tick");
                     Assert.Same(live, f.Sensors.Single());
                     Assert.Equal(live.ToString(), Get<ListBox>(f, "lstConnected").Items.Cast<string>().Single());
                 });
             }
-            finally { File.Delete(log); }
+            finally
+            {
+                File.Delete(log);
+                File.Delete(Logs + "FrmMainTests-older.csv");
+            }
         }
 
         [Fact]

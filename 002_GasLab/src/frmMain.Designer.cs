@@ -1080,6 +1080,7 @@ namespace GasLab
             this.Name = "frmMain";
             this.Text = "GasLab v???";
             this.Load += new System.EventHandler(this.frmMain_Load);
+            this.Load += new System.EventHandler(this.Form1_Load);
             this.tabControl1.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
             this.tabPage2.ResumeLayout(false);

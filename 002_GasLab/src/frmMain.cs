@@ -135,13 +135,34 @@ namespace GasLab
             return name + s + ".csv";
         }
 
+        /// <summary>
+        /// Asks for the new log's name, then writes its header rows and the readings held so far.
+        /// </summary>
+        private void newLog()
+        {
+			frmName f = new frmName(this);
+            f.ShowDialog();
+            //file name now set.
+            List<cmDataSet> passer = new List<cmDataSet>();
+            foreach (cmSensor s in Sensors)
+                passer.Add(s.Data);
+            try
+            {
+                cmDataHelper.mergeToCSV(passer, this.SessionFileName, ref this.lastSave, false);
+                
+            }
+            catch
+            {
+                
+            }
+        }
+
         private void appendFile()
         {
             if (MessageBox.Show("Would you like to append to the previous log?", "Append Log", MessageBoxButtons.YesNo) == DialogResult.No)
             {
                 clearData();
-                frmName f = new frmName(this);
-                f.ShowDialog();
+                newLog();
             }
 
             if (lblLog.InvokeRequired)
@@ -376,6 +397,10 @@ namespace GasLab
                     lstConnected.SelectedIndex = lstConnected.Items.Count - 1;                    
                 }
             }
+            else
+            {
+                frm.Close();
+            }
 
             // With fewer than two sensors, single-sensor view and logging are forced on.
             if (this.Sensors.Count < 2)
@@ -383,8 +408,9 @@ namespace GasLab
                 chkAll.Checked = true;
             }
 
-            // Clearing the selectors makes the next sensor start from a fresh series, model and
-            // port choice.
+            // Clearing the selectors makes the next sensor start from a fresh product, series,
+            // model and port choice.
+            cmbProduct.SelectedIndex = -1;
             cmbMod.SelectedIndex = -1;
             cmbSeries.SelectedIndex = -1;
             cmbPorts.SelectedIndex = -1;
@@ -939,21 +965,7 @@ namespace GasLab
             // through the reference to this form that it is given.
             if (this.SessionFileName == " " ) //new log
             {
-				frmName f = new frmName(this);
-                f.ShowDialog();
-                //file name now set.
-                List<cmDataSet> passer = new List<cmDataSet>();
-                foreach (cmSensor s in Sensors)
-                    passer.Add(s.Data);
-                try
-                {
-                    cmDataHelper.mergeToCSV(passer, this.SessionFileName, ref this.lastSave, false);
-                    
-                }
-                catch
-                {
-                    
-                }
+                newLog();
             }
             else
             {
@@ -1615,8 +1627,8 @@ namespace GasLab
                 if (lstConnected.Items.Count > 0)
                     lstConnected.SetSelected(0, true);
                 
-                if (lstLogs.Items.Count > 0)
-                    lstLogs.SetSelected( 0, false);
+                if (lstLogs.SelectedIndex > -1)
+                    lstLogs.SetSelected(lstLogs.SelectedIndex, false);
 
                 // Clearing selectedLog makes the next opened log take a fresh backup.
                 selectedLog = ""; 
