@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Builds everything (the serial-lines preload library, the solution) and runs every test under Mono
-# and Xvfb. Prints the totals as one line "N passed, N failed"; exits non-zero when a test fails.
+# and Xvfb. Prints the totals as one line "N passed, N failed, N skipped"; exits non-zero when a
+# test fails.
 set -euo pipefail
 cd "$(dirname "$0")"
 # One build and test run at a time on this machine, since they share bin/ and obj/.
