@@ -61,6 +61,8 @@ namespace solvaRia.Tests
 
         static void Select(Form main, SimDevice sim) { Tree(main).SelectedNode = Node(main, sim); }
 
+        static List<int> Co2(Form main, SimDevice sim) { return ((cmSensor)Node(main, sim).Tag).Data.Type(dType.CO2).Values; }
+
         static string[] Curves(Form main)
         {
             return F<ZedGraphControl>(main, "zedGraph").GraphPane.CurveList.Select(c => c.Label.Text).ToArray();
@@ -162,15 +164,27 @@ namespace solvaRia.Tests
         }
 
         [Fact]
-        public void SelectingASensorEnablesItsButtonsAndManageLogsOnlyWithLogging()
+        public void SelectingASensorEnablesItsButtonsAndManageLogsOnlyWithLoggingAndConnectTogglesIt()
         {
-            using (var k30 = new SimDevice("k30"))
+            var buttons = new[] { "btn_connect", "btn_configureSensor", "btn_readValues", "btn_realTime" };
+            using (var k30 = new SimDevice("k30", "--co2", "812"))
             using (var aq = new SimDevice("aq500"))
                 OnMain(main =>
                 {
                     Select(main, k30);
-                    Assert.True(new[] { "btn_connect", "btn_configureSensor", "btn_readValues", "btn_realTime" }.All(b => F<Button>(main, b).Enabled));
+                    Assert.True(buttons.All(b => F<Button>(main, b).Enabled));
                     Assert.False(F<Button>(main, "btn_manageLogs").Enabled);
+                    Click(main, "btn_connect_Click");
+                    Assert.Equal(k30.PortName + " (disconnected)", Node(main, k30).Text);
+                    Assert.Equal("Connect to Sensor", F<Button>(main, "btn_connect").Text);
+                    Assert.Equal(new[] { "btn_connect" }, buttons.Where(b => F<Button>(main, b).Enabled));
+                    Click(main, "btn_readValues_Click");   // a disconnected sensor is not read
+                    Click(main, "connectToolStripMenuItem_Click");
+                    Assert.Equal(k30.PortName + " (connected)", Node(main, k30).Text);
+                    Assert.True(buttons.All(b => F<Button>(main, b).Enabled));
+                    Click(main, "btn_readValues_Click");
+                    Assert.Equal(new[] { 812 }, Co2(main, k30));
+                    Assert.Single(Curves(main));
                     Select(main, aq);
                     Assert.True(F<Button>(main, "btn_manageLogs").Enabled);
                 }, k30, aq);
@@ -213,16 +227,39 @@ namespace solvaRia.Tests
         }
 
         [Fact]
-        public void ClearGraphEmptiesTheGraphAndTheReadings()
+        public void ClearGraphAndClearDataEmptyTheGraphAndTheReadings()
         {
             using (var aq = new SimDevice("aq500"))
                 OnMain(main =>
                 {
                     Select(main, aq);
-                    Click(main, "clearGraphToolStripMenuItem_Click");
-                    Assert.Empty(Curves(main));
-                    Assert.Empty(((cmSensor)Node(main, aq).Tag).Data.Type(dType.CO2).Values);
+                    foreach (string clear in new[] { "clearGraphToolStripMenuItem_Click", "clearDataToolStripMenuItem_Click" })
+                    {
+                        Click(main, "btn_readValues_Click");
+                        Click(main, clear);
+                        Assert.Empty(Curves(main));
+                        Assert.Empty(Co2(main, aq));
+                    }
                 }, aq);
+        }
+
+        [Fact]
+        public void RealTimeCollectionReadsEverySecondUntilClickedAgain()
+        {
+            using (var k30 = new SimDevice("k30"))
+                OnMain(main =>
+                {
+                    Select(main, k30);
+                    int read = Co2(main, k30).Count;
+                    Click(main, "btn_realTime_Click");
+                    Assert.Equal("Stop Collection", F<Button>(main, "btn_realTime").Text);
+                    Assert.True(Pump(() => Co2(main, k30).Count >= read + 2));
+                    Click(main, "startCollectionToolStripMenuItem_Click");
+                    Assert.Equal("Real Time Collection", F<Button>(main, "btn_realTime").Text);
+                    read = Co2(main, k30).Count;
+                    SimDevice.Until(() => { Application.DoEvents(); return false; }, 2500);
+                    Assert.Equal(read, Co2(main, k30).Count);
+                }, k30);
         }
 
         [Fact]

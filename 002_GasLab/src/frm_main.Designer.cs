@@ -89,6 +89,7 @@ namespace GasLab {
 			this.lbl_gas2 = new System.Windows.Forms.Label();
 			this.lbl_gas1 = new System.Windows.Forms.Label();
 			this.btn_readValues = new System.Windows.Forms.Button();
+			this.tmr_realTime = new System.Windows.Forms.Timer(this.components);
 			this.mnu_strip.SuspendLayout();
 			this.sb_mainForm.SuspendLayout();
 			this.tableLayoutPanel1.SuspendLayout();
@@ -852,6 +853,11 @@ namespace GasLab {
 			this.btn_readValues.UseVisualStyleBackColor = true;
 			this.btn_readValues.Click += new System.EventHandler(this.btn_readValues_Click);
 			// 
+			// tmr_realTime
+			// 
+			this.tmr_realTime.Interval = 1000;
+			this.tmr_realTime.Tick += new System.EventHandler(this.tmr_realTime_Tick);
+			// 
 			// frm_main
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -931,6 +937,7 @@ namespace GasLab {
 		private System.Windows.Forms.RadioButton rb_gasInPPM;
 		private ZedGraph.ZedGraphControl zedGraph;
 		private System.Windows.Forms.Button btn_readValues;
+		private System.Windows.Forms.Timer tmr_realTime;
 		private System.Windows.Forms.Panel pnl_sensorInfo;
 		private System.Windows.Forms.LinkLabel lnklb_sensor;
 		private System.Windows.Forms.PictureBox pb_sensorImage;

@@ -245,16 +245,19 @@ namespace GasLab {
 			}
 		}
 
+		/// <summary>
+		/// A disconnected sensor (its Port is null) is not read.
+		/// </summary>
 		protected void UpdateCurrentSensor() {
 			cmSensor mSensor = GetSelectedSensor();
-			if (mSensor == null) {
+			if (mSensor == null || mSensor.Port == null) {
 				return;
 			}
 			ShowSensorOutputs(mSensor);
 		}
 
 		/// <summary>
-		/// In all-sensors mode every top-level node with a sensor Tag is read and plotted.
+		/// In all-sensors mode every top-level node with a connected sensor Tag is read and plotted.
 		/// Otherwise only the selection is read, and nothing happens when no sensor is selected.
 		/// </summary>
 		protected void UpdateSensors() {
@@ -265,7 +268,7 @@ namespace GasLab {
 			zedGraph.GraphPane.CurveList.Clear();
 			int i = 0;
 			foreach (TreeNode _node in tv_ports.Nodes) {
-				if (_node.Level == 0 && _node.Tag != null) {
+				if (_node.Level == 0 && _node.Tag != null && ((cmSensor) _node.Tag).Port != null) {
 					ShowSensorOutputs((cmSensor) _node.Tag, i);
 					++i;
 				}
@@ -416,7 +419,7 @@ namespace GasLab {
 		/// </summary>
 		protected void OpenSensorConfig(bool showLogFirst = false) {
 			cmSensor mSensor = GetSelectedSensor();
-			if (mSensor == null) {
+			if (mSensor == null || mSensor.Port == null) {
 				// show error
 				string message = "You Must Select a sensor to configure first";
 				if (showLogFirst) {
@@ -433,6 +436,45 @@ namespace GasLab {
 			}
 		}
 
+		/// <summary>
+		/// Disconnects the selected port's sensor, or connects it again. The node keeps its Tag, so
+		/// the sensor stays known. Connect runs the sensor's setValues, which declares its types
+		/// anew (a K-series would hold CO2 twice), so the old types and readings are dropped first.
+		/// </summary>
+		protected void ToggleConnection() {
+			cmSensor mSensor = GetSelectedSensor();
+			if (mSensor == null) {
+				return;
+			}
+			TreeNode node = GetSensorNode(tv_ports.SelectedNode);
+			string port = node.Name.Substring(0, node.Name.Length - "_key".Length);
+			if (node.Text.ToLowerInvariant().Contains("(disconnected)")) {
+				mSensor.Data.flushData();
+				mSensor.Data.Types.Clear();
+				if (mSensor.Connect(false)) {
+					node.Text = port + " (connected)";
+				}
+			} else if (m_portManager.DisconnectSensor(port)) {
+				node.Text = port + " (disconnected)";
+			}
+			EnableSensorButtons(node);
+		}
+
+		/// <summary>
+		/// Starts or stops reading the sensors once a second, as Read Values does once.
+		/// </summary>
+		protected void ToggleCollection() {
+			if (tmr_realTime.Enabled) {
+				tmr_realTime.Stop();
+				btn_realTime.Text = "Real Time Collection";
+				startCollectionToolStripMenuItem.Text = "Start Collection";
+			} else {
+				tmr_realTime.Start();
+				btn_realTime.Text = "Stop Collection";
+				startCollectionToolStripMenuItem.Text = "Stop Collection";
+			}
+		}
+
 		#region Sensor Config Controls Events 
 		private void btn_configureSensor_Click(object sender, EventArgs e) {
 			OpenSensorConfig();
@@ -443,9 +485,15 @@ namespace GasLab {
 		}
 
 		private void btn_connect_Click(object sender, EventArgs e) {
+			ToggleConnection();
 		}
 
 		private void btn_realTime_Click(object sender, EventArgs e) {
+			ToggleCollection();
+		}
+
+		private void tmr_realTime_Tick(object sender, EventArgs e) {
+			UpdateSensors();
 		}
 
 		private void btn_readValues_Click(object sender, EventArgs e) {
@@ -547,6 +595,7 @@ namespace GasLab {
 		}
 
 		private void connectToolStripMenuItem_Click(object sender, EventArgs e) {
+			ToggleConnection();
 		}
 
 		private void manageSensorLogsToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -558,8 +607,10 @@ namespace GasLab {
 		}
 
 		private void clearDataToolStripMenuItem_Click(object sender, EventArgs e) {
+			ClearData();
 		}
 		private void startCollectionToolStripMenuItem_Click(object sender, EventArgs e) {
+			ToggleCollection();
 		}
 
 		private void manualToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -673,7 +724,7 @@ namespace GasLab {
 
 		/// <summary>
 		/// Only the OK status sets Tag. The rest of the form treats a top-level node with a Tag as
-		/// a connected sensor.
+		/// a sensor, connected while its Port is set.
 		/// </summary>
 		protected void UpdateTreeNode(string pPort, SensorInfo pSensorInfo) {
 			int indx = tv_ports.Nodes.IndexOfKey(pPort + "_key");
