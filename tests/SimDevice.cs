@@ -93,15 +93,16 @@ namespace solvaRia.Tests
 
         /// <summary>
         /// Builds a driver in a temporary working directory that holds hexFile (as the drivers name
-        /// it, e.g. Radiant\x.hex) with the given text, since drivers flash firmware from there.
+        /// it, e.g. Radiant\x.hex) holding an Intel HEX end-of-file record, since drivers flash
+        /// firmware from there.
         /// </summary>
-        public static T WithFirmware<T>(string hexFile, Func<T> build, string text = ":00000001FF\n")
+        public static T WithFirmware<T>(string hexFile, Func<T> build)
         {
             string cwd = Environment.CurrentDirectory;
             string dir = Path.Combine(Path.GetTempPath(), "fw-" + Guid.NewGuid().ToString("N"));
             string file = Path.Combine(dir, hexFile.Replace('\\', '/'));
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, text);
+            File.WriteAllText(file, ":00000001FF\n");
             Environment.CurrentDirectory = dir;
             try { return build(); }
             finally { Environment.CurrentDirectory = cwd; Directory.Delete(dir, true); }
