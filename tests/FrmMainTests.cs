@@ -442,6 +442,9 @@ namespace solvaRia.Tests
                 Do(f, "timFTP_Tick");
                 Assert.Equal("row 1\nrow 2\n", File.ReadAllText(home + Path.GetFileName(file)));
                 Assert.Contains("FTP: 226-File successfully transferred", Get<RichTextBox>(f, "rtbTerm").Text);
+                Get<TextBox>(f, "txtHost").Text = "ftp://127.0.0.1:1/x";   // the server went away
+                Do(f, "timFTP_Tick");
+                Assert.True(Get<System.Windows.Forms.Timer>(f, "timFTP").Enabled);
                 Do(f, "btnStartFTP_Click");
                 Assert.Equal("START", Get<Button>(f, "btnStartFTP").Text);
                 Assert.False(Get<System.Windows.Forms.Timer>(f, "timFTP").Enabled);

@@ -171,7 +171,12 @@ namespace solvaRia.Tests
             using (var aq = new SimDevice("aq500"))
                 OnMain(main =>
                 {
-                    Select(main, k30);
+                    // The image path is relative to the working folder; on Linux "asset\\x.jpg" is one file name.
+                    string image = "asset\\" + ((cmSensor)Node(main, k30).Tag).Model.ToLowerInvariant().Replace(" ", "_") + ".jpg";
+                    new System.Drawing.Bitmap(4, 4).Save(image, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    try { Select(main, k30); }
+                    finally { File.Delete(image); }
+                    Assert.Equal(image, F<PictureBox>(main, "pb_sensorImage").ImageLocation);
                     Assert.True(buttons.All(b => F<Button>(main, b).Enabled));
                     Assert.False(F<Button>(main, "btn_manageLogs").Enabled);
                     Click(main, "btn_connect_Click");

@@ -41,8 +41,9 @@ namespace GasLab {
 
         private SynchronizationContext m_uiContext;
 
-        // Set by ShutdownManager, so a tick still running then does not start the timer again.
-        private bool m_shutdown = false;
+        // Set by Stop and ShutdownManager, cleared by Start, so a tick still running then does not
+        // start the timer again.
+        private bool m_stopped = false;
 
         public PortManager(SynchronizationContext originalContext) {
             m_uiContext = originalContext;
@@ -54,12 +55,12 @@ namespace GasLab {
             m_timer.Elapsed += new System.Timers.ElapsedEventHandler(TimerElapsed);
         }
 
-        public void Start() { m_timer.Start(); }
+        public void Start() { m_stopped = false; m_timer.Start(); }
 
-        public void Stop() { m_timer.Stop(); }
+        public void Stop() { m_stopped = true; m_timer.Stop(); }
 
         public void ShutdownManager() {
-            m_shutdown = true;
+            m_stopped = true;
             m_timer.Stop();
             DisconnectAllSensors();
 
@@ -89,7 +90,9 @@ namespace GasLab {
 
         public void DisconnectAllSensors() {
             // Disconnect from all ports (so we can do firmware update)
-            foreach (string sensor in m_ports.Keys) {
+            List<string> keys;
+            lock (m_ports) { keys = m_ports.Keys.ToList(); }
+            foreach (string sensor in keys) {
                 try {
                     if (m_ports[sensor] != null) { m_ports[sensor].disconnect(); }
                 } catch (Exception) { }
@@ -101,7 +104,7 @@ namespace GasLab {
             try {
                 PortRefresh();
             } catch (Exception) { }    // our UI may have changed!
-            finally { if (!m_shutdown) { m_timer.Start(); } }
+            finally { if (!m_stopped) { m_timer.Start(); } }
         }
 
         protected void PopulatePorts() {
@@ -116,7 +119,7 @@ namespace GasLab {
                     if (!ports.Contains(key)) {
                         DisconnectSensor(key);
 
-                        m_ports.Remove(key);            // Yep, there's one less now...
+                        lock (m_ports) { m_ports.Remove(key); }            // Yep, there's one less now...
                         if (m_uiContext != SynchronizationContext.Current) {
                             m_uiContext.Post(o => OnPortUpdate(new PortStatus(key, PortAction.Remove)), null);
                         } else {
@@ -130,7 +133,7 @@ namespace GasLab {
                 try {
                     foreach (string pname in ports) {
                         if (!m_ports.ContainsKey(pname)) {
-                            m_ports.Add(pname, null);
+                            lock (m_ports) { m_ports.Add(pname, null); }
 
                             // notify of new port
                             if (m_uiContext != SynchronizationContext.Current) {
@@ -191,7 +194,7 @@ namespace GasLab {
                 si.Sensor.OnLogEvent += new cmSensor.LogEvent(LogEvent);
 
                 // Once non-null the port is not detected again until it disappears and reappears.
-                m_ports[port] = si.Sensor;
+                lock (m_ports) { m_ports[port] = si.Sensor; }
             }
 
             // End sensor detection

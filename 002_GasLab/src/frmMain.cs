@@ -212,8 +212,9 @@ namespace GasLab
                     }
                 }
 
-                // txtAddress must hold a decimal integer; Int32.Parse throws on anything else.
-                Int32 address = Int32.Parse(txtAddress.Text);
+                // txtAddress holds a decimal integer; anything else gives address 0.
+                Int32 address;
+                Int32.TryParse(txtAddress.Text, out address);
                 Int32 sIndex = cmbMod.SelectedIndex;
 
                 // Case numbers follow the order of cmSensor.getSensorTypes(), which
@@ -1011,8 +1012,7 @@ namespace GasLab
                         this.duration = TimeSpan.FromSeconds(totalDuration);
                         // The reading count is the duration in seconds divided by the interval in
                         // seconds. One hour at a 30000 ms interval gives 3600 / 30000 * 1000 =
-                        // 120. A durFinal of 0, as in case 3, runs no loop passes, so only the
-                        // final reading is taken.
+                        // 120. Case 3 takes int.MaxValue passes, so logging runs until stopped.
                         durFinal = (totalDuration / interval) * 1000.0;
                         break; //seconds
                     case 1:
@@ -1025,6 +1025,7 @@ namespace GasLab
                         break; //hours
                     case 3:
                         this.duration = TimeSpan.FromMilliseconds(0);
+                        durFinal = int.MaxValue;
                         break; // unlimited
                 }
                 // Used for display only: 30000 ms gives 1000 / 30000 ≈ 0.033 Hz, which
@@ -1284,7 +1285,8 @@ namespace GasLab
 
                                 if (min > sen.Data.getMinTime())
                                     min = sen.Data.getMinTime();
-                                max = sen.Data.getMaxTime();
+                                if (cIndex.Sum() == 0 || max < sen.Data.getMaxTime())
+                                    max = sen.Data.getMaxTime();
 
                                 lists[nIndex] = new PointPairList(times, values);
                                 graphs[nIndex] = new LineItem(t2.String + "[" + sen.Name + "]", lists[nIndex], changeCol(t2.graphColor, cIndex[i]), SymbolType.None);
@@ -1499,6 +1501,7 @@ namespace GasLab
                     requestStream.Close();
                     FtpWebResponse response = (FtpWebResponse)ftp.GetResponse();
                     this.writeLine("FTP: " + response.StatusDescription, 0);
+                    response.Close();
                     if (!response.StatusDescription.ToLower().Contains("success"))
                     {
                         MessageBox.Show("FTP error. Check Settings");
@@ -1568,19 +1571,25 @@ namespace GasLab
         /// </summary>
         private void timFTP_Tick(object sender, EventArgs e)
         {
-            FtpWebRequest ftp = (FtpWebRequest)WebRequest.Create(txtHost.Text);
-            ftp.Method = "STOR";
-            ftp.Credentials = new NetworkCredential(txtUname.Text, txtPword.Text);
-            StreamReader streamReader = new StreamReader(this.SessionFileName);
-            byte[] fileContents = Encoding.UTF8.GetBytes(streamReader.ReadToEnd());
-            streamReader.Close();
-            ftp.ContentLength = fileContents.Length;
-            Stream requestStream = ftp.GetRequestStream();
-            requestStream.Write(fileContents, 0, fileContents.Length);
-            requestStream.Close();
-            FtpWebResponse response = (FtpWebResponse)ftp.GetResponse();
-            this.writeLine("FTP: " + response.StatusDescription, 0);
-            response.Close();
+            try
+            {
+                FtpWebRequest ftp = (FtpWebRequest)WebRequest.Create(txtHost.Text);
+                ftp.Method = "STOR";
+                ftp.Credentials = new NetworkCredential(txtUname.Text, txtPword.Text);
+                byte[] fileContents;
+                using (StreamReader streamReader = new StreamReader(this.SessionFileName))
+                    fileContents = Encoding.UTF8.GetBytes(streamReader.ReadToEnd());
+                ftp.ContentLength = fileContents.Length;
+                using (Stream requestStream = ftp.GetRequestStream())
+                    requestStream.Write(fileContents, 0, fileContents.Length);
+                using (FtpWebResponse response = (FtpWebResponse)ftp.GetResponse())
+                    this.writeLine("FTP: " + response.StatusDescription, 0);
+            }
+            catch (Exception ex)
+            {
+                // A failed upload is reported and tried again on the next tick.
+                this.writeLine("FTP: " + ex.Message, 0);
+            }
         }
 
         /// <summary>
@@ -1663,7 +1672,7 @@ namespace GasLab
                 txtAddress.Visible = false;
                 txtName.Visible = false;
                 grpAuto.Enabled = false;
-                grpAuto.Enabled = false;
+                grpCommands.Enabled = false;
                 for (int i = 0; i < 8; i++)
                 {
                     btns[i].Enabled = false;

@@ -614,7 +614,7 @@ namespace GasLab {
 		}
 
 		private void manualToolStripMenuItem_Click(object sender, EventArgs e) {
-			System.Diagnostics.Process.Start(@"\projects\prior_work\gitrepos\GasLab\" + "assets\\Manual-GasLab.pdf");
+			System.Diagnostics.Process.Start(Application.StartupPath + "\\assets\\Manual-GasLab.pdf");
 		}
 
 		private void changeLogToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -799,14 +799,11 @@ namespace GasLab {
 			lbl_sensorName.Text = pSensor.Model;
       lbl_sensorSerial.Text = pSensor.Serial;
       string imagePath = "asset\\" + pSensor.Model.ToLowerInvariant().Replace(" ", "_") + ".jpg";
-      
-      // TESTING 
-      imagePath = @"\projects\prior_work\gitrepos\GasLab\assets\" + pSensor.Model.Replace(" ", "_") + ".jpg";
       if (File.Exists(imagePath)) {
         pb_sensorImage.ImageLocation = imagePath;
         pb_sensorImage.SizeMode = PictureBoxSizeMode.StretchImage;
       } else {
-        imagePath = @"\projects\prior_work\gitrepos\GasLab\assets\gensensor.jpg";
+        imagePath = "asset\\gensensor.jpg";
         pb_sensorImage.ImageLocation = imagePath;
         pb_sensorImage.SizeMode = PictureBoxSizeMode.StretchImage;
       }
