@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace solvaRia.Tests
@@ -26,9 +28,19 @@ namespace solvaRia.Tests
             string file = Path.GetTempFileName();
             File.Delete(file);
             DateTime last = DateTime.MinValue;
-            Assert.Equal(2, cmDataHelper.mergeToCSV(new List<cmDataSet> { sensor.Data }, file, ref last));
-
-            List<cmSensor> back = cmDataHelper.importCSV(file);
+            // Where the day comes before the month, the rows still read back as written.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            List<cmSensor> back;
+            try
+            {
+                Assert.Equal(2, cmDataHelper.mergeToCSV(new List<cmDataSet> { sensor.Data }, file, ref last));
+                back = cmDataHelper.importCSV(file);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             // A last time equal to the first reading keeps that reading.
             last = t;
             Assert.Equal(2, cmDataHelper.mergeToCSV(new List<cmDataSet> { sensor.Data }, file, ref last));
@@ -39,6 +51,26 @@ namespace solvaRia.Tests
             Assert.Equal(new[] { 812, 820 }, s.Data.Type(dType.CO2).Values);
             Assert.Equal(new[] { 2150, 2160 }, s.Data.Type(dType.TEMP).Values);
             Assert.Equal(new[] { t, t.AddSeconds(1) }, s.Data.Time.Select(x => x.AddTicks(-(x.Ticks % TimeSpan.TicksPerSecond))));
+        }
+
+        [Fact]
+        public void PushMarksASpikeInvalidAndKeepsSubZeroReadingsAndTheirMinAndMax()
+        {
+            cmDataSet set = new cmDataSet("s");
+            set.AddType(new cmDataType(dType.CO2));
+            set.AddType(new cmDataType(dType.TEMP));
+            DateTime t = new DateTime(2026, 1, 2, 3, 4, 5);
+            int[] co2 = { 400, 2000, 410 };
+            int[] temp = { -150, -250, -200 };
+            for (int i = 0; i < 3; i++)
+            {
+                set.Push(dType.CO2, co2[i], t.AddSeconds(i));
+                set.Push(dType.TEMP, temp[i], t.AddSeconds(i));
+            }
+            Assert.Equal(new double[] { 400, 410 }, set.getData(dType.CO2));
+            Assert.Equal(new[] { -1.5, -2.5, -2.0 }, set.getData(dType.TEMP));
+            Assert.Equal(-250, set.Type(dType.TEMP).Min);
+            Assert.Equal(-150, set.Type(dType.TEMP).Max);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
@@ -156,15 +157,15 @@ namespace solvaRia
             int sInd = 0;
             foreach (string line in lines)
             {
-                // Skips lines until the first one whose leading cell parses as a date; that index
-                // is where data rows start.
+                // Skips lines until the first one whose leading cell parses as a date in the format
+                // the rows are written in; that index is where data rows start.
                 int tInd = line.IndexOf(',');
                 if (tInd > -1)
                 {                    
                     string dateVal = line.Remove(tInd);
                     try
                     {
-                        DateTime.Parse(dateVal);
+                        DateTime.ParseExact(dateVal, "MM/dd/yy H:mm:ss.fff", CultureInfo.CurrentCulture);
                         break;
                     } catch { }                      
 
@@ -172,7 +173,7 @@ namespace solvaRia
                 sInd++;
             }
             //Couldnt find dates, return empty data.
-            if (sInd < 2 || sInd >= lines.Count()-1) return Sensors;
+            if (sInd < 2 || sInd >= lines.Count()) return Sensors;
             string nameLine = lines[sInd - 2];
             string typeLine = lines[sInd-1];
             string[] nameStrings = nameLine.Split(',');
@@ -208,7 +209,7 @@ namespace solvaRia
             for (int l = sInd; l < lines.Count(); l++ )
             {
                 string[] vals = lines[l].Split(',');
-                DateTime linetime = DateTime.Parse(vals[0]);
+                DateTime linetime = DateTime.ParseExact(vals[0], "MM/dd/yy H:mm:ss.fff", CultureInfo.CurrentCulture);
                 for (int i = 1; i < IDimentions; i++) //First should be date blank。
                 {
                     try

@@ -80,6 +80,8 @@ namespace solvaRia
         public void Push(cmDataType D, int val, DateTime time, byte status = 0, bool logging = false)
         {
             val = (int)(val * D.Mult);
+            // No reading of this type has been counted yet, so Max and Min start from this one.
+            bool first = D.Count == 0;
             // A new time adds one slot to every type, marked invalid with -65535, so types not
             // pushed at this time stay parallel but unplotted. A repeat of the last time fills the
             // existing slot.
@@ -102,10 +104,8 @@ namespace solvaRia
             {
                 D.SetVal(val, time, status);
             }
-            // Max still at zero is taken as no value seen yet, so Min is reset to the current
-            // value.
-            if (D.Max == 0)
-                D.Min = val; //Initialize Min to the first value read.
+            if (first)
+                D.Max = D.Min = val; //Initialize Max and Min to the first value read.
             if (val > D.Max)
                 D.Max = val;
             if (val < D.Min)

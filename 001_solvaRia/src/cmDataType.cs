@@ -155,16 +155,16 @@ namespace solvaRia
                     Valid[ind] = false;
                     ret = false;
                 }
-                if (Values.Count > 0)
+                // A spike, over four times or under half of the previous slot's reading, is marked
+                // invalid. Only a valid, positive previous reading is compared: an empty slot, a
+                // spike, a zero or a negative reading gives no such ratio.
+                if (ind > 0 && Valid[ind - 1] && Values[ind - 1] > 0 && (val > Values[ind - 1] * 4 || val < Values[ind - 1] / 2))
                 {
-                    if (val > Values[Values.Count - 1] * 4 || val < Values[Values.Count - 1] / 2)
-                    {
-                        Valid[ind] = false;
-                        ret = false;
-                    }
-                    else
-                        Count++;
+                    Valid[ind] = false;
+                    ret = false;
                 }
+                else if (Valid[ind])
+                    Count++;
                 // A status of 0x60 or 0x70 replaces the stored reading with -70 after validity is
                 // decided, while Value keeps the raw reading.
                 if (status == 0x60 || status == 0x70)
