@@ -154,9 +154,10 @@ namespace solvaRia.Tests
         [Fact]
         public void SAN11LogDownloads()
         {
-            using (SimDevice sim = new SimDevice("san11", "--co2", "700"))
+            using (SimDevice sim = new SimDevice("san11", "--co2", "700", "--press", "1013.5"))
             {
-                run(new cm_SAN11(sim.PortName, "san", 1), s => new cm_frmConfigSAN11(s), form =>
+                cm_SAN11 sensor = new cm_SAN11(sim.PortName, "san", 1);
+                run(sensor, s => new cm_frmConfigSAN11(s), form =>
                 {
                     Assert.True(pump(() => loaded(form)), sim.Output);
                     click(form, "btnDownload");
@@ -164,6 +165,12 @@ namespace solvaRia.Tests
                     Assert.True(pump(() => log.Text != ""), sim.Output);
                     Assert.StartsWith("2024,3,5,14,0,0,700,", log.Text);
                     Assert.Equal(5, log.Lines.Count(l => l != ""));
+                    Assert.Equal(new double[] { 700, 701, 702, 703, 704 }, sensor.Data.getData(dType.CO2));
+                    // An empty log is no answer at all; the download ends after 3 s quiet.
+                    click(form, "btnMemory");
+                    click(form, "btnDownload");
+                    Assert.True(pump(() => log.Text == ""), sim.Output);
+                    Assert.Equal("", find<Label>(form, "lblStatus").Text);
                 });
             }
         }

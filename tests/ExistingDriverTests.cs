@@ -95,6 +95,11 @@ namespace solvaRia.Tests
                 Assert.True(SimDevice.Until(() => san.serialNumber == 4711), sim.Output);
                 Assert.Equal(3, san.logPeriodIndex);   // 300 s
                 Assert.Equal(2, san.hiAlarmIndex);     // 10000ppm
+                // The low alarm is the last field, before CR LF.
+                san.setLoAlarmThreshold(3);
+                san.disconnect();
+                var again = sim.Connect(new cm_SAN11(sim.PortName, "san", 1));
+                Assert.True(SimDevice.Until(() => again.loAlarmIndex == 3), sim.Output);
             }
         }
 

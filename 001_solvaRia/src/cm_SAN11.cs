@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
@@ -144,12 +145,13 @@ namespace solvaRia
                     timer.Start();
                 }
                 readPacket.AddRange(rcvPacket);
-                // Parsing happens here once the reply ends in CR LF. The timer is still running,
-                // so after three ticks with no further data it parses the same buffer a second
-                // time.
+                // Parsing happens here once the reply ends in CR LF. Then the timer stops and the
+                // handler goes, so neither touches a request sent after this one.
                 if (checkDeviceInformationPacket(readPacket))
                 {
                     parseDeviceInformationPacket(readPacket);
+                    timer?.Stop();
+                    receiveDataPacket = null;
                 }
             };
             receiveDataPacket = b;
@@ -180,7 +182,7 @@ namespace solvaRia
         /// </summary>
         void parseDeviceInformationPacket(List<byte> packet)
         {
-            string responseString = new ASCIIEncoding().GetString(packet.ToArray());
+            string responseString = new ASCIIEncoding().GetString(packet.ToArray()).TrimEnd('\r', '\n');
             string[] split = responseString.Split(',');
 
             string[] value = split[0].Split('=');
@@ -411,6 +413,9 @@ namespace solvaRia
                 readPacket.AddRange(rcvPacket);
             };
             receiveDataPacket = b;
+            // Started here, so a device that sends nothing, as with an empty log, also ends after
+            // three ticks.
+            timer.Start();
         }
 
         /// <summary>
@@ -455,12 +460,11 @@ namespace solvaRia
                         DateTime time = new DateTime(Year, Month, Day, Hour, Minute, Second);
 
                         int gas = Convert.ToInt32(csvData[(int)SAN11LogEnum.Gas]);
-                        double temperture = Convert.ToDouble(csvData[(int)SAN11LogEnum.Temperature]);
-                        double humidity = Convert.ToDouble(csvData[(int)SAN11LogEnum.Humidity]);
-                        // Pressure, column 9, is parsed as an Int16, so a non-integer value throws
-                        // and the whole line is dropped. The temperature, humidity and alarm
-                        // values are parsed only as a check and then discarded.
-                        short alarm = Convert.ToInt16(csvData[(int)SAN11LogEnum.Pressure]);
+                        double temperture = Convert.ToDouble(csvData[(int)SAN11LogEnum.Temperature], CultureInfo.InvariantCulture);
+                        double humidity = Convert.ToDouble(csvData[(int)SAN11LogEnum.Humidity], CultureInfo.InvariantCulture);
+                        // The temperature, humidity and alarm values are parsed only as a check
+                        // and then discarded.
+                        short alarm = Convert.ToInt16(csvData[(int)SAN11LogEnum.Alarm]);
 
                         // Only gas is charted. It is pushed to the first data type, which
                         // setValues adds as CO2.

@@ -26,8 +26,8 @@ namespace solvaRia
         {
             grpSettings.Enabled = false;
             // Connect sends the information request that fills the sensor's fields. Its handler
-            // stays until the reply has been quiet for 3 s, so the values are in once the sensor
-            // is no longer busy.
+            // stays until the reply is complete or has been quiet for 3 s, so the values are in
+            // once the sensor is no longer busy.
             requests.Get(cb => ThreadPool.QueueUserWorkItem(o =>
             {
                 while (sensor.BUSY)
@@ -99,8 +99,8 @@ namespace solvaRia
         {
             btnDownload.Enabled = false;
             lblStatus.Text = "Downloading...";
-            // The log has no end marker: the driver ends it after 3 s without data, so the
-            // time-out only bounds a sensor that sends nothing.
+            // The log has no end marker: the driver ends it after 3 s without data, an empty
+            // log too, so the time-out only bounds a log that keeps coming.
             requests.Add<string>(sensor.downloadDatalog, null, log =>
             {
                 btnDownload.Enabled = true;

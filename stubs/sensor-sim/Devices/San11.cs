@@ -1,7 +1,7 @@
 // Stands in for: the SAN-11 CO2 detector driven by cm_SAN11. Commands are ASCII "SAN-11 " plus a
 // command, with no terminator; one ends at the next "SAN-11 ", at its known length, or after a
 // quiet gap:
-//   I      -> "SN=<serial>,FW=1.00,LP=<n>s,MD=<0|1>,HA=<alarm>,LA=<alarm>,CO2=<ppm>\r\n"
+//   I      -> "SN=<serial>,FW=1.00,LP=<n>s,MD=<0|1>,HA=<alarm>,LA=<alarm>\r\n"
 //   D      -> CSV log lines "yyyy,M,d,H,m,s,gas,temp,rh,pressure,alarm\r\n" (no end marker)
 //   Pnnn (log period, s), M<n> (man down), H<i>/L<i> (alarm index 0..4), TCyyMMddHHmmss,
 //   RES (clear log), AIR, N2 (calibrations): kept, no answer.
@@ -52,8 +52,8 @@ namespace SensorSim
             bool num = int.TryParse(c.Length > 1 ? c.Substring(1) : "", out n);
             string text = null;
             if (c == "I")
-                text = string.Format("SN={0},FW=1.00,LP={1}s,MD={2},HA={3},LA={4},CO2={5}\r\n",
-                    GetInt("serial", 12345), period, manDown, alarms[hi], alarms[lo], GetInt("co2", 400));
+                text = string.Format("SN={0},FW=1.00,LP={1}s,MD={2},HA={3},LA={4}\r\n",
+                    GetInt("serial", 12345), period, manDown, alarms[hi], alarms[lo]);
             else if (c == "D") text = Log();
             else if (c == "RES") records = 0;
             else if (c[0] == 'P' && num) period = n;
@@ -70,7 +70,7 @@ namespace SensorSim
             CultureInfo c = CultureInfo.InvariantCulture;
             for (int i = 0; i < records; i++, t = t.AddSeconds(period))
                 sb.AppendFormat(c, "{0},{1},{2},{3},{4},{5},{6},{7:0.0},{8:0.0},{9},0\r\n", t.Year, t.Month, t.Day,
-                    t.Hour, t.Minute, t.Second, GetInt("co2", 400) + i, Get("temp", 21.5), Get("rh", 45), GetInt("press", 1013));
+                    t.Hour, t.Minute, t.Second, GetInt("co2", 400) + i, Get("temp", 21.5), Get("rh", 45), Get("press", 1013));
             return sb.ToString();
         }
     }
