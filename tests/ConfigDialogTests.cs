@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
@@ -195,6 +196,24 @@ namespace solvaRia.Tests
                     Assert.True(pump(() => find<Label>(form, "lblStatus").Text == "Calibration done."), sim.Output);
                     Assert.Contains("<< 11 04 4C 00 13 88", sim.Output);
                 });
+            }
+        }
+
+        [Fact]
+        public void SHTxCalibrationOfASilentSensorFails()
+        {
+            // The PMxx stand-in does not know the SHTx calibrations. The dialog's own time-out would
+            // hide a driver that never calls back, so the driver is called directly.
+            using (SimDevice sim = new SimDevice("pmxx"))
+            {
+                cm_SHTx sensor = sim.Connect(new cm_SHTx(sim.PortName, "sht", 4, false, 0));
+                foreach (Action<Action<bool>> calibration in new Action<Action<bool>>[] { cb => sensor.calibrate(5000, cb), sensor.zeroCalibrate })
+                {
+                    ConcurrentQueue<bool> results = new ConcurrentQueue<bool>();
+                    calibration(results.Enqueue);
+                    Thread.Sleep(4500);
+                    Assert.Equal(new[] { false }, results);
+                }
             }
         }
 

@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 namespace solvaRia.Tests
 {
     /// <summary>
     /// Each existing driver, connected as GasLab connects it, reads what the stand-in sensor
-    /// (stubs/sensor-sim) was started with.
+    /// (stubs/sensor-sim) was started with. PMxx, which has no configuration dialog, is
+    /// calibrated here too.
     /// </summary>
     public class ExistingDriverTests
     {
@@ -46,13 +50,42 @@ namespace solvaRia.Tests
         [Fact]
         public void PMxxReadsParticles()
         {
-            using (var sim = new SimDevice("pmxx", "--pm1", "5", "--pm25", "12", "--pm10", "20"))
+            // The reply is binary: 10 is a line-end byte, 150 and 200 lie above 0x7F.
+            using (var sim = new SimDevice("pmxx", "--pm1", "10", "--pm25", "150", "--pm10", "200"))
             {
                 var pm = sim.Connect(new cm_PMxx(sim.PortName, "pm", 2, false));
-                Assert.Equal(12, sim.Read(pm, dType.P25UM));
-                Assert.Equal(5, pm.Data.Type(dType.P10UM).getVal());
-                Assert.Equal(20, pm.Data.Type(dType.P100UM).getVal());
+                Assert.Equal(150, sim.Read(pm, dType.P25UM));
+                Assert.Equal(10, pm.Data.Type(dType.P10UM).getVal());
+                Assert.Equal(200, pm.Data.Type(dType.P100UM).getVal());
             }
+        }
+
+        [Fact]
+        public void PMxxRecordsNothingFromASilentSensor()
+        {
+            // The SHTx stand-in does not know the particle request.
+            using (var sim = new SimDevice("shtx"))
+            {
+                var pm = sim.Connect(new cm_PMxx(sim.PortName, "pm", 2, false));
+                pm.ReadALL(DateTime.Now);
+                Assert.Equal(0, pm.Data.Type(dType.P25UM).Count);
+            }
+        }
+
+        [Fact]
+        public void PMxxCalibrationFailsOnceAfterTwoResendsWhenTheReplyIsMissingOrCutShort()
+        {
+            // The SHTx stand-in does not know the calibration; --partial cuts each reply short.
+            foreach (string[] args in new[] { new[] { "shtx" }, new[] { "pmxx", "--partial", "--chunked" } })
+                using (var sim = new SimDevice(args[0], args.Skip(1).ToArray()))
+                {
+                    var pm = sim.Connect(new cm_PMxx(sim.PortName, "pm", 2, false));
+                    var results = new ConcurrentQueue<bool>();
+                    pm.calibrate(1000, results.Enqueue);
+                    Thread.Sleep(4500);
+                    Assert.Equal(new[] { false }, results);
+                    Assert.Equal(3, Regex.Matches(sim.Output, "<< 11 03 03 03 E8").Count);
+                }
         }
 
         [Fact]

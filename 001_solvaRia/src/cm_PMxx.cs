@@ -131,16 +131,18 @@ namespace solvaRia {
         }
 
         /// <summary>
-        /// Sends the request, waits a fixed 500 ms, then reads one text line. A reply that arrives
-        /// later than that is missed for this cycle.
+        /// Sends the request, waits a fixed 500 ms, then takes the bytes received. A reply that
+        /// arrives later than that is missed for this cycle.
         /// </summary>
         private void readUART(DateTime time, cmDataType type) {
+            // The reply is binary, so it is collected as bytes, not read as a text line.
+            List<byte> received = new List<byte>();
+            receiveDataPacket = (List<byte> rcvPacket) => { lock (received) received.AddRange(rcvPacket); };
             Read(dType.ALL, time);
             System.Threading.Thread.Sleep(500);
-            string t = readln();
-            // The line is turned back into bytes as ASCII, so any byte above 0x7F becomes '?' and
-            // cannot match the expected values.
-            List<byte> readPacket = new List<byte>(System.Text.Encoding.ASCII.GetBytes(t));
+            receiveDataPacket = null;
+            List<byte> readPacket;
+            lock (received) readPacket = new List<byte>(received);
             writeHex(readPacket, 2);
             // Invalid or short replies are dropped silently and nothing is recorded.
             if (validatePacket(readPacket)) {
@@ -178,20 +180,17 @@ namespace solvaRia {
             System.Timers.Timer timer = new System.Timers.Timer(1000);
 
             int retries = 0;
-            // Completion is reported through callback from the receive handler. Nothing is waited
-            // for here, and the timer only starts once the first bytes arrive.
-            receiveDataPacket = (List<byte> rcvPacket) => {
-
-                try {
-                    // A new Elapsed handler is attached on every received chunk, so several
-                    // handlers can fire per tick.
-                    timer.Elapsed += (sender, e) => {
+            // Completion is reported through callback from the receive handler, or with false
+            // from the timer. Nothing is waited for here.
+            try {
+                timer.Elapsed += (sender, e) => {
+                    lock (sendList) {
                         retries++;
 
                         clearPort();
 
                         // After more than two timeouts the attempt is abandoned and
-                        // callback(false) is called once per handler.
+                        // callback(false) is called.
                         if (retries > 2) {
                             if (timer != null) {
                                 timer.Stop();
@@ -210,28 +209,34 @@ namespace solvaRia {
 
                         //I should also re-send the request packet.
                         sendPacket(sendList);
-                    };
-                } catch (Exception e) {
-                    Console.WriteLine(e);
-                }
-
-                if (timer != null) {
-                    timer.AutoReset = true;
-                    timer.Enabled = true;
-                }
-                readPacket.AddRange(rcvPacket);
-
-                // The received bytes accumulate across chunks until the reply passes the check.
-                if (validateCalibrationPacket(readPacket)) {
-                    if (timer != null) {
-                        timer.Elapsed -= null;
-                        timer.Stop();
-                        timer = null;
                     }
-                    clearPort();
-                    writeHex(readPacket, 2);
-                    receiveDataPacket = null;
-                    callback(true);
+                };
+            } catch (Exception e) {
+                Console.WriteLine(e);
+            }
+            // The timer runs from the request, so a sensor that never answers fails too.
+            timer.Start();
+
+            receiveDataPacket = (List<byte> rcvPacket) => {
+                lock (sendList) {
+                    if (timer != null) {
+                        timer.AutoReset = true;
+                        timer.Enabled = true;
+                    }
+                    readPacket.AddRange(rcvPacket);
+
+                    // The received bytes accumulate across chunks until the reply passes the check.
+                    if (validateCalibrationPacket(readPacket)) {
+                        if (timer != null) {
+                            timer.Elapsed -= null;
+                            timer.Stop();
+                            timer = null;
+                        }
+                        clearPort();
+                        writeHex(readPacket, 2);
+                        receiveDataPacket = null;
+                        callback(true);
+                    }
                 }
             };
         }
@@ -258,7 +263,7 @@ namespace solvaRia {
         private bool validatePacket(List<byte> packet) {
 
             //Check to see if the first byte is a 0x16
-            if (packet[0] != 0x16) {
+            if (packet.Count == 0 || packet[0] != 0x16) {
                 return false;
             }
             if (!isCorrectSize(packet)) {

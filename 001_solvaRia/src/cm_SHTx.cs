@@ -132,49 +132,53 @@ namespace solvaRia {
 
             int retries = 0;
             timer.Elapsed += (sender, e) => {
-                retries++;
+                lock (type) {
+                    retries++;
 
-                clearPort();
-
-                if (retries > 2) {
-                    if (timer != null) {
-                        timer.Stop();
-                        timer = null;
-                    }
-                    writeLine("Incomplete response!", 2);
-                    receiveDataPacket = null;
-                    return;
-                }
-
-                readPacket = new List<byte>();
-
-                //I should also re-send the request packet.
-                Read(type.Type, time, retries);
-            };
-
-            // The timer starts only after the first chunk arrives, so a sensor that never answers
-            // is never retried.
-            receiveDataPacket = (List<byte> rcvPacket) => {
-                if (timer != null) {
-                    timer.AutoReset = true;
-                    timer.Enabled = true;
-                }
-                readPacket.AddRange(rcvPacket);
-
-                if (validatePacket(readPacket) && isCH4(readPacket)) {
-                    if (timer != null) {
-                        timer.Stop();
-                        timer = null;
-                    }
-
-                    // The 16-bit raw value is scaled by 100 before storing. For example, bytes
-                    // 0x01 0x2C give 300, stored as 30000.
-                    int ch4 = evaluateCH4(readPacket) * 100;
-                    writeHex(readPacket, 2);
-                    Data.Push(type, ch4, time, 0, false);
-                    writeValueForDataType(type, ch4);
                     clearPort();
-                    receiveDataPacket = null;
+
+                    if (retries > 2) {
+                        if (timer != null) {
+                            timer.Stop();
+                            timer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        return;
+                    }
+
+                    readPacket = new List<byte>();
+
+                    //I should also re-send the request packet.
+                    Read(type.Type, time, retries);
+                }
+            };
+            // The timer runs from the request, so a sensor that never answers is retried too.
+            timer.Start();
+
+            receiveDataPacket = (List<byte> rcvPacket) => {
+                lock (type) {
+                    if (timer != null) {
+                        timer.AutoReset = true;
+                        timer.Enabled = true;
+                    }
+                    readPacket.AddRange(rcvPacket);
+
+                    if (validatePacket(readPacket) && isCH4(readPacket)) {
+                        if (timer != null) {
+                            timer.Stop();
+                            timer = null;
+                        }
+
+                        // The 16-bit raw value is scaled by 100 before storing. For example, bytes
+                        // 0x01 0x2C give 300, stored as 30000.
+                        int ch4 = evaluateCH4(readPacket) * 100;
+                        writeHex(readPacket, 2);
+                        Data.Push(type, ch4, time, 0, false);
+                        writeValueForDataType(type, ch4);
+                        clearPort();
+                        receiveDataPacket = null;
+                    }
                 }
             };
         }
@@ -205,10 +209,9 @@ namespace solvaRia {
             System.Timers.Timer timer = new System.Timers.Timer(1000);
 
             int retries = 0;
-            receiveDataPacket = (List<byte> rcvPacket) => {
-
-                try {
-                    timer.Elapsed += (sender, e) => {
+            try {
+                timer.Elapsed += (sender, e) => {
+                    lock (sendList) {
                         retries++;
 
                         clearPort();
@@ -229,27 +232,33 @@ namespace solvaRia {
 
                         //I should also re-send the request packet.
                         sendPacket(sendList);
-                    };
-                } catch (Exception e) {
-                    Console.WriteLine(e);
-                }
-
-                if (timer != null) {
-                    timer.AutoReset = true;
-                    timer.Enabled = true;
-                }
-                readPacket.AddRange(rcvPacket);
-
-                if (validateCalibrationPacket(readPacket)) {
-                    if (timer != null) {
-                        timer.Elapsed -= null;
-                        timer.Stop();
-                        timer = null;
                     }
-                    clearPort();
-                    writeHex(readPacket, 2);
-                    receiveDataPacket = null;
-                    callback(true);
+                };
+            } catch (Exception e) {
+                Console.WriteLine(e);
+            }
+            // The timer runs from the request, so a sensor that never answers fails too.
+            timer.Start();
+
+            receiveDataPacket = (List<byte> rcvPacket) => {
+                lock (sendList) {
+                    if (timer != null) {
+                        timer.AutoReset = true;
+                        timer.Enabled = true;
+                    }
+                    readPacket.AddRange(rcvPacket);
+
+                    if (validateCalibrationPacket(readPacket)) {
+                        if (timer != null) {
+                            timer.Elapsed -= null;
+                            timer.Stop();
+                            timer = null;
+                        }
+                        clearPort();
+                        writeHex(readPacket, 2);
+                        receiveDataPacket = null;
+                        callback(true);
+                    }
                 }
             };
         }
@@ -267,12 +276,9 @@ namespace solvaRia {
             System.Timers.Timer timer = new System.Timers.Timer(1000);
 
             int retries = 0;
-            receiveDataPacket = (List<byte> rcvPacket) => {
-
-                try {
-                    // As in calibrate, a handler is added for each chunk received, so the retry
-                    // count can advance more than once per tick.
-                    timer.Elapsed += (sender, e) => {
+            try {
+                timer.Elapsed += (sender, e) => {
+                    lock (sendList) {
                         retries++;
 
                         clearPort();
@@ -293,27 +299,33 @@ namespace solvaRia {
 
                         //I should also re-send the request packet.
                         sendPacket(sendList);
-                    };
-                } catch (Exception e) {
-                    Console.WriteLine(e);
-                }
-
-                if (timer != null) {
-                    timer.AutoReset = true;
-                    timer.Enabled = true;
-                }
-                readPacket.AddRange(rcvPacket);
-
-                if (validateCalibrationPacket(readPacket)) {
-                    if (timer != null) {
-                        timer.Elapsed -= null;
-                        timer.Stop();
-                        timer = null;
                     }
-                    clearPort();
-                    writeHex(readPacket, 2);
-                    receiveDataPacket = null;
-                    callback(true);
+                };
+            } catch (Exception e) {
+                Console.WriteLine(e);
+            }
+            // The timer runs from the request, so a sensor that never answers fails too.
+            timer.Start();
+
+            receiveDataPacket = (List<byte> rcvPacket) => {
+                lock (sendList) {
+                    if (timer != null) {
+                        timer.AutoReset = true;
+                        timer.Enabled = true;
+                    }
+                    readPacket.AddRange(rcvPacket);
+
+                    if (validateCalibrationPacket(readPacket)) {
+                        if (timer != null) {
+                            timer.Elapsed -= null;
+                            timer.Stop();
+                            timer = null;
+                        }
+                        clearPort();
+                        writeHex(readPacket, 2);
+                        receiveDataPacket = null;
+                        callback(true);
+                    }
                 }
             };
         }

@@ -1,6 +1,7 @@
 // Stands in for: the serial protocol of Cubic sensors (CU11xx, PMxx, SHTx). A request is
 // [0x11, len, cmd, data (len-1 bytes), cs], a reply [0x16, len, cmd, data..., cs]; cs makes the
-// byte sum of the frame zero. Derived devices answer each cmd in Reply.
+// byte sum of the frame zero. Derived devices answer each cmd in Reply. --partial sends only the
+// first half of each reply, as a reply cut short.
 using System.Collections.Generic;
 
 namespace SensorSim
@@ -22,7 +23,10 @@ namespace SensorSim
             byte cmd = input[2];
             var reply = new List<byte>();
             if (Reply(cmd, input.GetRange(3, len - 4), reply))
-                output.AddRange(Frame(cmd, reply));
+            {
+                List<byte> frame = Frame(cmd, reply);
+                output.AddRange(Has("partial") ? frame.GetRange(0, frame.Count / 2) : frame);
+            }
             return len;
         }
 

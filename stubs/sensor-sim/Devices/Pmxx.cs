@@ -1,9 +1,7 @@
 // Stands in for: the Cubic PM20xxU/PM50xxU particle sensor driven by cm_PMxx. Cmd 0x0B [0x07]
 // reads the measurement: 13 big-endian 4-byte fields (version, size, reserved, PM1/PM2.5/PM10,
 // raw PM1/PM2.5, PM1/PM2.5/PM10 (the three the driver records), 2 reserved), 56 bytes in all.
-// The driver reads this binary reply as a text line, so every byte but the checksum stays below
-// 0x80 for values up to 127; a value of 10 or 13 reads as a line end there, as it would
-// from a real sensor. Cmd 0x03 [high, low] calibrates.
+// Cmd 0x03 [high, low] calibrates.
 // Readings: --pm1 --pm25 --pm10 (ug/m3).
 using System.Collections.Generic;
 
