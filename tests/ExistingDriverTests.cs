@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace solvaRia.Tests
@@ -26,6 +28,71 @@ namespace solvaRia.Tests
             {
                 var zg = SimDevice.WithFirmware(@"Radiant\ZG9_I2C_Passthru.ino.eightanaloginputs.hex", () => new cm_ZG09(sim.PortName, "zg", 98, true, 0));
                 Assert.Equal(1234, sim.Read(sim.Connect(zg), dType.CO2));
+            }
+        }
+
+        [Fact]
+        public void ZG09GivesUpAReadThatASilentSensorNeverAnswers()
+        {
+            // The stand-in answers at address 9 only, so the driver at 1 hears nothing.
+            using (var sim = new SimDevice("zg09", "--address", "9"))
+            {
+                var zg = sim.Connect(new cm_ZG09(sim.PortName, "zg", 1));
+                zg.Read(zg.Data.Type(dType.CO2), DateTime.Now);
+                Assert.True(zg.BUSY);
+                Assert.True(SimDevice.Until(() => !zg.BUSY), sim.Output);
+            }
+        }
+
+        [Fact]
+        public void ZG09RetriesTwiceWhenAReplyInPiecesStops()
+        {
+            using (var sim = new SimDevice("zg09", "--address", "9"))
+            {
+                var zg = sim.Connect(new cm_ZG09(sim.PortName, "zg", 1));
+                zg.Read(zg.Data.Type(dType.CO2), DateTime.Now);
+                ReceiveDataPacket handler = zg.receiveDataPacket;
+                foreach (byte b in new byte[] { 1, 4, 2 })
+                    handler(new List<byte> { b });
+                Thread.Sleep(1500);
+                Assert.True(zg.BUSY, "gave up at the first one-second tick");
+                Assert.True(SimDevice.Until(() => !zg.BUSY), sim.Output);
+            }
+        }
+
+        [Fact]
+        public void ZG09AddressWritesWaitForTheWholeEcho()
+        {
+            using (var sim = new SimDevice("zg09", "--address", "1", "--chunked"))
+            {
+                var zg = sim.Connect(new cm_ZG09(sim.PortName, "zg", 1));
+                int i2c = 0, address = 0;
+                // Each reading starts from the write's callback, before the echo's tail could come.
+                zg.setI2CAddress(7, ok => { if (ok) zg.GetI2CAddress(v => i2c = v); });
+                Assert.True(SimDevice.Until(() => i2c == 7), sim.Output);
+                zg.setAddress(5, ok => { if (ok) { zg.Address = 5; zg.GetAddress(v => address = v); } });
+                Assert.True(SimDevice.Until(() => address == 5), sim.Output);
+                // Asked once each: no echo's tail spoilt the first reply.
+                string[] lines = sim.Output.Split('\n');
+                Assert.Single(lines, l => l.StartsWith("<< 01 03 00 06"));
+                Assert.Single(lines, l => l.StartsWith("<< 05 03 00 00"));
+            }
+        }
+
+        [Fact]
+        public void ZG09ZeroCalibrationWaitsWhenTheReplyStartsWithOneByte()
+        {
+            using (var sim = new SimDevice("zg09", "--address", "9"))
+            {
+                var zg = sim.Connect(new cm_ZG09(sim.PortName, "zg", 1));
+                var results = new List<bool>();
+                zg.calibrateZero(results.Add);
+                ReceiveDataPacket handler = zg.receiveDataPacket;
+                var reply = new List<byte> { 1, 6, 0, 40, 0, 0 };
+                zg.addCRC(ref reply);
+                handler(reply.GetRange(0, 1));
+                handler(reply.GetRange(1, 7));
+                Assert.Equal(new[] { true }, results);
             }
         }
 

@@ -6,9 +6,9 @@ namespace solvaRia
 {
     /// <summary>
     /// Runs a configuration dialog's requests to a sensor one at a time, since a driver has only
-    /// one reply handler. Each callback is brought onto the dialog's thread. A driver never calls
-    /// back for a sensor that stays silent, and some never report success, so every request has
-    /// a time-out after which it ends with the value given for silence.
+    /// one reply handler. Each callback is brought onto the dialog's thread. Not every driver
+    /// calls back for a sensor that stays silent, and some never report success, so every request
+    /// has a time-out after which it ends with the value given for silence.
     /// </summary>
     public class cm_RequestQueue
     {
@@ -55,7 +55,7 @@ namespace solvaRia
                 };
                 timedOut = () =>
                 {
-                    // The driver's handler would wait for this reply for ever.
+                    // The driver's handler may wait for this reply for ever.
                     sensor.receiveDataPacket = null;
                     finish(silent);
                 };
@@ -113,13 +113,12 @@ namespace solvaRia
 
         /// <summary>
         /// Queues an address change. The sensor's Address follows, and goes back when the sensor
-        /// does not answer at the new one. Silence counts as success here because ZG09 never
-        /// reports it.
+        /// does not answer at the new one.
         /// </summary>
         public void SetAddress(Action<int, Action<bool>> set, Action<Action<int>> get, int address)
         {
             int old = sensor.Address;
-            Add<bool>(cb => set(address, cb), true, ok =>
+            Add<bool>(cb => set(address, cb), false, ok =>
             {
                 if (ok)
                 {

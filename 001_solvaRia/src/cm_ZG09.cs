@@ -231,50 +231,47 @@ namespace solvaRia
 
             List<byte> readPacket = new List<byte>();
 
-            // Retry interval is one second. The timer is only started from inside the handler, so
-            // timing begins once the first reply bytes arrive.
+            // Retry interval is one second. The timer starts with the request, so a sensor that
+            // never answers is asked again and then given up.
             Timer readTimer = new Timer(1000);
             int retries = 0;
+
+            readTimer.Elapsed += (sender, e) =>
+            {
+                retries++;
+                clearPort();
+
+                // On the third tick (retries == 3) the request is dropped and the handler is
+                // cleared, so later bytes are ignored.
+                if (retries > 2)
+                {
+                    if (readTimer != null)
+                    {
+                        readTimer.Stop();
+                        readTimer = null;
+                    }
+                    writeLine("Incomplete response!", 2);
+
+                    receiveDataPacket = null;
+
+                    return;
+                }
+                else
+                {
+                    // A retry discards any partial frame so stale bytes cannot mix with the
+                    // new reply. ind = retries keeps the retry out of the request log.
+                    readPacket = new List<byte>();
+                    Read(type.Type, time, retries);
+                }
+            };
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
 
             // Replies can arrive in pieces. Each chunk is appended to readPacket, and the frame is
             // tested again after every chunk.
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                readTimer.Elapsed += (sender, e) =>
-                {
-                    retries++;
-                    clearPort();
-
-                    // On the third tick (retries == 3) the request is dropped and the handler is
-                    // cleared, so later bytes are ignored.
-                    if (retries > 2)
-                    {
-                        if (readTimer != null)
-                        {
-                            readTimer.Stop();
-                            readTimer = null;
-                        }
-                        writeLine("Incomplete response!", 2);
-
-                        receiveDataPacket = null;
-
-                        return;
-                    }
-                    else
-                    {
-                        // A retry discards any partial frame so stale bytes cannot mix with the
-                        // new reply. ind = retries keeps the retry out of the request log.
-                        readPacket = new List<byte>();
-                        Read(type.Type, time, retries);
-                    }
-                };
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
 
                 // For a MODBUS reply the address, length, exception bit and CRC must all pass, and
@@ -355,54 +352,51 @@ namespace solvaRia
             List<byte> readPacket = new List<byte>();
 
             // The retry flow here and in the methods below matches Read: a one-second timer
-            // started on the first reply bytes, up to two resends of the same frame, then
+            // started with the request, up to two resends of the same frame, then
             // callback(-1) or callback(false).
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(-1);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        // The resend uses the same frame and CRC, since the request content
+                        // does not change between attempts.
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(-1);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            // The resend uses the same frame and CRC, since the request content
-                            // does not change between attempts.
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -447,52 +441,49 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
 
                 writeHex(readPacket, 2);
-                // A write reply is accepted once its function byte lacks the 0x80 exception bit.
-                if (!hasError(readPacket))
+                // A write reply is accepted once the whole echo has come and its CRC matches.
+                if (validatePacket(readPacket))
                 {
                     if (readTimer != null)
                     {
@@ -531,47 +522,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(-1);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(-1);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -615,51 +603,48 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
 
                 writeHex(readPacket, 2);
-                if (!hasError(readPacket))
+                if (validatePacket(readPacket))
                 {
                     if (readTimer != null)
                     {
@@ -673,6 +658,8 @@ namespace solvaRia
                     writeHex(readPacket, 2);
 
                     receiveDataPacket = null;
+
+                    callback(true);
                 }
             };
 
@@ -696,47 +683,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(-1);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(-1);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -783,47 +767,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -864,47 +845,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(-1);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(-1);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -951,47 +929,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -1033,47 +1008,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(-1);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(-1);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -1115,47 +1087,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -1198,47 +1167,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -1288,47 +1254,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -1369,47 +1332,44 @@ namespace solvaRia
             Timer readTimer = new Timer(1000);
             int retries = 0;
 
+            try
+            {
+                readTimer.Elapsed += (sender, e) =>
+                {
+                    retries++;
+                    clearPort();
+
+                    if (retries > 2)
+                    {
+                        if (readTimer != null)
+                        {
+                            readTimer.Stop();
+                            readTimer = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+
+                        receiveDataPacket = null;
+
+                        callback(false);
+                        return;
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(sendList);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            readTimer.AutoReset = true;
+            readTimer.Enabled = true;
+
             ReceiveDataPacket readByteArray = (rcvPacket) =>
             {
-                try
-                {
-                    readTimer.Elapsed += (sender, e) =>
-                    {
-                        retries++;
-                        clearPort();
-
-                        if (retries > 2)
-                        {
-                            if (readTimer != null)
-                            {
-                                readTimer.Stop();
-                                readTimer = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-
-                            receiveDataPacket = null;
-
-                            callback(false);
-                            return;
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(sendList);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (readTimer != null)
-                {
-                    readTimer.AutoReset = true;
-                    readTimer.Enabled = true;
-                }
-
                 readPacket.AddRange(rcvPacket);
 
                 // Success is only reported for a frame that passes validatePacket. The exception
@@ -1435,9 +1395,8 @@ namespace solvaRia
 
                 // A reply with the 0x80 bit set in its function byte is a MODBUS exception. It
                 // ends the request at once with callback(false) instead of waiting for retries.
-                // Fewer than two bytes also counts as an error here, so the very first one-byte
-                // chunk ends the request the same way.
-                if (hasError(readPacket))
+                // A first chunk of one byte does not show the function yet, so more are awaited.
+                if (readPacket.Count >= 2 && hasError(readPacket))
                 {
                     if (readTimer != null)
                     {
