@@ -132,6 +132,48 @@ namespace solvaRia.Tests
             }
         }
 
+        /// <summary>
+        /// A setting the sensor refuses, with an exception reply in two pieces (a ZG09 holds no
+        /// register 0x0D): GetABC, as the dialog calls it, is sent three times and answers -1 once.
+        /// </summary>
+        [Fact]
+        public void S11RefusedSettingInPiecesIsRetriedAndFailsOnce()
+        {
+            using (var sim = new SimDevice("zg09", "--chunked"))
+            {
+                cm_S11 sensor = new cm_S11(sim.PortName, "s11", 1);
+                Assert.True(sensor.Connect(false));
+                int calls = 0, value = 0;
+                sensor.GetABC(v => { value = v; Interlocked.Increment(ref calls); });
+                Assert.True(SimDevice.Until(() => calls > 0), sim.Output);
+                Thread.Sleep(1500);
+                sensor.disconnect();
+                Assert.Equal(1, calls);
+                Assert.Equal(-1, value);
+                Assert.Equal(3, sim.Output.Split('\n').Count(l => l.StartsWith("<< 01 03 00 0D")));
+            }
+        }
+
+        /// <summary>
+        /// The address write's replies come in two pieces: setAddress calls back only after the
+        /// second step's whole reply, so GetAddress, sent from its callback, is answered at once.
+        /// </summary>
+        [Fact]
+        public void S11AddressWriteInPiecesEndsBeforeTheReadBack()
+        {
+            using (var sim = new SimDevice("s11", "--chunked"))
+            {
+                cm_S11 sensor = new cm_S11(sim.PortName, "s11", 254);
+                Assert.True(sensor.Connect(false));
+                int address = 0;
+                sensor.setAddress(5, ok => sensor.GetAddress(v => address = v));
+                Assert.True(SimDevice.Until(() => address != 0), sim.Output);
+                sensor.disconnect();
+                Assert.Equal(5, address);
+                Assert.Equal(1, sim.Output.Split('\n').Count(l => l.StartsWith("<< FE 44")));
+            }
+        }
+
         [Fact]
         public void SAN11ShowsTheReportedPeriodAndSendsTheNewOne()
         {

@@ -43,6 +43,35 @@ namespace solvaRia.Tests
                 Assert.Equal(1234, sim.Read(sim.Connect(new cm_CU11xx(sim.PortName, "cu", 0, false)), dType.CO2));
         }
 
+        /// <summary>
+        /// A sensor that never answers (the stand-in listens at another address): the read is sent
+        /// three times, a second apart, then given up.
+        /// </summary>
+        [Theory]
+        [InlineData("s11", "05")]
+        [InlineData("cu11xx", "11")]
+        public void AReadThatGetsNoAnswerIsSentThreeTimesThenGivenUp(string driver, string firstByte)
+        {
+            using (var sim = new SimDevice("s11", "--address", "9"))
+            {
+                cmSensor sensor = sim.Connect(driver == "s11" ? (cmSensor)new cm_S11(sim.PortName, "s11", 5) : new cm_CU11xx(sim.PortName, "cu", 0, false));
+                sensor.Read(sensor.Data.Type(dType.CO2), DateTime.Now);
+                Assert.True(SimDevice.Until(() => sensor.receiveDataPacket == null), sim.Output);
+                Assert.True(SimDevice.Until(() => sim.Output.Split('\n').Count(l => l.Trim() == "<< " + firstByte) == 3), sim.Output);
+            }
+        }
+
+        [Fact]
+        public void S11I2CReadRetriesTheCO2RequestItself()
+        {
+            // The stand-in leaves its first answer to [address, 0x06] unsent.
+            using (var sim = new SimDevice("s11", "--address", "104", "--co2", "777", "--i2c", "--mute", "2"))
+            {
+                var s11 = SimDevice.WithFirmware(@"Senseair\S11_I2C_Passthru.ino.eightanaloginputs.hex", () => new cm_S11(sim.PortName, "s11", 104, true, 0));
+                Assert.Equal(777, sim.Read(sim.Connect(s11), dType.CO2));
+            }
+        }
+
         [Fact]
         public void PMxxReadsParticles()
         {

@@ -78,6 +78,7 @@ namespace solvaRia
       if (setLogPage)
         frmConfigCu11xx.tabConfig.SelectedIndex = 2;
       frmConfigCu11xx.ShowDialog();
+      frmConfigCu11xx.Dispose();
     }
 
     public override DetectStatus Detect(string port)
@@ -153,15 +154,10 @@ namespace solvaRia
           this.Read(type.Type, time, retries);
         }
       };
+      timer.AutoReset = true;
+      timer.Enabled = true;
       this.receiveDataPacket = (ReceiveDataPacket) (rcvPacket =>
       {
-        // The timer is enabled on the first received chunk, so a sensor that never answers gets no
-        // retries.
-        if (timer != null)
-        {
-          timer.AutoReset = true;
-          timer.Enabled = true;
-        }
         // Replies may arrive in pieces, so chunks are collected until a whole valid CO2 packet has
         // been built.
         readPacket.AddRange((IEnumerable<byte>) rcvPacket);
@@ -212,44 +208,39 @@ namespace solvaRia
       List<byte> readPacket = new List<byte>();
       System.Timers.Timer timer = new System.Timers.Timer(1000.0);
       int retries = 0;
+      try
+      {
+        // Up to two resends are made, and the callback gets false on the third tick.
+        timer.Elapsed += (sender, e) =>
+        {
+          ++retries;
+          this.clearPort();
+          if (retries > 2)
+          {
+            if (timer != null)
+            {
+              timer.Stop();
+              timer = null;
+            }
+            this.writeLine("Incomplete response!", (Byte) 2);
+            this.receiveDataPacket = null;
+            callback(false);
+          }
+          else
+          {
+            readPacket = new List<byte>();
+            this.sendPacket(sendList);
+          }
+        };
+      }
+      catch (Exception ex)
+      {
+        Console.WriteLine((object) ex);
+      }
+      timer.AutoReset = true;
+      timer.Enabled = true;
       this.receiveDataPacket = (ReceiveDataPacket) (rcvPacket =>
       {
-        try
-        {
-          // The retry handler is attached when the first chunk of the reply arrives, so the
-          // timeout only starts after the sensor has answered. Up to two resends are made, and the
-          // callback gets false on the third tick.
-          timer.Elapsed += (sender, e) =>
-          {
-            ++retries;
-            this.clearPort();
-            if (retries > 2)
-            {
-              if (timer != null)
-              {
-                timer.Stop();
-                timer = null;
-              }
-              this.writeLine("Incomplete response!", (Byte) 2);
-              this.receiveDataPacket = null;
-              callback(false);
-            }
-            else
-            {
-              readPacket = new List<byte>();
-              this.sendPacket(sendList);
-            }
-          };
-        }
-        catch (Exception ex)
-        {
-          Console.WriteLine((object) ex);
-        }
-        if (timer != null)
-        {
-          timer.AutoReset = true;
-          timer.Enabled = true;
-        }
         readPacket.AddRange((IEnumerable<byte>) rcvPacket);
         if (!this.validateCalibrationPacket(readPacket))
           return;

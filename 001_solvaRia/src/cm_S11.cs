@@ -10,8 +10,8 @@ namespace solvaRia
 {
     /// <summary>
     /// Sensor driver that builds Modbus RTU frames, or bridge frames when I2C is selected. Each
-    /// request installs a receiveDataPacket handler that collects reply bytes and arms a 1-second
-    /// retry timer. After the third timeout it logs "Incomplete response!" and gives up.
+    /// request arms a 1-second retry timer and installs a receiveDataPacket handler that collects
+    /// reply bytes. After the third timeout it logs "Incomplete response!" and gives up.
     /// </summary>
     public class cm_S11 : cmSensor
     {
@@ -128,6 +128,7 @@ namespace solvaRia
                 config.tabConfig.SelectedIndex = 2;
             }
             config.ShowDialog();
+            config.Dispose();
         }
 
         public override bool HasLogging() { return false; }
@@ -200,37 +201,31 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
-            // The Elapsed handler is added again on every received chunk, so a reply that arrives
-            // in several pieces stacks several retry handlers on the same timer. Each Elapsed
-            // handler re-sends through Read, which re-sends the 0x30 command, not 0x06.
+            trigger.Elapsed += (sender, e) =>
+            {
+                retries += 1;
+                clearPort();
+                if (retries > 2)
+                {
+                    if (trigger != null)
+                    {
+                        trigger.Stop();
+                        trigger = null;
+                    }
+                    writeLine("Incomplete response!", 2);
+                    receiveDataPacket = null;
+                }
+                else
+                {
+                    readPacket = new List<byte>();
+                    sendPacket(readCO2Command);
+                }
+
+            };
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                trigger.Elapsed += (sender, e) =>
-                {
-                    retries += 1;
-                    clearPort();
-                    if (retries > 2)
-                    {
-                        if (trigger != null)
-                        {
-                            trigger.Stop();
-                            trigger = null;
-                        }
-                        writeLine("Incomplete response!", 2);
-                        receiveDataPacket = null;
-                    }
-                    else
-                    {
-                        readPacket = new List<byte>();
-                        Read(type.Type, time, retries);
-                    }
-
-                };
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
 
                 if (readPacket.Count >= 2)
@@ -261,34 +256,31 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            trigger.Elapsed += (sender, e) =>
+            {
+                retries += 1;
+                clearPort();
+                if (retries > 2)
+                {
+                    if (trigger != null)
+                    {
+                        trigger.Stop();
+                        trigger = null;
+                    }
+                    writeLine("Incomplete response!", 2);
+                    receiveDataPacket = null;
+                }
+                else
+                {
+                    readPacket = new List<byte>();
+                    Read(type.Type, time, retries);
+                }
+
+            };
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                trigger.Elapsed += (sender, e) =>
-                {
-                    retries += 1;
-                    clearPort();
-                    if (retries > 2)
-                    {
-                        if (trigger != null)
-                        {
-                            trigger.Stop();
-                            trigger = null;
-                        }
-                        writeLine("Incomplete response!", 2);
-                        receiveDataPacket = null;
-                    }
-                    else
-                    {
-                        readPacket = new List<byte>();
-                        Read(type.Type, time, retries);
-                    }
-
-                };
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
 
                 if (readPacket.Count > 0)
@@ -314,36 +306,33 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            trigger.Elapsed += (sender, e) =>
+            {
+                retries += 1;
+                clearPort();
+                if (retries > 2)
+                {
+                    if (trigger != null)
+                    {
+                        trigger.Stop();
+                        trigger = null;
+                    }
+                    writeLine("Incomplete response!", 2);
+                    receiveDataPacket = null;
+                }
+                else
+                {
+                    // The buffer is cleared before the re-send so that leftover bytes from the
+                    // failed attempt cannot be joined to the new reply.
+                    readPacket = new List<byte>();
+                    Read(type.Type, time, retries);
+                }
+                
+            };
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                trigger.Elapsed += (sender, e) =>
-                {
-                    retries += 1;
-                    clearPort();
-                    if (retries > 2)
-                    {
-                        if (trigger != null)
-                        {
-                            trigger.Stop();
-                            trigger = null;
-                        }
-                        writeLine("Incomplete response!", 2);
-                        receiveDataPacket = null;
-                    }
-                    else
-                    {
-                        // The buffer is cleared before the re-send so that leftover bytes from the
-                        // failed attempt cannot be joined to the new reply.
-                        readPacket = new List<byte>();
-                        Read(type.Type, time, retries);
-                    }
-                    
-                };
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 
                 if (validatePacket(readPacket) && isCo2(readPacket))
@@ -383,43 +372,40 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;                        
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(-1);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(getAddressCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;                        
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(-1);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(getAddressCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -442,7 +428,7 @@ namespace solvaRia
         /// <summary>
         /// This is the second step of setAddress. Function 0x41 writes the new address to 0x0020,
         /// and it is sent to the old Address, because Address is never updated. Success here means
-        /// only that the reply carries no exception bit.
+        /// a whole reply, by its CRC, without the exception bit.
         /// </summary>
         private void copyAddressToRAM(byte address, Action<bool> callback)
         {
@@ -455,47 +441,44 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(false);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(copyRAMCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(false);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(copyRAMCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 writeHex(readPacket, 2);
 
-                if (!hasError(readPacket))
+                if (!hasError(readPacket) && validateCRC(readPacket))
                 {
                     if (trigger != null)
                     {
@@ -530,47 +513,44 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(false);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(setAddressCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(false);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(setAddressCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 writeHex(readPacket, 2);
 
-                if (!hasError(readPacket))
+                if (!hasError(readPacket) && validateCRC(readPacket))
                 {
                     if (trigger != null)
                     {
@@ -602,43 +582,40 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(-1);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(getAddressCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(-1);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(getAddressCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -670,43 +647,40 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(-1);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(getAddressCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(-1);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(getAddressCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -758,41 +732,39 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(false);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(setABCCommand);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(false);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(setABCCommand);
-                        }
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -833,43 +805,40 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(false);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(setmeasureperiod);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(false);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(setmeasureperiod);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -902,43 +871,40 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(false);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(calibrateCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(false);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(calibrateCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -977,43 +943,40 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(false);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(calibrateCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(false);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(calibrateCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -1046,43 +1009,40 @@ namespace solvaRia
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
             int retries = 0;
+            try
+            {
+                trigger.Elapsed += (sender, e) =>
+                {
+                    retries += 1;
+                    clearPort();
+                    if (retries > 2)
+                    {
+                        if (trigger != null)
+                        {
+                            trigger.Stop();
+                            trigger = null;
+                        }
+                        writeLine("Incomplete response!", 2);
+                        receiveDataPacket = null;
+                        callback(false);
+                    }
+                    else
+                    {
+                        readPacket = new List<byte>();
+                        sendPacket(calibrateCommand);
+                    }
+
+                };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+            }
+
+            trigger.AutoReset = true;
+            trigger.Enabled = true;
             receiveDataPacket = rcvPacket =>
             {
-                try
-                {
-                    trigger.Elapsed += (sender, e) =>
-                    {
-                        retries += 1;
-                        clearPort();
-                        if (retries > 2)
-                        {
-                            if (trigger != null)
-                            {
-                                trigger.Stop();
-                                trigger = null;
-                            }
-                            writeLine("Incomplete response!", 2);
-                            receiveDataPacket = null;
-                            callback(false);
-                        }
-                        else
-                        {
-                            readPacket = new List<byte>();
-                            sendPacket(calibrateCommand);
-                        }
-
-                    };
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-
-                if (trigger != null)
-                {
-                    trigger.AutoReset = true;
-                    trigger.Enabled = true;
-                }
                 readPacket.AddRange(rcvPacket);
                 if (validatePacket(readPacket))
                 {
@@ -1097,7 +1057,7 @@ namespace solvaRia
                     receiveDataPacket = null;
                     callback(true);
                 }
-                else if (hasError(readPacket))
+                else if (readPacket.Count > 1 && hasError(readPacket))
                 {
                     if (trigger != null)
                     {

@@ -1,7 +1,8 @@
 // Stands in for: a real sensor device on a serial port. Opens a pty pair, links --link to the
 // slave, prints "READY <link>", then answers the driver's requests through the chosen Device.
 //   mono sensor-sim.exe --device NAME --link /dev/ttyUSB<n> [--address N] [--co2 N] [--temp X]
-//        [--rh X] [--ch4 N] [--o2 X] [--pm1 N --pm25 N --pm10 N] [--i2c] [--chunked] [--key value ...]
+//        [--rh X] [--ch4 N] [--o2 X] [--pm1 N --pm25 N --pm10 N] [--i2c] [--chunked] [--mute N]
+//        [--key value ...]
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +14,7 @@ namespace SensorSim
     static class Program
     {
         static string link;
+        static int mute, answered;
 
         static int Main(string[] args)
         {
@@ -41,6 +43,7 @@ namespace SensorSim
             if (opts.ContainsKey("address")) dev.Address = dev.GetInt("address", dev.Address);
             dev.Init();
             bool chunked = opts.ContainsKey("chunked");
+            mute = dev.GetInt("mute", 0);
 
             var pty = new Pty();
             Pty.Link(pty.SlaveName, link);
@@ -94,7 +97,8 @@ namespace SensorSim
                 if (used <= 0) return;
                 Console.WriteLine("<< " + Show(input.GetRange(0, used)));
                 input.RemoveRange(0, used);
-                if (output.Count > 0) Send(pty, output, chunked);
+                if (output.Count > 0 && ++answered == mute) Console.WriteLine(">> (muted) " + Show(output));
+                else if (output.Count > 0) Send(pty, output, chunked);
                 else Console.WriteLine(">> (no answer)");
             }
         }
