@@ -7,8 +7,9 @@ namespace solvaRia
     /// <summary>
     /// Runs a configuration dialog's requests to a sensor one at a time, since a driver has only
     /// one reply handler. Each callback is brought onto the dialog's thread. Not every driver
-    /// calls back for a sensor that stays silent, and some never report success, so every request
-    /// has a time-out after which it ends with the value given for silence.
+    /// calls back for a sensor that stays silent, so every request has a time-out after which it
+    /// ends with the value given for silence. It outlasts a driver's own three one-second tries,
+    /// whose last tick would otherwise clear the next request's reply handler.
     /// </summary>
     public class cm_RequestQueue
     {
@@ -34,7 +35,7 @@ namespace solvaRia
         /// Queues a request; done gets its result on the dialog's thread, or silent when no result
         /// came within timeout ms.
         /// </summary>
-        public void Add<T>(Action<Action<T>> request, T silent, Action<T> done, int timeout = 2000)
+        public void Add<T>(Action<Action<T>> request, T silent, Action<T> done, int timeout = 4000)
         {
             steps.Enqueue(() =>
             {
@@ -77,7 +78,7 @@ namespace solvaRia
         /// done and keeps Loaded from enabling the settings; the readings after it up to Loaded
         /// are then not sent.
         /// </summary>
-        public void Get(Action<Action<int>> request, Action<int> done, int timeout = 2000)
+        public void Get(Action<Action<int>> request, Action<int> done, int timeout = 4000)
         {
             Add(cb =>
             {
