@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace solvaRia.Tests
@@ -77,12 +81,53 @@ namespace solvaRia.Tests
         [Fact]
         public void AQ500ReadsItsInputRegisters()
         {
-            using (var sim = new SimDevice("aq500", "--co2", "612", "--temp", "21.5", "--rh", "40", "--o2", "2090", "--ch4", "2500"))
+            using (var sim = new SimDevice("aq500", "--co2", "612", "--temp", "21.5", "--rh", "40", "--o2", "2090", "--ch4", "2500", "--k33", "5000"))
             {
                 var aq = sim.Connect(new cmAQ500(sim.PortName, "aq", 254));
                 var types = new[] { dType.CO2, dType.TEMP, dType.RH, dType.OX, dType.CH4 };
-                Assert.Equal(types, aq.Data.Types.Select(t => t.Type).ToArray());
+                Assert.Equal(types.Concat(new[] { dType.CO2 }).ToArray(), aq.Data.Types.Select(t => t.Type).ToArray());
                 Assert.Equal(new[] { 612, 21.5, 40, 2090, 2500 }, types.Select(t => sim.Read(aq, t)));
+                // Reading a kind fills each of its types from that type's own slot.
+                aq.Read(dType.CO2, DateTime.Now);
+                Assert.Equal(new[] { 612.0, 5000 }, aq.Data.Types.Where(t => t.Type == dType.CO2).Select(t => t.getVal()));
+            }
+        }
+
+        /// <summary>Runs call, closing each message box it shows; returns their texts.</summary>
+        static List<string> Said(Action call)
+        {
+            var said = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d.Modal && d.Visible).ToList())
+                {
+                    said.Add((string)d.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d));
+                    d.Close();
+                }
+            };
+            timer.Start();
+            try { call(); }
+            finally { timer.Stop(); }
+            return said;
+        }
+
+        [Fact]
+        public void AQ500ReportsWhatItsDeviceLeavesUnansweredAndSkipsAShortLogFrame()
+        {
+            // Modbus at another address, no EEPROM reads (0x60) and no K30 calibration (0xD0).
+            using (var sim = new SimDevice("aq500", "--address", "9", "--ignore", "60,D0", "--short-record", "1"))
+            {
+                var aq = new cmAQ500(sim.PortName, "aq", 254);
+                try
+                {
+                    Assert.Equal(new[] { "no response", "no response" }, Said(() => Assert.Equal(DetectStatus.SUCCESS, aq.Detect(aq.portName))));
+                    Assert.Equal(new[] { "Sensor is not responding" }, Said(() => aq.Read(dType.CO2, DateTime.Now)));
+                    Assert.Equal(new[] { "calibration failed!" }, Said(() => Assert.False(aq.aqCal(0, 400))));
+                    var worker = new BackgroundWorker { WorkerReportsProgress = true };
+                    Assert.Equal(32, aq.DownloadData(ref worker).Count);
+                }
+                finally { aq.disconnect(); }
             }
         }
 

@@ -50,9 +50,12 @@ namespace solvaRia
                 {
                     getConfig();
                     // The serial is the four EEPROM serial bytes as hex pairs, for example
-                    // "0A-1B-2C-3D".
-                    Serial = CONF.serial[0].ToString("X2") + "-" + CONF.serial[1].ToString("X2") + "-" + CONF.serial[2].ToString("X2") + "-" + CONF.serial[3].ToString("X2");
-                    Model = CONF.name.Replace("\0", "");
+                    // "0A-1B-2C-3D". A failed EEPROM read leaves Serial and Model as they were.
+                    if (CONF.name != null)
+                    {
+                        Serial = CONF.serial[0].ToString("X2") + "-" + CONF.serial[1].ToString("X2") + "-" + CONF.serial[2].ToString("X2") + "-" + CONF.serial[3].ToString("X2");
+                        Model = CONF.name.Replace("\0", "");
+                    }
                     setValues();
                     return DetectStatus.SUCCESS;
                 }
@@ -67,21 +70,28 @@ namespace solvaRia
         }
         /// <summary>
         /// Reads eight input registers starting at register 1. Each value is two bytes, high byte
-        /// first, so slot ind sits at bytes ind*2 and ind*2+1.
+        /// first, so slot ind sits at bytes ind*2 and ind*2+1. Each type of that kind is read from
+        /// its own slot, which is its position in Data.Types, as in the other overloads.
         /// </summary>
         public override void Read(dType type,DateTime time,int ind = 0)
         {
             Protocol = packetType.MODBUS;
             List<byte> inp = readMEM(mem.INPUT, 1, 8, false,false);
+            if (inp == null)
+            {
+                MessageBox.Show("Sensor is not responding");
+                return;
+            }
 
             int c = has(type);
             for(int i=0;i<c;i++)
             {
                 cmDataType dt = Type(type,i);
+                ind = Data.Types.IndexOf(dt);
                 // Big-endian assembly: bytes 0x01 0xF4 give 500, which is then scaled by Mult only
                 // for display.
                 ushort val = (ushort)((inp[ind * 2] << 8) + inp[(ind * 2) + 1]);
-                Data.Push(dt.Type,val,time,0);
+                Data.Push(dt,val,time,0);
                 writeLine("\t\t" + dt.String + " = " + (val * dt.Mult).ToString(), 1);
             }
                 
@@ -294,7 +304,7 @@ namespace solvaRia
         }
         /// <summary>
         /// Command word 6 is sent before any sensor-specific calibration. If it fails, nothing else
-        /// is sent. The result of the sensor-specific call does not change the return value.
+        /// is sent. If the sensor-specific call fails, calibration fails too.
         /// </summary>
         public bool aqCal(int ind,int val)
         {
@@ -304,47 +314,53 @@ namespace solvaRia
                 MessageBox.Show("calibration failed!");
                 return false;
             }
+            bool done = true;
             // The switch keys on the sensor code, not on the slot position.
             switch(SensorTypes[ind].Code)
             {
                 case 0x01:
-                    aqCal_K(ind, val, 103);        //K30 co2
+                    done = aqCal_K(ind, val, 103);        //K30 co2
                     break;
                 case 0x04:
-                    aqCal_K(ind, val, 50);        //k33 above 1% scale
+                    done = aqCal_K(ind, val, 50);        //k33 above 1% scale
                     break;
                 case 0x05:                      //k33 unknown
-                    aqCal_Cozir(ind, val);
+                    done = aqCal_Cozir(ind, val);
                     break;
                 case 0x06:                      //k33 500
-                    aqCal_Cozir(ind, val);
+                    done = aqCal_Cozir(ind, val);
                     break;
                 case 0x07:                      //k33 1500
-                    aqCal_Cozir(ind, val);
+                    done = aqCal_Cozir(ind, val);
                     break;
                 // The OX100 is calibrated through the command word alone: 1 for zero, 2 for span.
                 case 0x08:                      //ox100
                     if(val==0)
                     {
-                        aqSetCommandByte(1);
+                        done = aqSetCommandByte(1);
                     }
                     else
                     {
-                        aqSetCommandByte(2);
+                        done = aqSetCommandByte(2);
                     }
                     break;
                 case 0x0C: //k33 1%
-                    aqCal_K(ind, val, 66);
+                    done = aqCal_K(ind, val, 66);
                     break;
                 case 0x17:  //MH-Z25
-                    aqCal_MH(dType.CO2,ind,val);
+                    done = aqCal_MH(dType.CO2,ind,val);
                     break;
                 case 0x18:  //MH-Z25
-                    aqCal_MH(dType.CH4, ind, val);
+                    done = aqCal_MH(dType.CH4, ind, val);
                     break;
                 case 0x21:  //ECM2
-                    aqCal_ECMX(ind, val);
+                    done = aqCal_ECMX(ind, val);
                     break;
+            }
+            if (!done)
+            {
+                MessageBox.Show("calibration failed!");
+                return false;
             }
             MessageBox.Show("Calibration Complete!");
             return true;
@@ -380,9 +396,9 @@ namespace solvaRia
                 }
                 packet[4] = thislength;
                 packet[5] = address;
-                // The payload starts at offset 3 of the reply. Any reply shorter than 16 bytes
-                // counts as no response.
-                if(sendReq(packet,true)&&packetBuffer[0].Count>=16)
+                // The payload starts at offset 3 of the reply. Any reply shorter than 16 bytes, or
+                // too short to hold the block, counts as no response.
+                if(sendReq(packet,true)&&packetBuffer[0].Count>=16&&packetBuffer[0].Count>=thislength+3)
                 {
 
                     toReturn.AddRange(packetBuffer[0].GetRange(3, thislength));
@@ -390,7 +406,7 @@ namespace solvaRia
                 else
                 {
                     MessageBox.Show("no response");
-
+                    setCommMode(0);
                     return null;
                 }
                 length -= thislength;
@@ -416,7 +432,10 @@ namespace solvaRia
         public bool writeEEPROM_AQ(byte address, List<byte> data)
         {
             Protocol = packetType.AQ;
-            setCommMode(1);
+            if (!setCommMode(1))
+            {
+                return false;
+            }
             byte maxln = 0x08;
             byte thislength = 0x00;
             List<byte> packet = new List<byte>();
@@ -443,6 +462,7 @@ namespace solvaRia
                 if (!sendReq(packet, true))
                 {
                     MessageBox.Show("write error");
+                    setCommMode(0);
                     return false;
                 }
                 data.RemoveRange(0, thislength);
@@ -806,7 +826,7 @@ namespace solvaRia
                 }
                 frm = packetBuffer[0];
                 // Short frames are re-requested without advancing progress.
-                if(frm.Count < 3)
+                if(frm.Count < 4)
                 {
                     progress -= 1;
                     continue;
@@ -822,8 +842,12 @@ namespace solvaRia
                 {
                     break;
                 }
-                // Each data frame contributes 16 payload bytes starting at offset 3.
-                dwnld.AddRange(frm.GetRange(3, 16));
+                // Each data frame contributes 16 payload bytes starting at offset 3. A frame too
+                // short to hold them is dropped.
+                if (frm.Count >= 19)
+                {
+                    dwnld.AddRange(frm.GetRange(3, 16));
+                }
 
             }
 
@@ -878,7 +902,7 @@ namespace solvaRia
             }
 
             // The slot codes are read from bytes 11 to 25, so shorter replies are ignored.
-            if (pct.Count < 25)
+            if (pct.Count < 26)
             {
                 return;
             }
@@ -948,7 +972,8 @@ namespace solvaRia
                 }
                 else if (sensor != 0)
                 {
-                    at = responses[sensor];
+                    // A code beyond the table keeps its slot, unnamed and unscaled.
+                    at = sensor < responses.Count ? responses[sensor] : new AQsenType(sensor, dType.CO2, 1, "");
                 }
 
                 if (sensor != 0)

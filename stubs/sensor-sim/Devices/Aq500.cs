@@ -11,7 +11,10 @@
 // The 216-byte EEPROM image (layout of cmAQ500.getConfig) holds name "AQ500", serial
 // 12-34-56-78 and the slot codes. Slots, in this order, for the readings given: --co2 (always,
 // code 0x01), --temp (0x02, °C), --rh (0x03, %), --o2 (0x08, register = o2/10), --ch4 (0x18,
-// register = ch4/100); temperature and humidity registers are in hundredths.
+// register = ch4/100), --k33 (a second CO2, 0x04, register = k33/10); temperature and humidity
+// registers are in hundredths.
+// --ignore 60,D0 leaves the AQ commands listed (hex) unanswered; --short-record N cuts log
+// record N (from 0) to its first 8 bytes.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -23,6 +26,7 @@ namespace SensorSim
     {
         byte[] eeprom = new byte[256];
         int records = 3, next;
+        readonly List<byte> ignored = new List<byte>();
 
         public Aq500() { Address = 254; }
 
@@ -34,9 +38,12 @@ namespace SensorSim
             Encoding.ASCII.GetBytes("CO2 Monitor").CopyTo(eeprom, 29);
             eeprom[126] = 60;               // log interval 60 s
             eeprom[207] = (byte)Address;    // Modbus address
-            string[] keys = { "co2", "temp", "rh", "o2", "ch4" };
-            byte[] codes = { 0x01, 0x02, 0x03, 0x08, 0x18 };
-            double[] scale = { 1, 100, 100, 0.1, 0.01 };
+            string ignore;
+            if (Readings.TryGetValue("ignore", out ignore))
+                foreach (string cmd in ignore.Split(',')) ignored.Add(Convert.ToByte(cmd, 16));
+            string[] keys = { "co2", "temp", "rh", "o2", "ch4", "k33" };
+            byte[] codes = { 0x01, 0x02, 0x03, 0x08, 0x18, 0x04 };
+            double[] scale = { 1, 100, 100, 0.1, 0.01, 0.1 };
             for (int r = 1; r <= 8; r++) Input[r] = 0;
             int slot = 0;
             for (int k = 0; k < keys.Length; k++)
@@ -58,6 +65,7 @@ namespace SensorSim
             byte chk = 0;
             for (int i = 2; i < len - 1; i++) chk += input[i];
             if (input[len - 1] != 0xDD || input[1] != chk) { Console.WriteLine("!! bad AQ frame"); return len; }
+            if (ignored.Contains(input[2])) return len;
             var payload = new List<byte>();
             Command(input[2], input.GetRange(4, len - 5), payload);
             var reply = new List<byte> { 0xCC, 0, (byte)payload.Count };
@@ -111,6 +119,7 @@ namespace SensorSim
                 payload.Add((byte)Input[r]);
             }
             payload.AddRange(new byte[] { 0, 0, 0 });
+            if (n == GetInt("short-record", -1)) payload.RemoveRange(8, payload.Count - 8);
         }
     }
 }
