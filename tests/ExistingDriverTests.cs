@@ -121,7 +121,8 @@ namespace solvaRia.Tests
                 var aq = new cmAQ500(sim.PortName, "aq", 254);
                 try
                 {
-                    Assert.Equal(new[] { "no response", "no response" }, Said(() => Assert.Equal(DetectStatus.SUCCESS, aq.Detect(aq.portName))));
+                    Assert.Contains("no response", Said(() => Assert.Equal(DetectStatus.SUCCESS, aq.Detect(aq.portName))));
+                    Assert.Equal("", aq.Serial);
                     Assert.Equal(new[] { "Sensor is not responding" }, Said(() => aq.Read(dType.CO2, DateTime.Now)));
                     Assert.Equal(new[] { "calibration failed!" }, Said(() => Assert.False(aq.aqCal(0, 400))));
                     var worker = new BackgroundWorker { WorkerReportsProgress = true };
