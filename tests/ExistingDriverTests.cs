@@ -224,7 +224,7 @@ namespace solvaRia.Tests
         static List<string> Said(Action call)
         {
             var said = new List<string>();
-            var timer = new Timer { Interval = 50 };
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d.Modal && d.Visible).ToList())
