@@ -219,10 +219,6 @@ namespace solvaRia {
 
             receiveDataPacket = (List<byte> rcvPacket) => {
                 lock (sendList) {
-                    if (timer != null) {
-                        timer.AutoReset = true;
-                        timer.Enabled = true;
-                    }
                     readPacket.AddRange(rcvPacket);
 
                     // The received bytes accumulate across chunks until the reply passes the check.

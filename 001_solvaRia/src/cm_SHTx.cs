@@ -158,10 +158,6 @@ namespace solvaRia {
 
             receiveDataPacket = (List<byte> rcvPacket) => {
                 lock (type) {
-                    if (timer != null) {
-                        timer.AutoReset = true;
-                        timer.Enabled = true;
-                    }
                     readPacket.AddRange(rcvPacket);
 
                     if (validatePacket(readPacket) && isCH4(readPacket)) {
@@ -242,10 +238,6 @@ namespace solvaRia {
 
             receiveDataPacket = (List<byte> rcvPacket) => {
                 lock (sendList) {
-                    if (timer != null) {
-                        timer.AutoReset = true;
-                        timer.Enabled = true;
-                    }
                     readPacket.AddRange(rcvPacket);
 
                     if (validateCalibrationPacket(readPacket)) {
@@ -309,10 +301,6 @@ namespace solvaRia {
 
             receiveDataPacket = (List<byte> rcvPacket) => {
                 lock (sendList) {
-                    if (timer != null) {
-                        timer.AutoReset = true;
-                        timer.Enabled = true;
-                    }
                     readPacket.AddRange(rcvPacket);
 
                     if (validateCalibrationPacket(readPacket)) {
