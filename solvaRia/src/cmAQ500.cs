@@ -453,8 +453,7 @@ namespace solvaRia
                 packet = new List<byte>() { 0xCC, 0x00, 0x50 };
                 // The length field counts the data plus the count byte and the address byte, so 8
                 // data bytes give 10.
-                int tmp = thislength + 2;
-                packet.Add((byte)tmp);
+                packet.Add((byte)(thislength + 2));
                 packet.Add(thislength);
                 packet.Add(address);
                 packet.AddRange(data.GetRange(0, thislength));
@@ -557,11 +556,11 @@ namespace solvaRia
                 CONF.drives[i].h_level = getInt(arrConf, ind, 2, true, false);
                 ind += 2;
                 CONF.drives[i].sensor = arrConf[ind++];
-                int tme = (int)arrConf[ind++];
+                int packed = arrConf[ind++];
                 // The packed byte holds the mode in its low 3 bits and the output ID in the upper
                 // 5. For example, 0x2B gives mode 3 and output 5.
-                CONF.drives[i].mode = (byte)(tme & 0x07);
-                CONF.drives[i].outputID = (byte)(tme >> 3);
+                CONF.drives[i].mode = (byte)(packed & 0x07);
+                CONF.drives[i].outputID = (byte)(packed >> 3);
             }
             // Mute period at 198 to 199, eight single-byte settings at 200 to 207, and four 2-byte
             // params at 208 to 215. The whole image is 216 bytes.
@@ -630,9 +629,7 @@ namespace solvaRia
                 toReturn.Add(CONF.drives[i].sensor);
                 // Repacks the drive byte: mode is masked to 3 bits and the output ID is shifted
                 // into the upper 5.
-                int tme = (CONF.drives[i].mode & 0x7) |((int) (CONF.drives[i].outputID << 3));
-
-                toReturn.Add((byte)tme);
+                toReturn.Add((byte)((CONF.drives[i].mode & 0x7) | (CONF.drives[i].outputID << 3)));
             }
             addVal(ref toReturn, (int)CONF.mute_period);
 
@@ -646,8 +643,7 @@ namespace solvaRia
             toReturn.Add(CONF.modbusAddress);
             foreach (uint B in CONF.param)
             {
-                int br = (int)B;
-                addVal(ref toReturn, br);
+                addVal(ref toReturn, (int)B);
             }
 
             return toReturn;
@@ -862,12 +858,12 @@ namespace solvaRia
         {
             List<AQsenType> toReturn = new List<AQsenType>();
             double[] mult = { 0, 1, 1, 1, 10, 100, 10, 10, 10, 0.01, 1, 1,.01 };
-            double[] mpy = { 0, 1, 1, 1, 10, 100, 10, 10, 10, 0.01, 1, 1,.01 };
+            double[] ppmMult = { 0, 1, 1, 1, 10, 100, 10, 10, 10, 0.01, 1, 1,.01 };
             string[] text = { "", "Co2 [K-30]", "Temperature [SHT11]", "Humidity [SHT11]", "Co2 [K-33]", "Co2 [Gss]", "Co2 [Gss]", "Co2 [Gss]", "Oxygen [OX100]","","Temperature [K-33]","Humidity [K-33]","Co2 [K-33]" };
             dType[] type = { dType.CO2, dType.CO2, dType.TEMP, dType.RH, dType.CO2,dType.CO2, dType.CO2, dType.CO2, dType.OX, dType.CO2,dType.TEMP,dType.RH,dType.CO2 };
             for (int i = 0; i < mult.Count(); i++)
             {
-                toReturn.Add(new AQsenType(i, type[i], mult[i], text[i], mpy[i]));
+                toReturn.Add(new AQsenType(i, type[i], mult[i], text[i], ppmMult[i]));
             }
             return toReturn;
         }
@@ -878,14 +874,14 @@ namespace solvaRia
         void getSensors()
         {
             Protocol = packetType.AQ;
-            List<byte> pct;
+            List<byte> reply;
             int attempts = 30;
-            pct = new List<byte> { 0x00 };
+            reply = new List<byte> { 0x00 };
             while (attempts > 1)
             {
                 if (sendReq(new List<byte>() { 0xCC, 0x10, 0x10, 0x00, 0xDD }, true))
                 {
-                    pct = packetBuffer[0];
+                    reply = packetBuffer[0];
                     break;
                 }
                 else
@@ -902,18 +898,18 @@ namespace solvaRia
             }
 
             // The slot codes are read from bytes 11 to 25, so shorter replies are ignored.
-            if (pct.Count < 26)
+            if (reply.Count < 26)
             {
                 return;
             }
 
             SensorTypes = new List<AQsenType>();
-            List<AQsenType> responses = getCodes();
+            List<AQsenType> codeTable = getCodes();
             AQsenType at = new AQsenType(0, dType.CO2,0,"");
             for (int i = 0; i < 8; i++)
             {
                 // Slot i's sensor code is at byte 11 + 2i. Code 0 means the slot is empty.
-                int sensor = pct[(11 + (i * 2))];
+                int sensor = reply[(11 + (i * 2))];
                 if (sensor == 0x16)
                 {
                     at = new AQsenType(sensor, dType.OX, 100, "Oxygen [ZR]");
@@ -960,20 +956,20 @@ namespace solvaRia
                 }
                 else if (sensor == 0x31)
                 {
-                    at = responses[5];
+                    at = codeTable[5];
                 }
                 else if (sensor == 0x32)
                 {
-                    at = responses[6];
+                    at = codeTable[6];
                 }
                 else if (sensor == 0x33)
                 {
-                    at = responses[7];
+                    at = codeTable[7];
                 }
                 else if (sensor != 0)
                 {
                     // A code beyond the table keeps its slot, unnamed and unscaled.
-                    at = sensor < responses.Count ? responses[sensor] : new AQsenType(sensor, dType.CO2, 1, "");
+                    at = sensor < codeTable.Count ? codeTable[sensor] : new AQsenType(sensor, dType.CO2, 1, "");
                 }
 
                 if (sensor != 0)
