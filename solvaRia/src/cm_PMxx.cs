@@ -41,11 +41,10 @@ namespace solvaRia {
                         contents.Add(sr.ReadLine());
                 }
                 // Any kit number outside 1 to 6 falls back to an Uno R3 board.
-                ArduinoModel model1 = kitToModel(kit);
                 var options = new ArduinoSketchUploaderOptions {
                     FileName = "UART_Passthru.ino.standard.hex",
                     PortName = port,
-                    ArduinoModel = model1
+                    ArduinoModel = kitToModel(kit)
                 };
 
                 var uploader = new ArduinoSketchUploader(options);
@@ -162,12 +161,10 @@ namespace solvaRia {
         /// example 1000 gives 0x03 then 0xE8. Values above 65535 lose their upper bits.
         /// </summary>
         public void calibrate(int concentration, Action<Boolean> callback) {
-            byte secondByte = (byte) (concentration >> 8);
-            secondByte = (byte) (secondByte & 0xFF);
-            byte firstByte = (byte) concentration;
-            firstByte = (byte) (firstByte & 0xFF);
+            byte highByte = (byte) (concentration >> 8);
+            byte lowByte = (byte) concentration;
 
-            List<byte> sendList = new List<byte>(new byte[] { 0x11, 0x03, 0x03, secondByte, firstByte });
+            List<byte> sendList = new List<byte>(new byte[] { 0x11, 0x03, 0x03, highByte, lowByte });
             // The checksum byte makes the byte sum of the whole packet zero modulo 256.
             addCubicChecksum(sendList);
 
@@ -289,7 +286,7 @@ namespace solvaRia {
             //sum up all the bytes into byte sized integer, this will automaticly overflow
             byte sum = 0;
 
-            for (int i = 0; i < packet.Count(); i++) sum += packet[i];
+            for (int i = 0; i < packet.Count; i++) sum += packet[i];
 
             //subtract that number from 256, this is the checksum.
             sum = (byte) (256 - sum);
@@ -298,7 +295,7 @@ namespace solvaRia {
 
         //the cubic checksum takes all the values, sums them, subtracts it from 255 and add 1
         private bool validateCubicChecksum(List<byte> packet) {
-            int count = packet.Count();
+            int count = packet.Count;
             List<byte> checkList = new List<byte>();
 
             foreach (byte b in packet) {
@@ -307,8 +304,8 @@ namespace solvaRia {
 
             checkList.RemoveAt(count - 1);
             addCubicChecksum(checkList);
-            var lastSecond = checkList[count - 1];
-            var last = packet[count - 1];
+            var expected = checkList[count - 1];
+            var received = packet[count - 1];
             return true;
         }
 

@@ -40,11 +40,10 @@ namespace solvaRia {
                     while (sr.Peek() >= 0)
                         contents.Add(sr.ReadLine());
                 }
-                ArduinoModel model1 = kitToModel(kit);
                 var options = new ArduinoSketchUploaderOptions {
                     FileName = "UART_Passthru.ino.standard.hex",
                     PortName = port,
-                    ArduinoModel = model1
+                    ArduinoModel = kitToModel(kit)
                 };
 
                 var uploader = new ArduinoSketchUploader(options);
@@ -189,12 +188,10 @@ namespace solvaRia {
         /// above 65535 are truncated.
         /// </summary>
         public void calibrate(int concentration, Action<Boolean> callback) {
-            byte secondByte = (byte) (concentration >> 8);
-            secondByte = (byte) (secondByte & 0xFF);
-            byte firstByte = (byte) concentration;
-            firstByte = (byte) (firstByte & 0xFF);
+            byte highByte = (byte) (concentration >> 8);
+            byte lowByte = (byte) concentration;
 
-            List<byte> sendList = new List<byte>(new byte[] { 0x11, 0x04, 0x4C, 0x00, secondByte, firstByte });
+            List<byte> sendList = new List<byte>(new byte[] { 0x11, 0x04, 0x4C, 0x00, highByte, lowByte });
             addCubicChecksum(sendList);
             //now follows the checksum, and so the packet should be good to go.
             clearPort();
@@ -380,7 +377,7 @@ namespace solvaRia {
             byte sum = 0;
 
             // Byte addition wraps modulo 256.
-            for (int i = 0; i < packet.Count(); i++) sum += packet[i];
+            for (int i = 0; i < packet.Count; i++) sum += packet[i];
 
             //subtract that number from 255, this is the checksum.
             sum = (byte) (255 - sum);
@@ -390,7 +387,7 @@ namespace solvaRia {
 
         //the cubic checksum takes all the values, sums them, subtracts it from 255 and add 1
         private bool validateCubicChecksum(List<byte> packet) {
-            int count = packet.Count();
+            int count = packet.Count;
             List<byte> checkList = new List<byte>();
 
             foreach (byte b in packet) {
@@ -407,10 +404,10 @@ namespace solvaRia {
         }
 
         private int evaluateCH4(List<byte> packet) {
-            int first = packet[3] << 8 & 0xFF00;
-            int second = packet[4] & 0xFF;
+            int high = packet[3] << 8 & 0xFF00;
+            int low = packet[4] & 0xFF;
 
-            return first + second;
+            return high + low;
         }
     }
 }
