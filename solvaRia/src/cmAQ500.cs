@@ -509,7 +509,7 @@ namespace solvaRia
             if (!keepSN)
             {
                 // Bytes 4 to 7 hold the serial.
-                CONF.serial = arrConf.GetRange(4, 4).ToArray<byte>();
+                CONF.serial = arrConf.GetRange(4, 4).ToArray();
             }
             else
             {
@@ -726,14 +726,14 @@ namespace solvaRia
         /// </summary>
         public DateTime convertRTC(ref List<byte> packet)
         {
-            int sec = Convert.ToInt32(packet[4] - (6 * (packet[4] >> 4)));
-            int min = Convert.ToInt32(packet[5] - (6 * (packet[5] >> 4)));
-            int hour = Convert.ToInt32(packet[6] - (6 * (packet[6] >> 4)));
-            int dt = Convert.ToInt32(packet[8] - (6 * (packet[8] >> 4)));
-            int month = Convert.ToInt32(packet[9] - (6 * (packet[9] >> 4)));
-            int year = Convert.ToInt32(packet[10] - (6 * (packet[10] >> 4))) + 2000;
+            int sec = packet[4] - (6 * (packet[4] >> 4));
+            int min = packet[5] - (6 * (packet[5] >> 4));
+            int hour = packet[6] - (6 * (packet[6] >> 4));
+            int day = packet[8] - (6 * (packet[8] >> 4));
+            int month = packet[9] - (6 * (packet[9] >> 4));
+            int year = packet[10] - (6 * (packet[10] >> 4)) + 2000;
 
-            return new DateTime(year, month, dt, hour, min, sec);
+            return new DateTime(year, month, day, hour, min, sec);
         }
 
         /// <summary>
@@ -861,7 +861,7 @@ namespace solvaRia
             double[] ppmMult = { 0, 1, 1, 1, 10, 100, 10, 10, 10, 0.01, 1, 1,.01 };
             string[] text = { "", "Co2 [K-30]", "Temperature [SHT11]", "Humidity [SHT11]", "Co2 [K-33]", "Co2 [Gss]", "Co2 [Gss]", "Co2 [Gss]", "Oxygen [OX100]","","Temperature [K-33]","Humidity [K-33]","Co2 [K-33]" };
             dType[] type = { dType.CO2, dType.CO2, dType.TEMP, dType.RH, dType.CO2,dType.CO2, dType.CO2, dType.CO2, dType.OX, dType.CO2,dType.TEMP,dType.RH,dType.CO2 };
-            for (int i = 0; i < mult.Count(); i++)
+            for (int i = 0; i < mult.Length; i++)
             {
                 toReturn.Add(new AQsenType(i, type[i], mult[i], text[i], ppmMult[i]));
             }
