@@ -187,17 +187,15 @@ namespace solvaRia
     {
       // Splits the concentration into high and low bytes. For 400 these are 1 and 144, and the
       // checksum added afterwards is 256 - 168 = 88.
-      byte num1 = (byte) ((uint) concentration >> 8);
-      byte num2 = (byte) (num1 & byte.MaxValue);
-      byte num3 = (byte) ((uint) concentration & (uint) byte.MaxValue);
-      byte num4 = (byte) ((uint) num3 & byte.MaxValue);
+      byte highByte = (byte) (concentration >> 8);
+      byte lowByte = (byte) concentration;
       List<byte> sendList = new List<byte>()
       {
         (byte) 17,
         (byte) 3,
         (byte) 3,
-        num2,
-        num4
+        highByte,
+        lowByte
       };
       this.addCubicChecksum(sendList);
       // The port is cleared before sending so that stale bytes are not read as the start of the
@@ -282,27 +280,25 @@ namespace solvaRia
 
     private void addCubicChecksum(List<byte> packet)
     {
-      byte num = 0;
-      for (int index = 0; index < packet.Count<byte>(); ++index)
-        num += packet[index];
-      // The byte casts keep the arithmetic mod 256, so a sum of zero gives a checksum of zero
+      byte sum = 0;
+      for (int index = 0; index < packet.Count; ++index)
+        sum += packet[index];
+      // The byte cast keeps the arithmetic mod 256, so a sum of zero gives a checksum of zero
       // rather than 256.
-      int num2 = (int) (byte) (255 - num);
-      int num3 = (int) (byte) (num2 + 1);
-      packet.Add((byte) num3);
+      packet.Add((byte) (256 - sum));
     }
 
     private bool validateCubicChecksum(List<byte> packet)
     {
       // Recomputes the checksum over a copy without its last byte and compares it to the received
       // last byte. The caller's packet is left unchanged.
-      int count1 = packet.Count<byte>();
-      List<byte> byteList = new List<byte>();
-      foreach (byte num in packet)
-        byteList.Add(num);
-      byteList.RemoveAt(count1 - 1);
-      this.addCubicChecksum(byteList);
-      return (int) byteList[count1 - 1] == (int) packet[count1 - 1];
+      int count = packet.Count;
+      List<byte> copy = new List<byte>();
+      foreach (byte b in packet)
+        copy.Add(b);
+      copy.RemoveAt(count - 1);
+      this.addCubicChecksum(copy);
+      return copy[count - 1] == packet[count - 1];
     }
 
     private int evaluateCO2(List<byte> packet)
