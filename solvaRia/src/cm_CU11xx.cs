@@ -43,7 +43,7 @@ namespace solvaRia
         FileName = "UART_Passthru.ino.standard.hex",
         PortName = port,
         ArduinoModel = ardModel
-      }).UploadSketch((IEnumerable<string>) stringList);
+      }).UploadSketch(stringList);
     }
 
     private ArduinoModel kitToModel(int kit)
@@ -144,7 +144,7 @@ namespace solvaRia
             timer.Stop();
             timer = null;
           }
-          this.writeLine("Incomplete response!", (Byte) 2);
+          this.writeLine("Incomplete response!", 2);
           this.receiveDataPacket = null;
         }
         else
@@ -156,11 +156,11 @@ namespace solvaRia
       };
       timer.AutoReset = true;
       timer.Enabled = true;
-      this.receiveDataPacket = (ReceiveDataPacket) (rcvPacket =>
+      this.receiveDataPacket = rcvPacket =>
       {
         // Replies may arrive in pieces, so chunks are collected until a whole valid CO2 packet has
         // been built.
-        readPacket.AddRange((IEnumerable<byte>) rcvPacket);
+        readPacket.AddRange(rcvPacket);
         if (this.validatePacket(readPacket) && this.isCo2(readPacket))
         {
           if (timer != null)
@@ -169,13 +169,13 @@ namespace solvaRia
             timer = null;
           }
           int val = this.evaluateCO2(readPacket);
-          this.writeHex(readPacket, (Byte) 2);
+          this.writeHex(readPacket, 2);
           this.Data.Push(type, val, time, (byte) 0, false);
           this.writeValueForDataType(type, val);
           this.clearPort();
-          this.receiveDataPacket = (ReceiveDataPacket) null;
+          this.receiveDataPacket = null;
         }
-      });
+      };
     }
 
     public override void setValues()
@@ -202,7 +202,7 @@ namespace solvaRia
       // reply.
       this.clearPort();
       this.sendPacket(sendList);
-      this.writeHex(sendList, (Byte) 1);
+      this.writeHex(sendList, 1);
       List<byte> readPacket = new List<byte>();
       System.Timers.Timer timer = new System.Timers.Timer(1000.0);
       int retries = 0;
@@ -220,7 +220,7 @@ namespace solvaRia
               timer.Stop();
               timer = null;
             }
-            this.writeLine("Incomplete response!", (Byte) 2);
+            this.writeLine("Incomplete response!", 2);
             this.receiveDataPacket = null;
             callback(false);
           }
@@ -233,39 +233,39 @@ namespace solvaRia
       }
       catch (Exception ex)
       {
-        Console.WriteLine((object) ex);
+        Console.WriteLine(ex);
       }
       timer.AutoReset = true;
       timer.Enabled = true;
-      this.receiveDataPacket = (ReceiveDataPacket) (rcvPacket =>
+      this.receiveDataPacket = rcvPacket =>
       {
-        readPacket.AddRange((IEnumerable<byte>) rcvPacket);
+        readPacket.AddRange(rcvPacket);
         if (!this.validateCalibrationPacket(readPacket))
           return;
         if (timer != null)
         {
-          timer.Elapsed -= (ElapsedEventHandler) null;
+          timer.Elapsed -= null;
           timer.Stop();
           timer = null;
         }
         this.clearPort();
-        this.writeHex(readPacket, (Byte) 2);
-        this.receiveDataPacket = (ReceiveDataPacket) null;
+        this.writeHex(readPacket, 2);
+        this.receiveDataPacket = null;
         callback(true);
-      });
+      };
     }
 
     private bool validateCalibrationPacket(List<byte> packet)
     {
       // Only the first and third bytes are checked here, with no checksum test.
-      return (int) packet[0] == 22 && packet.Count >= 4 && (int) packet[2] == 3;
+      return packet[0] == 22 && packet.Count >= 4 && packet[2] == 3;
     }
 
     private bool validatePacket(List<byte> packet)
     {
       // The size check runs before the checksum check, so the checksum is only computed on packets
       // of at least eight bytes.
-      return (int) packet[0] == 22 && this.isCorrectSize(packet) && this.validateCubicChecksum(packet);
+      return packet[0] == 22 && this.isCorrectSize(packet) && this.validateCubicChecksum(packet);
     }
 
     private bool isCorrectSize(List<byte> packet)
@@ -275,7 +275,7 @@ namespace solvaRia
 
     private bool isCo2(List<byte> packet)
     {
-      return packet.Count >= 6 && (int) packet[1] == 5;
+      return packet.Count >= 6 && packet[1] == 5;
     }
 
     private void addCubicChecksum(List<byte> packet)
@@ -305,7 +305,7 @@ namespace solvaRia
     {
       // The value is a big-endian 16-bit reading from bytes 3 and 4. For example, 0x01 and 0x90
       // give 400.
-      return ((int) packet[3] << 8 & 0xFF00) + ((int) packet[4] & (int) byte.MaxValue);
+      return (packet[3] << 8 & 0xFF00) + (packet[4] & byte.MaxValue);
     }
   }
 }
