@@ -62,15 +62,15 @@ namespace solvaRia
                 }
 
                 // 1.) Create the options for the upload.
-                ArduinoModel _kit;
+                ArduinoModel model;
 
-                _kit = kitToModel(kit);
+                model = kitToModel(kit);
 
                 var uploaderOptions = new ArduinoSketchUploaderOptions()
                 {
                     FileName = "I2C_Passthru.ino.standard.hex",
                     PortName = port,
-                    ArduinoModel = _kit
+                    ArduinoModel = model
                 };
 
                 // 2.) Perform the upload synchronously.
@@ -104,15 +104,15 @@ namespace solvaRia
                     }
 
                     // 1.) Create the options for the upload.
-                    ArduinoModel _kit;
+                    ArduinoModel model;
 
-                    _kit = kitToModel(kit);
+                    model = kitToModel(kit);
 
                     var uploaderOptions = new ArduinoSketchUploaderOptions()
                     {
                         FileName = "UART_Passthru.ino.standard.hex",
                         PortName = port,
-                        ArduinoModel = _kit
+                        ArduinoModel = model
                     };
 
                     // 2.) Perform the upload synchronously.
@@ -203,18 +203,18 @@ namespace solvaRia
                 {
                     // MODBUS function 0x04 (read input registers), starting at register 0x0003,
                     // count 1. addCRC appends the two CRC bytes, giving an 8-byte frame.
-                    List<byte> usb = new List<byte> { (byte)Address, 0x04, 0x00, 0x03, 0x00, 0x01 };
+                    List<byte> modbus = new List<byte> { (byte)Address, 0x04, 0x00, 0x03, 0x00, 0x01 };
 
-                    addCRC(ref usb);
+                    addCRC(ref modbus);
 
-                    sendPacket(usb);
+                    sendPacket(modbus);
 
                     if (ind == 0)
                     {
                         //log the request to the line.
                         try
                         {
-                            writeHex(usb, 1);
+                            writeHex(modbus, 1);
                         }
                         catch {}
                     }
@@ -423,12 +423,11 @@ namespace solvaRia
         public void setI2CAddress(int address, Action<bool> callback)
         {
             // Only the low 8 bits of address are sent. Example: 300 (0x12C) becomes 0x2C = 44.
-            byte temp1 = (byte)address;
-            temp1 = (byte)(temp1 & 0xFF);
+            byte addressByte = (byte)address;
 
             // Function 6 (write single register), register 6, with high byte 0 and the new value
             // as the low byte.
-            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 6, 0, temp1};
+            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 6, 0, addressByte};
             addCRC(ref sendList);
 
             clearPort();
@@ -585,12 +584,11 @@ namespace solvaRia
 
         public void setAddress(int address, Action<bool> callback)
         {
-            byte temp1 = (byte)address;
-            temp1 = (byte)(temp1 & 0xFF);
+            byte addressByte = (byte)address;
 
             // Writes register 0. After this succeeds the sensor answers at the new address, and
             // Address must be updated to match, or validatePacket will reject every later reply.
-            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 0, 0, temp1 };
+            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 0, 0, addressByte };
             addCRC(ref sendList);
 
             clearPort();
@@ -746,15 +744,13 @@ namespace solvaRia
 
         public void setABC(int hours, Action<bool> callback)
         {
-            // The value is split big-endian into two bytes. Example: 180 hours gives temp1 = 0x00
-            // and temp2 = 0xB4. Values above 65535 lose their upper bits.
-            byte temp1 = (byte)(hours >> 8);
-            temp1 = (byte)(temp1 & 0xFF);
+            // The value is split big-endian into two bytes. Example: 180 hours gives highByte = 0x00
+            // and lowByte = 0xB4. Values above 65535 lose their upper bits.
+            byte highByte = (byte)(hours >> 8);
 
-            byte temp2 = (byte)hours;
-            temp2 = (byte)(temp2 & 0xFF);
+            byte lowByte = (byte)hours;
 
-            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 31, temp1, temp2 };
+            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 31, highByte, lowByte };
             addCRC(ref sendList);
 
             clearPort();
@@ -910,13 +906,11 @@ namespace solvaRia
         {
             // Big-endian split as in setABC. Example: 1500 m gives 0x05 0xDC. A negative altitude
             // wraps to its 16-bit two's-complement form.
-            byte temp1 = (byte)(metersAltitude >> 8);
-            temp1 = (byte)(temp1 & 0xFF);
+            byte highByte = (byte)(metersAltitude >> 8);
 
-            byte temp2 = (byte)metersAltitude;
-            temp2 = (byte)(temp2 & 0xFF);
+            byte lowByte = (byte)metersAltitude;
 
-            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 16, temp1, temp2 };
+            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 16, highByte, lowByte };
             addCRC(ref sendList);
 
             clearPort();
@@ -1072,9 +1066,9 @@ namespace solvaRia
         public void setPCEnable(bool enabled, Action<bool> callback)
         {
             // The flag is written as register value 0x0001 or 0x0000.
-            byte can = (enabled ? (byte)1 : (byte)0);
+            byte value = (enabled ? (byte)1 : (byte)0);
 
-            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 7, 0, can };
+            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 7, 0, value };
             addCRC(ref sendList);
 
             clearPort();
@@ -1235,13 +1229,11 @@ namespace solvaRia
             // register. Writing 0 there instead requests zero calibration.
             int ambient = 400;
 
-            byte temp1 = (byte)(ambient >> 8);
-            temp1 = (byte)(temp1 & 0xFF);
+            byte highByte = (byte)(ambient >> 8);
 
-            byte temp2 = (byte)ambient;
-            temp2 = (byte)(temp2 & 0xFF);
+            byte lowByte = (byte)ambient;
 
-            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 40, temp1, temp2 };
+            List<byte> sendList = new List<byte>() { (byte)Address, 6, 0, 40, highByte, lowByte };
             addCRC(ref sendList);
 
             clearPort();
