@@ -30,11 +30,11 @@ namespace solvaRia
         return;
       }
       Protocol = packetType.MODBUS;
-      List<string> stringList = new List<string>();
+      List<string> hexcode = new List<string>();
       using (StreamReader streamReader = new StreamReader("Radiant\\ZG9_all_comm.ino.eightanaloginputs.hex"))
       {
         while (streamReader.Peek() >= 0)
-          stringList.Add(streamReader.ReadLine());
+          hexcode.Add(streamReader.ReadLine());
       }
       // Unknown kit numbers fall back to NanoR3.
       ArduinoModel ardModel = this.kitToModel(kit);
@@ -43,7 +43,7 @@ namespace solvaRia
         FileName = "UART_Passthru.ino.standard.hex",
         PortName = port,
         ArduinoModel = ardModel
-      }).UploadSketch(stringList);
+      }).UploadSketch(hexcode);
     }
 
     private ArduinoModel kitToModel(int kit)
@@ -103,10 +103,10 @@ namespace solvaRia
         throw new NotImplementedException();
       List<byte> packet = new List<byte>()
       {
-        (byte) 17,
-        (byte) 1,
-        (byte) 1,
-        (byte) 237
+        17,
+        1,
+        1,
+        237
       };
       this.sendPacket(packet);
       if (ind != 0)
@@ -170,7 +170,7 @@ namespace solvaRia
           }
           int val = this.evaluateCO2(readPacket);
           this.writeHex(readPacket, 2);
-          this.Data.Push(type, val, time, (byte) 0, false);
+          this.Data.Push(type, val, time, 0, false);
           this.writeValueForDataType(type, val);
           this.clearPort();
           this.receiveDataPacket = null;
@@ -191,9 +191,9 @@ namespace solvaRia
       byte lowByte = (byte) concentration;
       List<byte> sendList = new List<byte>()
       {
-        (byte) 17,
-        (byte) 3,
-        (byte) 3,
+        17,
+        3,
+        3,
         highByte,
         lowByte
       };
