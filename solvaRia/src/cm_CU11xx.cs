@@ -30,11 +30,11 @@ namespace solvaRia
         return;
       }
       Protocol = packetType.MODBUS;
-      List<string> stringList = new List<string>();
+      List<string> hexcode = new List<string>();
       using (StreamReader streamReader = new StreamReader("Radiant\\ZG9_all_comm.ino.eightanaloginputs.hex"))
       {
         while (streamReader.Peek() >= 0)
-          stringList.Add(streamReader.ReadLine());
+          hexcode.Add(streamReader.ReadLine());
       }
       // Unknown kit numbers fall back to NanoR3.
       ArduinoModel ardModel = this.kitToModel(kit);
@@ -43,7 +43,7 @@ namespace solvaRia
         FileName = "UART_Passthru.ino.standard.hex",
         PortName = port,
         ArduinoModel = ardModel
-      }).UploadSketch((IEnumerable<string>) stringList);
+      }).UploadSketch(hexcode);
     }
 
     private ArduinoModel kitToModel(int kit)
@@ -103,10 +103,10 @@ namespace solvaRia
         throw new NotImplementedException();
       List<byte> packet = new List<byte>()
       {
-        (byte) 17,
-        (byte) 1,
-        (byte) 1,
-        (byte) 237
+        17,
+        1,
+        1,
+        237
       };
       this.sendPacket(packet);
       if (ind != 0)
@@ -144,7 +144,7 @@ namespace solvaRia
             timer.Stop();
             timer = null;
           }
-          this.writeLine("Incomplete response!", (Byte) 2);
+          this.writeLine("Incomplete response!", 2);
           this.receiveDataPacket = null;
         }
         else
@@ -156,11 +156,11 @@ namespace solvaRia
       };
       timer.AutoReset = true;
       timer.Enabled = true;
-      this.receiveDataPacket = (ReceiveDataPacket) (rcvPacket =>
+      this.receiveDataPacket = rcvPacket =>
       {
         // Replies may arrive in pieces, so chunks are collected until a whole valid CO2 packet has
         // been built.
-        readPacket.AddRange((IEnumerable<byte>) rcvPacket);
+        readPacket.AddRange(rcvPacket);
         if (this.validatePacket(readPacket) && this.isCo2(readPacket))
         {
           if (timer != null)
@@ -169,13 +169,13 @@ namespace solvaRia
             timer = null;
           }
           int val = this.evaluateCO2(readPacket);
-          this.writeHex(readPacket, (Byte) 2);
-          this.Data.Push(type, val, time, (byte) 0, false);
+          this.writeHex(readPacket, 2);
+          this.Data.Push(type, val, time, 0, false);
           this.writeValueForDataType(type, val);
           this.clearPort();
-          this.receiveDataPacket = (ReceiveDataPacket) null;
+          this.receiveDataPacket = null;
         }
-      });
+      };
     }
 
     public override void setValues()
@@ -187,24 +187,22 @@ namespace solvaRia
     {
       // Splits the concentration into high and low bytes. For 400 these are 1 and 144, and the
       // checksum added afterwards is 256 - 168 = 88.
-      byte num1 = (byte) ((uint) concentration >> 8);
-      byte num2 = (byte) (num1 & byte.MaxValue);
-      byte num3 = (byte) ((uint) concentration & (uint) byte.MaxValue);
-      byte num4 = (byte) ((uint) num3 & byte.MaxValue);
+      byte highByte = (byte) (concentration >> 8);
+      byte lowByte = (byte) concentration;
       List<byte> sendList = new List<byte>()
       {
-        (byte) 17,
-        (byte) 3,
-        (byte) 3,
-        num2,
-        num4
+        17,
+        3,
+        3,
+        highByte,
+        lowByte
       };
       this.addCubicChecksum(sendList);
       // The port is cleared before sending so that stale bytes are not read as the start of the
       // reply.
       this.clearPort();
       this.sendPacket(sendList);
-      this.writeHex(sendList, (Byte) 1);
+      this.writeHex(sendList, 1);
       List<byte> readPacket = new List<byte>();
       System.Timers.Timer timer = new System.Timers.Timer(1000.0);
       int retries = 0;
@@ -222,7 +220,7 @@ namespace solvaRia
               timer.Stop();
               timer = null;
             }
-            this.writeLine("Incomplete response!", (Byte) 2);
+            this.writeLine("Incomplete response!", 2);
             this.receiveDataPacket = null;
             callback(false);
           }
@@ -235,39 +233,39 @@ namespace solvaRia
       }
       catch (Exception ex)
       {
-        Console.WriteLine((object) ex);
+        Console.WriteLine(ex);
       }
       timer.AutoReset = true;
       timer.Enabled = true;
-      this.receiveDataPacket = (ReceiveDataPacket) (rcvPacket =>
+      this.receiveDataPacket = rcvPacket =>
       {
-        readPacket.AddRange((IEnumerable<byte>) rcvPacket);
+        readPacket.AddRange(rcvPacket);
         if (!this.validateCalibrationPacket(readPacket))
           return;
         if (timer != null)
         {
-          timer.Elapsed -= (ElapsedEventHandler) null;
+          timer.Elapsed -= null;
           timer.Stop();
           timer = null;
         }
         this.clearPort();
-        this.writeHex(readPacket, (Byte) 2);
-        this.receiveDataPacket = (ReceiveDataPacket) null;
+        this.writeHex(readPacket, 2);
+        this.receiveDataPacket = null;
         callback(true);
-      });
+      };
     }
 
     private bool validateCalibrationPacket(List<byte> packet)
     {
       // Only the first and third bytes are checked here, with no checksum test.
-      return (int) packet[0] == 22 && packet.Count >= 4 && (int) packet[2] == 3;
+      return packet[0] == 22 && packet.Count >= 4 && packet[2] == 3;
     }
 
     private bool validatePacket(List<byte> packet)
     {
       // The size check runs before the checksum check, so the checksum is only computed on packets
       // of at least eight bytes.
-      return (int) packet[0] == 22 && this.isCorrectSize(packet) && this.validateCubicChecksum(packet);
+      return packet[0] == 22 && this.isCorrectSize(packet) && this.validateCubicChecksum(packet);
     }
 
     private bool isCorrectSize(List<byte> packet)
@@ -277,39 +275,37 @@ namespace solvaRia
 
     private bool isCo2(List<byte> packet)
     {
-      return packet.Count >= 6 && (int) packet[1] == 5;
+      return packet.Count >= 6 && packet[1] == 5;
     }
 
     private void addCubicChecksum(List<byte> packet)
     {
-      byte num = 0;
-      for (int index = 0; index < packet.Count<byte>(); ++index)
-        num += packet[index];
-      // The byte casts keep the arithmetic mod 256, so a sum of zero gives a checksum of zero
+      byte sum = 0;
+      for (int index = 0; index < packet.Count; ++index)
+        sum += packet[index];
+      // The byte cast keeps the arithmetic mod 256, so a sum of zero gives a checksum of zero
       // rather than 256.
-      int num2 = (int) (byte) (255 - num);
-      int num3 = (int) (byte) (num2 + 1);
-      packet.Add((byte) num3);
+      packet.Add((byte) (256 - sum));
     }
 
     private bool validateCubicChecksum(List<byte> packet)
     {
       // Recomputes the checksum over a copy without its last byte and compares it to the received
       // last byte. The caller's packet is left unchanged.
-      int count1 = packet.Count<byte>();
-      List<byte> byteList = new List<byte>();
-      foreach (byte num in packet)
-        byteList.Add(num);
-      byteList.RemoveAt(count1 - 1);
-      this.addCubicChecksum(byteList);
-      return (int) byteList[count1 - 1] == (int) packet[count1 - 1];
+      int count = packet.Count;
+      List<byte> copy = new List<byte>();
+      foreach (byte b in packet)
+        copy.Add(b);
+      copy.RemoveAt(count - 1);
+      this.addCubicChecksum(copy);
+      return copy[count - 1] == packet[count - 1];
     }
 
     private int evaluateCO2(List<byte> packet)
     {
       // The value is a big-endian 16-bit reading from bytes 3 and 4. For example, 0x01 and 0x90
       // give 400.
-      return ((int) packet[3] << 8 & 0xFF00) + ((int) packet[4] & (int) byte.MaxValue);
+      return (packet[3] << 8 & 0xFF00) + (packet[4] & byte.MaxValue);
     }
   }
 }
