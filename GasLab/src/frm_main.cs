@@ -205,14 +205,14 @@ namespace GasLab {
 
 		protected void LoadModelMap() {
 			// Add models 
-			string wpmResults = GasLab.Properties.Resources.models;
-            if (wpmResults != null)
+			string modelLines = GasLab.Properties.Resources.models;
+            if (modelLines != null)
             {
                 // Each piece between '\n' characters becomes one entry, including an empty piece
                 // after a trailing newline. A '\r' from CRLF line ends stays on the line.
-                foreach (string data in wpmResults.Split('\n'))
+                foreach (string line in modelLines.Split('\n'))
                 {
-                    m_models.Add(new ProductModelMap(data));
+                    m_models.Add(new ProductModelMap(line));
                 }
             }
 		}
@@ -297,7 +297,7 @@ namespace GasLab {
 				LineItem[] curve = new LineItem[pSensor.Data.Types.Count];
 				pSensor.Read(_type, now);
 				double value = pSensor.Type(type).getVal();
-				((ZedGraph.Label)pane.YAxisList[yAxisIndex].Title).Text = SetYAxisName(_type);
+				((ZedGraph.Label)pane.YAxisList[yAxisIndex].Title).Text = GetYAxisName(_type);
 				pane.YAxisList[yAxisIndex].IsVisible = true;
 				// Unit flags for getData: "%" for percent and "f" for Fahrenheit, so choosing both
 				// gives "%f".
@@ -732,15 +732,15 @@ namespace GasLab {
 				tv_ports.Nodes[indx].Text = pPort + " (connected)";
         tv_ports.Nodes[indx].Tag = pSensorInfo.Sensor;
 				tv_ports.Nodes[indx].ImageIndex = 0; // set as usb
-        int indx1 = tv_ports.Nodes[indx].Nodes.IndexOfKey(pPort + "_device_key");
-        tv_ports.Nodes[indx].Nodes[indx1].Text = "Device: " + pSensorInfo.Sensor.Model;
-        tv_ports.Nodes[indx].Nodes[indx1].ImageIndex = 
-        tv_ports.Nodes[indx].Nodes[indx1].SelectedImageIndex = 1; 
+        int deviceIndex = tv_ports.Nodes[indx].Nodes.IndexOfKey(pPort + "_device_key");
+        tv_ports.Nodes[indx].Nodes[deviceIndex].Text = "Device: " + pSensorInfo.Sensor.Model;
+        tv_ports.Nodes[indx].Nodes[deviceIndex].ImageIndex = 
+        tv_ports.Nodes[indx].Nodes[deviceIndex].SelectedImageIndex = 1; 
         TreeNode temp = new TreeNode();
         temp.Name = pPort + "_serial_key";
         temp.Text = "Serial #: " + pSensorInfo.Sensor.Serial;
         temp.ImageIndex = temp.SelectedImageIndex = 3;
-        tv_ports.Nodes[indx].Nodes[indx1].Nodes.Add(temp);
+        tv_ports.Nodes[indx].Nodes[deviceIndex].Nodes.Add(temp);
       } else {
         if (pSensorInfo.Status == DetectStatus.eDS_LOCKED) {
           tv_ports.Nodes[indx].Text = pPort + " (In use - locked)";
@@ -852,12 +852,12 @@ namespace GasLab {
 			// add axis (add one extra than we need becasue we start at 0 and not 1)
 			for (int i = 1; i < 18; ++i) {
 				_type = new cmDataType((dType)i, 1);
-				YAxis my = new YAxis(_type.String);
-				pane.YAxisList.Add(my);
-				my.Scale.FontSpec.FontColor = _type.graphColor;
-				((ZedGraph.Label)my.Title).FontSpec.FontColor = _type.graphColor;
-				my.Color = _type.graphColor;
-				my.IsVisible = false;
+				YAxis axis = new YAxis(_type.String);
+				pane.YAxisList.Add(axis);
+				axis.Scale.FontSpec.FontColor = _type.graphColor;
+				((ZedGraph.Label)axis.Title).FontSpec.FontColor = _type.graphColor;
+				axis.Color = _type.graphColor;
+				axis.IsVisible = false;
 			}
 
 		}
@@ -875,7 +875,7 @@ namespace GasLab {
 		  return Color.FromArgb(255, r, g, b);
 		}
 
-    private string SetYAxisName(cmDataType dataType) {
+    private string GetYAxisName(cmDataType dataType) {
       var dtype = dataType.Type;
       string name = cmDataType.typeStrings[(int)dtype];
       switch (dtype) {
