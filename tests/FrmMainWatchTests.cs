@@ -319,7 +319,7 @@ namespace solvaRia.Tests
             using (var aq = new SimDevice("aq500"))
                 OnMain(main =>
                 {
-                    Click(main, "toolStripMenuItem4_Click");
+                    Click(main, "consoleToolStripMenuItem_Click");
                     Form console = F<Form>(main, "m_console");
                     Assert.True(console.Visible);
                     Select(main, aq);

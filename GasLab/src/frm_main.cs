@@ -642,14 +642,14 @@ namespace GasLab {
 			Application.Exit();
 		}
 
-		private void toolStripMenuItem4_Click(object sender, EventArgs e) {
+		private void consoleToolStripMenuItem_Click(object sender, EventArgs e) {
 			// The menu check follows the console only through this handler. If the console was
 			// hidden elsewhere while checked, a click shows it again and keeps the check.
-			if (m_console.Visible && toolStripMenuItem4.Checked) {
-				toolStripMenuItem4.Checked = false;
+			if (m_console.Visible && consoleToolStripMenuItem.Checked) {
+				consoleToolStripMenuItem.Checked = false;
 				m_console.Hide();
 			} else {
-				toolStripMenuItem4.Checked = true;
+				consoleToolStripMenuItem.Checked = true;
 				m_console.Show();
 			}
 		}
