@@ -92,9 +92,9 @@ namespace GasLab {
             // Disconnect from all ports (so we can do firmware update)
             List<string> keys;
             lock (m_ports) { keys = m_ports.Keys.ToList(); }
-            foreach (string sensor in keys) {
+            foreach (string port in keys) {
                 try {
-                    if (m_ports[sensor] != null) { m_ports[sensor].disconnect(); }
+                    if (m_ports[port] != null) { m_ports[port].disconnect(); }
                 } catch (Exception) { }
             }
         }

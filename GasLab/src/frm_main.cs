@@ -297,7 +297,7 @@ namespace GasLab {
 				LineItem[] curve = new LineItem[pSensor.Data.Types.Count];
 				pSensor.Read(_type, now);
 				double value = pSensor.Type(type).getVal();
-				((ZedGraph.Label)pane.YAxisList[yAxisIndex].Title).Text = GetYAxisName(_type);
+				pane.YAxisList[yAxisIndex].Title.Text = GetYAxisName(_type);
 				pane.YAxisList[yAxisIndex].IsVisible = true;
 				// Unit flags for getData: "%" for percent and "f" for Fahrenheit, so choosing both
 				// gives "%f".
@@ -394,7 +394,7 @@ namespace GasLab {
 					}
 				} else {
 					if (rb_gasInPercentage.Checked) {
-						val = ((double)pVal/10000.0).ToString("F");
+						val = (pVal/10000.0).ToString("F");
 						suffix = "%";
 					} else {
 						val = pVal.ToString("F");
@@ -567,7 +567,7 @@ namespace GasLab {
 
 		protected void port_SensorEvent(string pLine, int pDir) {
       try {
-        bool isTX = pDir == (int)SensorInfo.DataDirection.Transmit ? true : false;
+        bool isTX = pDir == (int)SensorInfo.DataDirection.Transmit;
         m_console.WriteLine(pLine, isTX);
       } catch (Exception) { } // ignore
 		}
@@ -842,12 +842,12 @@ namespace GasLab {
 			// Axis 0 takes eUnknown styling and stays hidden until ShowSensorOutputs gives it a
 			// title.
 			cmDataType _type = new cmDataType(dType.eUnknown, 1);
-			((ZedGraph.Label)pane.YAxisList[0].Title).Text = _type.String;
+			pane.YAxisList[0].Title.Text = _type.String;
 			pane.YAxisList[0].Scale.FontSpec.FontColor = _type.graphColor;
-			((ZedGraph.Label)pane.YAxisList[0].Title).FontSpec.FontColor = _type.graphColor;
+			pane.YAxisList[0].Title.FontSpec.FontColor = _type.graphColor;
 			pane.YAxisList[0].Color = _type.graphColor;
 			pane.YAxisList[0].IsVisible = false;
-			((MinorGrid)pane.YAxisList[0].MajorGrid).IsVisible = true;
+			pane.YAxisList[0].MajorGrid.IsVisible = true;
 			
 			// add axis (add one extra than we need becasue we start at 0 and not 1)
 			for (int i = 1; i < 18; ++i) {
@@ -855,7 +855,7 @@ namespace GasLab {
 				YAxis axis = new YAxis(_type.String);
 				pane.YAxisList.Add(axis);
 				axis.Scale.FontSpec.FontColor = _type.graphColor;
-				((ZedGraph.Label)axis.Title).FontSpec.FontColor = _type.graphColor;
+				axis.Title.FontSpec.FontColor = _type.graphColor;
 				axis.Color = _type.graphColor;
 				axis.IsVisible = false;
 			}
