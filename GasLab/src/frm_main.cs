@@ -91,8 +91,7 @@ namespace GasLab {
 		protected void ToggleSensorOutputs(cmSensor pSensor) {
 			int i = 1;
 			foreach (cmDataType type in pSensor.Data.Types) {
-				dType gType = type.Type;
-				switch (gType) {
+				switch (type.Type) {
 					case dType.eTemperature:
 						lbl_temperatureVal.Visible = true;
             pnl_tempLegend.Enabled = true;
