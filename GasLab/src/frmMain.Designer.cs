@@ -568,7 +568,7 @@ namespace GasLab
             this.I2CSelect.TabIndex = 30;
             this.I2CSelect.Text = "I2C";
             this.I2CSelect.UseVisualStyleBackColor = true;
-            this.I2CSelect.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.I2CSelect.CheckedChanged += new System.EventHandler(this.I2CSelect_CheckedChanged);
             // 
             // lblProd
             // 

@@ -215,7 +215,7 @@ namespace GasLab
                 // txtAddress holds a decimal integer; anything else gives address 0.
                 Int32 address;
                 Int32.TryParse(txtAddress.Text, out address);
-                Int32 sIndex = cmbMod.SelectedIndex;
+                Int32 modelIndex = cmbMod.SelectedIndex;
 
                 // Case numbers follow the order of cmSensor.getSensorTypes(), which
                 // loadSensorTypes copies into cmbSeries. Adding or reordering a series needs the
@@ -223,19 +223,19 @@ namespace GasLab
                 switch (cmbSeries.SelectedIndex)
                 {
                     case 0:
-                        newSen = new kSeries(sIndex, port, name, this.i2cSelected, this.kit, address, 0);
+                        newSen = new kSeries(modelIndex, port, name, this.i2cSelected, this.kit, address, 0);
                         break;
                     case 1:
-                        newSen = new kSeries(sIndex, port, name, this.i2cSelected, this.kit, address, 0);
+                        newSen = new kSeries(modelIndex, port, name, this.i2cSelected, this.kit, address, 0);
                         break;
                     case 2:
                         newSen = new cmMHZ92(port, name);
                         break;
                     case 3:
-                        newSen = new cmCozir(sIndex, port, name, this.kit);
+                        newSen = new cmCozir(modelIndex, port, name, this.kit);
                         break;
                     case 4:
-                        newSen = new cmCozir(sIndex, port, name, this.kit); //Gascard
+                        newSen = new cmCozir(modelIndex, port, name, this.kit); //Gascard
                         break;
                     case 5:
                         newSen = new cmOX100(cmbPorts.Text, txtName.Text, address);//Ox100 /I2C_Comm.cmOX100
@@ -280,16 +280,16 @@ namespace GasLab
                             MessageBox.Show("RS485 Address must be between 1 and 31", "Invalid Address", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
-                        newSen = new cmEC200(sIndex, port, name, address, this.i2cSelected, this.kit);
+                        newSen = new cmEC200(modelIndex, port, name, address, this.i2cSelected, this.kit);
                         break;
                     case 16: //T6XXX
-                        newSen = new cm_T6XXX_UART(sIndex, port, name);
+                        newSen = new cm_T6XXX_UART(modelIndex, port, name);
                         break;
                     case 17: //LP8
-                        newSen = new cm_LP8(sIndex, port, name, this.kit);
+                        newSen = new cm_LP8(modelIndex, port, name, this.kit);
                         break;
                     case 18: //Figaro
-                        newSen = new cm_Figaro(sIndex, port, name, this.i2cSelected, this.kit);
+                        newSen = new cm_Figaro(modelIndex, port, name, this.i2cSelected, this.kit);
                         break;
                     case 19: //S11
                         newSen = new cm_S11(port, name, address, this.i2cSelected, this.kit);
@@ -309,24 +309,24 @@ namespace GasLab
                         }
                         break;
                     case 21: //Sprintir MCU
-                        newSen = new cmAtex(sIndex, port, name, address, this.kit);
+                        newSen = new cmAtex(modelIndex, port, name, address, this.kit);
                         break;
                     case 22: //SAN11
                         newSen = new cm_SAN11(port, name, address, false, 0);
                         break;
                     case 23: //CU11, PMxxxU
                         // The model index picks the class: 0-1 CU11xx, 2-3 PMxx, 4 and up SHTx.
-                        if (sIndex <= 1) //CU1100H/iD
+                        if (modelIndex <= 1) //CU1100H/iD
                         {
-                            newSen = new cm_CU11xx(port, name, sIndex, false, this.kit);
+                            newSen = new cm_CU11xx(port, name, modelIndex, false, this.kit);
                         }
-                        else if (sIndex > 1 && sIndex <= 3) //PM20xxU/PM50xxU
+                        else if (modelIndex > 1 && modelIndex <= 3) //PM20xxU/PM50xxU
                         {
-                            newSen = new cm_PMxx(port, name, sIndex, false, this.kit);
+                            newSen = new cm_PMxx(port, name, modelIndex, false, this.kit);
                         }
                         else //SHTx
                         {
-                            newSen = new cm_SHTx(port, name, sIndex, false, this.kit);
+                            newSen = new cm_SHTx(port, name, modelIndex, false, this.kit);
                         }
                         break;
                     case 24: //MicroHybrid
@@ -701,7 +701,7 @@ namespace GasLab
         /// </summary>
         private void timCheckPort_Tick(object sender, EventArgs e)
         {
-            if (isLogging == true)
+            if (isLogging)
                 return;
             string sel = cmbPorts.Text;
             refreshPorts();
@@ -1894,7 +1894,7 @@ namespace GasLab
             Process.Start("http://evlerix.example");
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void I2CSelect_CheckedChanged(object sender, EventArgs e)
         {
             System.Windows.Forms.CheckBox cb = (System.Windows.Forms.CheckBox)sender;
 
@@ -1903,8 +1903,8 @@ namespace GasLab
 
         private void kitDropdown_SelectedIndexChanged(object sender, EventArgs e)
         {
-            System.Windows.Forms.ComboBox kit = (System.Windows.Forms.ComboBox)sender;
-            this.kit = kit.SelectedIndex;
+            System.Windows.Forms.ComboBox dropdown = (System.Windows.Forms.ComboBox)sender;
+            this.kit = dropdown.SelectedIndex;
             
         }
 
