@@ -431,7 +431,7 @@ namespace GasLab
         {
             Cursor.Current = Cursors.WaitCursor;
 
-            bool statusUPDATE = false;
+            bool statusShown = false;
             // kSeries models 4 and 5 show the status form during the read. Their single button
             // prints every type instead of one.
             if (Sensors[K] is kSeries)
@@ -441,7 +441,7 @@ namespace GasLab
                     frmStatus.Show(this);
                     frmStatus.TopMost = true;
                     frmStatus.Refresh();
-                    statusUPDATE = true;
+                    statusShown = true;
                 }
             }
 
@@ -485,7 +485,7 @@ namespace GasLab
                 }
             }
 
-            if (statusUPDATE)
+            if (statusShown)
             {
                 frmStatus.Hide();
             }
@@ -552,12 +552,12 @@ namespace GasLab
                 int intInterval = cmbIntervalUnits.SelectedIndex;
                 int intDuration = cmbDurUnits.SelectedIndex;
 
-                List<int> starter = this.StartLogging(intInterval, intDuration);
+                List<int> intervalAndCount = this.StartLogging(intInterval, intDuration);
 
                 // The button text is set before StartLogging's result is checked. The null branch
                 // below must therefore put it back, along with isLogging and btnConfig.
                 btnStartAuto.Text = "Stop Logging";
-                if (starter == null)
+                if (intervalAndCount == null)
                 {
                     this.isLogging = false;
                     this.btnConfig.Enabled = true;
@@ -565,7 +565,7 @@ namespace GasLab
                     return;
                 }
                 // LogginBackgroundWorker_DoWork reads this list as [interval ms, reading count].
-                logginBackgroundWorker.RunWorkerAsync(starter);
+                logginBackgroundWorker.RunWorkerAsync(intervalAndCount);
             }
         }
         /// <summary>
@@ -599,15 +599,15 @@ namespace GasLab
         private void LogginBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             List<int> info = e.Argument as List<int>;
-            int logInt = info[0];
-            int logCount = info[1];
+            int intervalMs = info[0];
+            int readingCount = info[1];
 
             Stopwatch sw = new Stopwatch();
 
-            for (int i = 0; i < logCount; i++)
+            for (int i = 0; i < readingCount; i++)
             {
                 // Reporting before the wait makes the first reading happen at once. The loop takes
-                // logCount readings and RunWorkerCompleted takes one more, so one hour at 30
+                // readingCount readings and RunWorkerCompleted takes one more, so one hour at 30
                 // seconds gives 120 + 1 = 121 rows.
                 logginBackgroundWorker.ReportProgress(0);
 
@@ -618,12 +618,12 @@ namespace GasLab
                 // every pass. A Stop Logging click therefore ends the wait at once instead of
                 // after the full interval.
                 do { } //block
-                while (sw.ElapsedMilliseconds < logInt && !logginBackgroundWorker.CancellationPending);
+                while (sw.ElapsedMilliseconds < intervalMs && !logginBackgroundWorker.CancellationPending);
                 sw.Stop();
 
                 // Only a wait cut short by cancellation ends the loop. A cancel that arrives after
                 // the interval has fully elapsed still lets one more progress report run.
-                if (sw.ElapsedMilliseconds < logInt && logginBackgroundWorker.CancellationPending)
+                if (sw.ElapsedMilliseconds < intervalMs && logginBackgroundWorker.CancellationPending)
                     break;
 
             }
@@ -933,26 +933,26 @@ namespace GasLab
             logsWritten = 0;
             double interval;
             double totalDuration;
-            // kSeries models 4 and 5 get a stricter floor, checked in seconds: 0.5 minutes gives a
-            // = 30 and passes, 15 seconds fails. Non-numeric text throws here, outside the try
-            // below.
+            // kSeries models 4 and 5 get a stricter floor, checked in seconds: 0.5 minutes gives
+            // intervalSeconds = 30 and passes, 15 seconds fails. Non-numeric text throws here,
+            // outside the try below.
             if (Sensors[K] is kSeries )
             {
                 if (Sensors[K].intModel == 5 || Sensors[K].intModel == 4)
                 {
-                    double a = double.Parse(txtInterval.Text);
+                    double intervalSeconds = double.Parse(txtInterval.Text);
                     switch (intervalIndex)
                     {
                         case 1:
-                            a = a * 60;
+                            intervalSeconds = intervalSeconds * 60;
                             break;
                         case 2:
-                            a = a * 3600;
+                            intervalSeconds = intervalSeconds * 3600;
                             break;
                         case 0:
                             break;
                     }
-                    if (a < 20)
+                    if (intervalSeconds < 20)
                     {
                         System.Windows.Forms.MessageBox.Show("For ELG/BLG Units the minimum logging interval is 20 seconds.", "Logging Interval Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         txtInterval.Focus();
@@ -1005,7 +1005,7 @@ namespace GasLab
                 }
                 totalDuration = double.Parse(txtDur.Text);
                 // intervals and duration successfully parsed.
-                double durFinal = 0;
+                double readingCount = 0;
                 switch (durationIndex)
                 {
                     case 0:
@@ -1013,19 +1013,19 @@ namespace GasLab
                         // The reading count is the duration in seconds divided by the interval in
                         // seconds. One hour at a 30000 ms interval gives 3600 / 30000 * 1000 =
                         // 120. Case 3 takes int.MaxValue passes, so logging runs until stopped.
-                        durFinal = (totalDuration / interval) * 1000.0;
+                        readingCount = (totalDuration / interval) * 1000.0;
                         break; //seconds
                     case 1:
                         this.duration = TimeSpan.FromMinutes(totalDuration);
-                        durFinal = (totalDuration * 60 / interval) * 1000.0;
+                        readingCount = (totalDuration * 60 / interval) * 1000.0;
                         break; //minutes
                     case 2:
                         this.duration = TimeSpan.FromHours(totalDuration);
-                        durFinal = (totalDuration * 3600 / interval) * 1000.0;
+                        readingCount = (totalDuration * 3600 / interval) * 1000.0;
                         break; //hours
                     case 3:
                         this.duration = TimeSpan.FromMilliseconds(0);
-                        durFinal = int.MaxValue;
+                        readingCount = int.MaxValue;
                         break; // unlimited
                 }
                 // Used for display only: 30000 ms gives 1000 / 30000 ≈ 0.033 Hz, which
@@ -1051,7 +1051,7 @@ namespace GasLab
                 
                 // Both values are truncated to int: a 1.5 s interval becomes 1500, and 120.9
                 // readings become 120.
-                return new System.Collections.Generic.List<int>() { (int)interval, (int)durFinal};                
+                return new System.Collections.Generic.List<int>() { (int)interval, (int)readingCount};                
                 
             }
             catch (Exception ex)
