@@ -826,13 +826,10 @@ namespace GasLab
         /// </summary>
         public void writeHex(byte[] packet, int dir, String note="")
         {
-            int packsize = packet.Count<byte>();
             string line = "";
-            for (int c = 0; c < packsize; c++)
+            for (int c = 0; c < packet.Length; c++)
             {
-                byte k = packet[c];
-                string h = k.ToString("X");
-                line += "0x" + h + " ";
+                line += "0x" + packet[c].ToString("X") + " ";
             }
             line += "            "+note+" ";
             writeLine(line,dir);
@@ -1072,7 +1069,6 @@ namespace GasLab
         private void ProcessLogging( bool stopLogging = false)
         {
             DateTime logDate_Time = DateTime.Now;
-            List<cmDataSet> logDat = new List<cmDataSet>();
 
             // Checked means the selected sensor only; the box reads "Only Show/Log Selected
             // Sensor". Unchecked reads every connected sensor, and all readings are stamped with
@@ -1240,7 +1236,7 @@ namespace GasLab
                     {
                         for (int j = 0; j < Sensors[K].has((solvaRia.dType)i, false); j++) // iterates through the number of Ranges (cmRes) for cmType (j)
                         {
-                            cmDataType t2 = Sensors[K].Type((solvaRia.dType)i, j);
+                            cmDataType dataType = Sensors[K].Type((solvaRia.dType)i, j);
                             myPane.YAxisList[i].IsVisible = true;
                             double[] values = Sensors[K].Data.getData((solvaRia.dType)i, titleString, j);
                             double[] times = Sensors[K].Data.getZedTimes((solvaRia.dType)i, j);
@@ -1252,8 +1248,8 @@ namespace GasLab
                             max = Sensors[K].Data.getMaxTime();
 
                             lists[nIndex] = new PointPairList(times, values); 
-                            graphs[nIndex] = new LineItem(t2.String, lists[nIndex], t2.graphColor, SymbolType.Circle, 2);
-                            graphs[nIndex].Symbol.Fill = new Fill(t2.graphColor);
+                            graphs[nIndex] = new LineItem(dataType.String, lists[nIndex], dataType.graphColor, SymbolType.Circle, 2);
+                            graphs[nIndex].Symbol.Fill = new Fill(dataType.graphColor);
                             myPane.CurveList.Add(graphs[nIndex]);
                             graphs[nIndex].YAxisIndex = i;
                             nIndex++;
@@ -1278,7 +1274,7 @@ namespace GasLab
                         {
                             for (int j = 0; j < sen.has((solvaRia.dType)i, false); j++) // iterates through the number of Ranges (cmRes) for cmType (j)
                             {
-                                cmDataType t2 = sen.Type((solvaRia.dType)i, j);
+                                cmDataType dataType = sen.Type((solvaRia.dType)i, j);
                                 myPane.YAxisList[i].IsVisible = true;
                                 double[] values = sen.Data.getData((solvaRia.dType)i, titleString, j);
                                 double[] times = sen.Data.getZedTimes((solvaRia.dType)i, j);
@@ -1289,7 +1285,7 @@ namespace GasLab
                                     max = sen.Data.getMaxTime();
 
                                 lists[nIndex] = new PointPairList(times, values);
-                                graphs[nIndex] = new LineItem(t2.String + "[" + sen.Name + "]", lists[nIndex], changeCol(t2.graphColor, cIndex[i]), SymbolType.None);
+                                graphs[nIndex] = new LineItem(dataType.String + "[" + sen.Name + "]", lists[nIndex], changeCol(dataType.graphColor, cIndex[i]), SymbolType.None);
                                 myPane.CurveList.Add(graphs[nIndex]);
                                 graphs[nIndex].YAxisIndex = i;
                                 nIndex++;
@@ -1323,8 +1319,7 @@ namespace GasLab
             byte R = (byte)(color.R + (deg * 75));
             byte G = (byte)(color.G + (deg * 85));
             byte B = (byte)(color.B + (deg * 65));
-            Color newCol =  Color.FromArgb(255, R, G, B);
-            return newCol;
+            return Color.FromArgb(255, R, G, B);
         }
 
         private void initializeGraph()
@@ -1334,10 +1329,9 @@ namespace GasLab
             //Asssembly containing resources
             var thisExe = Assembly.GetExecutingAssembly();
 
-            var resources = thisExe.GetManifestResourceNames();
             //Resource stream, for PNG images
             System.IO.Stream stream = thisExe.GetManifestResourceStream("GasLab.Resources.GasLab_New_Molecule_Software_Logo1.png");
-            TextureBrush brush = new TextureBrush(Image.FromStream(stream) as System.Drawing.Bitmap);
+            TextureBrush brush = new TextureBrush(Image.FromStream(stream));
             myPane.Chart.Fill = new Fill(brush);
 
             addAxis();
@@ -1704,20 +1698,19 @@ namespace GasLab
                 {
                     // Only the first log opened from live view saves the live sensors. Moving
                     // between logs must not overwrite the backup with imported sensors.
-                    bool backup1 = selectedLog == "";
+                    bool fromLiveView = selectedLog == "";
 
                     string logName = lstLogs.SelectedItem.ToString();
                     selectedLog = logName;
-                    List<cmSensor> importFile = new List<cmSensor>();
-                    importFile = cmDataHelper.importCSV(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/GaslabLogs/" + logName);
-                    if (importFile == null)
+                    List<cmSensor> importedSensors = cmDataHelper.importCSV(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/GaslabLogs/" + logName);
+                    if (importedSensors == null)
                     {
                         MessageBox.Show("There was an error reading the file\nIs it open in another application?");
                         switchView("LIVE");
                         lstLogs.SelectedIndex = -1;
                         return;
                     }
-                    else if (importFile != null && importFile.Count<cmSensor>() < 1)
+                    else if (importedSensors != null && importedSensors.Count < 1)
                     {
                         MessageBox.Show("No data was found in the file selected.");
                         switchView("LIVE");
@@ -1725,7 +1718,7 @@ namespace GasLab
                         return;
                     }
 
-                    if (backup1)
+                    if (fromLiveView)
                     {
                         this.backup.Clear();
                         foreach (cmSensor s in this.Sensors)
@@ -1741,7 +1734,7 @@ namespace GasLab
                     this.Kcount = 0;
 
 
-                    foreach (cmSensor s in importFile)
+                    foreach (cmSensor s in importedSensors)
                     {
                         Sensors.Add(s);
                         this.lstConnected.Items.Add(s.ToString());
