@@ -32,7 +32,7 @@ namespace GasLab
         /// <summary>
         /// Index into Sensors and lstConnected for the selected sensor; -1 means none.
         /// </summary>
-        int K;
+        int selectedIndex;
         TimeSpan duration;
         Stopwatch logged_duration;
         
@@ -179,7 +179,7 @@ namespace GasLab
         /// <summary>
         /// Builds the sensor object for the chosen series, shares an already open port when one
         /// exists, and connects. The sensor is then added to Sensors and lstConnected at the same
-        /// index, which K later indexes.
+        /// index, which selectedIndex later indexes.
         /// </summary>
         private void btnConnect_Click(object sender, EventArgs e)
         {
@@ -425,7 +425,7 @@ namespace GasLab
         }
         /// <summary>
         /// Shared by btn00 to btn07. The button's position selects Data.Types[i] of the sensor at
-        /// K.
+        /// selectedIndex.
         /// </summary>
         private void Read_Click(object sender, EventArgs e)
         {
@@ -434,9 +434,9 @@ namespace GasLab
             bool statusShown = false;
             // kSeries models 4 and 5 show the status form during the read. Their single button
             // prints every type instead of one.
-            if (Sensors[K] is kSeries)
+            if (Sensors[selectedIndex] is kSeries)
             {
-                if (Sensors[K].intModel == 5 || Sensors[K].intModel == 4)
+                if (Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4)
                 {
                     frmStatus.Show(this);
                     frmStatus.TopMost = true;
@@ -451,15 +451,15 @@ namespace GasLab
             {
                 if (sender == btns[i])
                 {
-                    cmDataType dType = Sensors[K].Data.Types[i];
-                    Sensors[K].Read(dType, DateTime.Now);
-                    if (Sensors[K] is kSeries)
+                    cmDataType dType = Sensors[selectedIndex].Data.Types[i];
+                    Sensors[selectedIndex].Read(dType, DateTime.Now);
+                    if (Sensors[selectedIndex] is kSeries)
                     {
-                        if (Sensors[K].intModel == 5 || Sensors[K].intModel == 4)
+                        if (Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4)
                         {
-                            for (int j = 0; j < Sensors[K].Data.Types.Count; j++)
+                            for (int j = 0; j < Sensors[selectedIndex].Data.Types.Count; j++)
                             {
-                                dType = Sensors[K].Data.Types[j];
+                                dType = Sensors[selectedIndex].Data.Types[j];
                                 this.rtbTerm.Text += "\t" + dType.String + " = " + dType.getVal().ToString() + "\n";
                             }
 
@@ -470,13 +470,13 @@ namespace GasLab
                     // These sensor classes print nothing here; UpdateTree hooks their updateGraph
                     // callback instead.
                     if(
-                        Sensors[K] is cm_S11 ||
-                        Sensors[K] is cm_ZG09 ||
-                        Sensors[K] is cm_CU11xx ||
-                        Sensors[K] is cm_MicroHybrid ||
-                        Sensors[K] is cm_PMxx ||
-                        Sensors[K] is cm_SHTx ||
-                        Sensors[K] is cm_TecMicro)  
+                        Sensors[selectedIndex] is cm_S11 ||
+                        Sensors[selectedIndex] is cm_ZG09 ||
+                        Sensors[selectedIndex] is cm_CU11xx ||
+                        Sensors[selectedIndex] is cm_MicroHybrid ||
+                        Sensors[selectedIndex] is cm_PMxx ||
+                        Sensors[selectedIndex] is cm_SHTx ||
+                        Sensors[selectedIndex] is cm_TecMicro)  
                     {
                         break;
                     }
@@ -501,13 +501,13 @@ namespace GasLab
         }
 
         /// <summary>
-        /// Sends txtCustom as raw bytes to the sensor at K. ASCII sensors get the text as typed.
-        /// All others expect space-separated hex, so "0xFE 0x44 00" becomes FE 44 00.
+        /// Sends txtCustom as raw bytes to the sensor at selectedIndex. ASCII sensors get the text
+        /// as typed. All others expect space-separated hex, so "0xFE 0x44 00" becomes FE 44 00.
         /// </summary>
         private void btnSend_Click(object sender, EventArgs e)
         {
             List<byte> packet = new List<byte>();
-            if (Sensors[K].Protocol == packetType.ascii)
+            if (Sensors[selectedIndex].Protocol == packetType.ascii)
             {
                 packet.AddRange(Encoding.ASCII.GetBytes(this.txtCustom.Text));
             }
@@ -527,12 +527,12 @@ namespace GasLab
             }
             // cmEC200 takes its own request path. What the checkbox adds for each protocol is set
             // in lstConnected_SelectedIndexChanged.
-            if (Sensors[K] is cmEC200)
+            if (Sensors[selectedIndex] is cmEC200)
             {
-                (Sensors[K] as cmEC200).sendRequest(packet, this.chkChksum.Checked);
+                (Sensors[selectedIndex] as cmEC200).sendRequest(packet, this.chkChksum.Checked);
             }
             else
-                Sensors[K].sendReq(packet, this.chkChksum.Checked, 1);
+                Sensors[selectedIndex].sendReq(packet, this.chkChksum.Checked, 1);
             
             capTerm();
         }
@@ -639,20 +639,20 @@ namespace GasLab
             }
         }
         /// <summary>
-        /// Removing at K from both Sensors and lstConnected keeps their indexes aligned. K = -1
-        /// then makes enableButtons disable the sensor groups.
+        /// Removing at selectedIndex from both Sensors and lstConnected keeps their indexes
+        /// aligned. selectedIndex = -1 then makes enableButtons disable the sensor groups.
         /// </summary>
         private void btnDisconnect_Click(object sender, EventArgs e)
         {
-            if (K >= 0)
+            if (selectedIndex >= 0)
             {
-                if (Sensors[K] != null)
+                if (Sensors[selectedIndex] != null)
                 {
-                    Sensors[K].disconnect();
-                    Sensors.RemoveAt(K);
+                    Sensors[selectedIndex].disconnect();
+                    Sensors.RemoveAt(selectedIndex);
                     refreshPorts();
-                    lstConnected.Items.RemoveAt(K);
-                    K = -1;
+                    lstConnected.Items.RemoveAt(selectedIndex);
+                    selectedIndex = -1;
                 }
             }
             enableButtons();
@@ -667,7 +667,7 @@ namespace GasLab
         }
         private void btnConfig_Click(object sender, EventArgs e)
         {
-            Sensors[K].Configure(false);
+            Sensors[selectedIndex].Configure(false);
             RefreshGraph();
         }
         /// <summary>
@@ -713,26 +713,27 @@ namespace GasLab
             ((TextBox)sender).SelectAll();
         }
         /// <summary>
-        /// K follows the list selection, since lstConnected rows and Sensors entries share indexes.
+        /// selectedIndex follows the list selection, since lstConnected rows and Sensors entries
+        /// share indexes.
         /// </summary>
         private void lstConnected_SelectedIndexChanged(object sender, EventArgs e)
         {
-            K = lstConnected.SelectedIndex;
+            selectedIndex = lstConnected.SelectedIndex;
 
             // Losing the selection while sensors remain snaps back to the first one. Setting
             // SelectedIndex raises this handler again, so the body below also runs for index 0
             // inside that nested call.
-            if(K==-1 && Sensors.Count > 0)
+            if(selectedIndex==-1 && Sensors.Count > 0)
             { 
                 lstConnected.SelectedIndex = 0;
-                K = 0;
+                selectedIndex = 0;
             }
 
-            if (K >= 0)
+            if (selectedIndex >= 0)
             {
                 btnDisconnect.Enabled = true;
                 enableButtons();
-                switch (Sensors[K].Protocol)
+                switch (Sensors[selectedIndex].Protocol)
                 {
                     case packetType.ascii:
                         lblCustomInfo.Text = "Enter ASCII Commands as shown in sensor datasheet";
@@ -759,14 +760,14 @@ namespace GasLab
                         chkChksum.Text = "Auto-add checksum";
                         break;
                 }
-                cmbPorts.SelectedItem = Sensors[K].portName;
+                cmbPorts.SelectedItem = Sensors[selectedIndex].portName;
 
-                if (Sensors[K].Data.Types.Count > 0)
+                if (Sensors[selectedIndex].Data.Types.Count > 0)
                 {
                     
                     // A sensor with no samples yet gets an initial reading by clicking every
                     // enabled read button.
-                    if (Sensors[K].Data.Types[0].getCount() <= 0)
+                    if (Sensors[selectedIndex].Data.Types[0].getCount() <= 0)
                     {
                         //read all
                         List<Button> btns = new List<Button> { btn00, btn01, btn02, btn03, btn04, btn05, btn06, btn07 };
@@ -775,7 +776,7 @@ namespace GasLab
                                 btns[i].PerformClick();
                     }
                 }
-                lbl_status.Text = "Selected Device: " + Sensors[K].Model + " on Port: " + Sensors[K].portName; ;
+                lbl_status.Text = "Selected Device: " + Sensors[selectedIndex].Model + " on Port: " + Sensors[selectedIndex].portName; ;
             }
         }
 
@@ -867,12 +868,13 @@ namespace GasLab
         }
 
         /// <summary>
-        /// K == -1 or an empty list disables all sensor groups. Otherwise the buttons are
-        /// relabelled for the sensor at K, and any button past its types is blanked and disabled.
+        /// selectedIndex == -1 or an empty list disables all sensor groups. Otherwise the buttons
+        /// are relabelled for the sensor at selectedIndex, and any button past its types is
+        /// blanked and disabled.
         /// </summary>
         private void enableButtons()
         {
-            if (K == -1 || Sensors.Count <= 0)
+            if (selectedIndex == -1 || Sensors.Count <= 0)
             {
                 grpAuto.Enabled = false;
                 grpCommands.Enabled = false;
@@ -883,7 +885,7 @@ namespace GasLab
             grpCommands.Enabled = true;
             btnEnableCst.Enabled = true;
 
-            if (Sensors[K].config)
+            if (Sensors[selectedIndex].config)
                 btnConfig.Visible = true;
             else
                 btnConfig.Visible = false;
@@ -891,7 +893,7 @@ namespace GasLab
             List<Button> btns = new List<Button> { btn00, btn01, btn02, btn03, btn04, btn05, btn06, btn07 };
             int ind = 0;
             // These sensors read all values at once, so they get a single "Read Sensor" button.
-            if (Sensors[K] is kSeries || Sensors[K].intModel == 5 || Sensors[K].intModel == 4 || Sensors[K] is cm_LP8)
+            if (Sensors[selectedIndex] is kSeries || Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4 || Sensors[selectedIndex] is cm_LP8)
             {
                 btns[ind].Enabled = true;
                 btns[ind].Text = "Read Sensor";
@@ -901,7 +903,7 @@ namespace GasLab
             {
                 // One button per data type. Data.Types must hold at most eight entries, the number
                 // of buttons.
-                foreach (cmDataType dt in Sensors[K].Data.Types)
+                foreach (cmDataType dt in Sensors[selectedIndex].Data.Types)
                 {
                     btns[ind].Enabled = true;
                     btns[ind].Text = "Read " + dt.String;
@@ -933,9 +935,9 @@ namespace GasLab
             // kSeries models 4 and 5 get a stricter floor, checked in seconds: 0.5 minutes gives
             // intervalSeconds = 30 and passes, 15 seconds fails. Non-numeric text throws here,
             // outside the try below.
-            if (Sensors[K] is kSeries )
+            if (Sensors[selectedIndex] is kSeries )
             {
-                if (Sensors[K].intModel == 5 || Sensors[K].intModel == 4)
+                if (Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4)
                 {
                     double intervalSeconds = double.Parse(txtInterval.Text);
                     switch (intervalIndex)
@@ -1029,8 +1031,8 @@ namespace GasLab
                 // ProcessLogging shows in lblLog.
                 logFrequency = 1000.0 / (interval);
                 // Only the selected sensor's data set is flagged. ProcessLogging(true) clears the
-                // flag on whichever sensor K selects at that time.
-                Sensors[K].Data.loggingActive = true;
+                // flag on whichever sensor selectedIndex points at then.
+                Sensors[selectedIndex].Data.loggingActive = true;
 
                 foreach (cmSensor s in Sensors)
                 {
@@ -1075,17 +1077,17 @@ namespace GasLab
             // the same logDate_Time.
             if (chkAll.Checked)
             {
-                this.Sensors[K].isLogging = true;
-                this.Sensors[K].ReadALL(logDate_Time);
-                this.Sensors[K].lastRead = logDate_Time;
-                this.Sensors[K].isLogging = false;
+                this.Sensors[selectedIndex].isLogging = true;
+                this.Sensors[selectedIndex].ReadALL(logDate_Time);
+                this.Sensors[selectedIndex].lastRead = logDate_Time;
+                this.Sensors[selectedIndex].isLogging = false;
                 // Waits up to 500 × 2 ms, about one second, for BUSY to clear before writing.
                 // After that the write goes ahead anyway.
-                for(int i =0; this.Sensors[K].BUSY && i < 500 ; i++) 
+                for(int i =0; this.Sensors[selectedIndex].BUSY && i < 500 ; i++) 
                 {
                     System.Threading.Thread.Sleep(2);
                 }
-                cmDataHelper.appendCSVFileWithSensor(this.SessionFileName, Sensors[K], ref logDate_Time);
+                cmDataHelper.appendCSVFileWithSensor(this.SessionFileName, Sensors[selectedIndex], ref logDate_Time);
             }
             else
             {
@@ -1111,7 +1113,7 @@ namespace GasLab
             if (stopLogging)
             {
                 isLogging = false;
-                this.Sensors[K].Data.loggingActive = false;
+                this.Sensors[selectedIndex].Data.loggingActive = false;
                 this.btnConfig.Enabled = true;
                 this.btnStartAuto.Text = "Start Logging";
             }
@@ -1224,7 +1226,7 @@ namespace GasLab
 
             if (chkAll.Checked && Sensors.Count > 0)
             {
-                cmDataSet ds = Sensors[K].Data;
+                cmDataSet ds = Sensors[selectedIndex].Data;
                 // The arrays are sized by Types.Count, and nIndex counts curves. has(type, false)
                 // gives how many ranges of one type the sensor holds.
                 PointPairList[] lists = new PointPairList[ds.Types.Count];
@@ -1232,20 +1234,20 @@ namespace GasLab
                 int nIndex = 0;
                 for (int i = 0; i < 18; i++) //iterates thorugh cmTypes
                 {
-                    if (Sensors[K].has((solvaRia.dType)i, true) != 0) //not all and is gas
+                    if (Sensors[selectedIndex].has((solvaRia.dType)i, true) != 0) //not all and is gas
                     {
-                        for (int j = 0; j < Sensors[K].has((solvaRia.dType)i, false); j++) // iterates through the number of Ranges (cmRes) for cmType (j)
+                        for (int j = 0; j < Sensors[selectedIndex].has((solvaRia.dType)i, false); j++) // iterates through the number of Ranges (cmRes) for cmType (j)
                         {
-                            cmDataType dataType = Sensors[K].Type((solvaRia.dType)i, j);
+                            cmDataType dataType = Sensors[selectedIndex].Type((solvaRia.dType)i, j);
                             myPane.YAxisList[i].IsVisible = true;
-                            double[] values = Sensors[K].Data.getData((solvaRia.dType)i, titleString, j);
-                            double[] times = Sensors[K].Data.getZedTimes((solvaRia.dType)i, j);
+                            double[] values = Sensors[selectedIndex].Data.getData((solvaRia.dType)i, titleString, j);
+                            double[] times = Sensors[selectedIndex].Data.getZedTimes((solvaRia.dType)i, j);
 
                             // min keeps the earliest start of any curve, while max takes the end
                             // of the last curve drawn.
-                            if (min > Sensors[K].Data.getMinTime())
-                                min = Sensors[K].Data.getMinTime();
-                            max = Sensors[K].Data.getMaxTime();
+                            if (min > Sensors[selectedIndex].Data.getMinTime())
+                                min = Sensors[selectedIndex].Data.getMinTime();
+                            max = Sensors[selectedIndex].Data.getMaxTime();
 
                             lists[nIndex] = new PointPairList(times, values); 
                             graphs[nIndex] = new LineItem(dataType.String, lists[nIndex], dataType.graphColor, SymbolType.Circle, 2);
@@ -1626,7 +1628,7 @@ namespace GasLab
                     txtName.Text = "sensor" + Kcount.ToString();
                 }
 
-                this.K = 0;
+                this.selectedIndex = 0;
                 if (lstConnected.Items.Count > 0)
                     lstConnected.SetSelected(0, true);
                 
@@ -1742,7 +1744,7 @@ namespace GasLab
                         this.txtName.Text = "sensor" + Kcount.ToString();
                         this.UpdateTree();
                     }
-                    this.K = 0;
+                    this.selectedIndex = 0;
                     switchView("LOG");
                     RefreshGraph();
                 }
