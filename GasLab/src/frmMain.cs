@@ -20,7 +20,7 @@ namespace GasLab
     {
         #region Declarations
         
-        int Kcount;
+        int sensorNameCount;
         string selectedLog = "";
         int logCount;
         int logsWritten;
@@ -392,9 +392,9 @@ namespace GasLab
                     lstConnected.Items.Add(newSen.ToString());
                     this.rtbTerm.Text += "**** " + newSen.Model + "   '" + txtName.Text + "' Connected on " + cmbPorts.Text + " ****\n";
                     
-                    // Kcount only seeds the next default name; it never indexes Sensors.
-                    Kcount++;
-                    this.txtName.Text = "sensor" + Kcount.ToString();
+                    // sensorNameCount only seeds the next default name; it never indexes Sensors.
+                    sensorNameCount++;
+                    this.txtName.Text = "sensor" + sensorNameCount.ToString();
                     lstConnected.SelectedIndex = lstConnected.Items.Count - 1;                    
                 }
             }
@@ -1619,13 +1619,13 @@ namespace GasLab
                 grpAuto.Enabled = true;
                 grpCommands.Enabled = true;
 
-                // Kcount continues from its current value here rather than restarting.
+                // sensorNameCount continues from its current value here rather than restarting.
                 foreach (cmSensor s in this.backup)
                 {
                     this.Sensors.Add(s);
                     lstConnected.Items.Add(s.ToString());
-                    Kcount++;
-                    txtName.Text = "sensor" + Kcount.ToString();
+                    sensorNameCount++;
+                    txtName.Text = "sensor" + sensorNameCount.ToString();
                 }
 
                 this.selectedIndex = 0;
@@ -1731,17 +1731,17 @@ namespace GasLab
 
                     lstConnected.Items.Clear();
                     Sensors.Clear();
-                    // Kcount restarts, so default names continue from the number of imported
+                    // sensorNameCount restarts, so default names continue from the number of imported
                     // sensors.
-                    this.Kcount = 0;
+                    this.sensorNameCount = 0;
 
 
                     foreach (cmSensor s in importedSensors)
                     {
                         Sensors.Add(s);
                         this.lstConnected.Items.Add(s.ToString());
-                        this.Kcount++;
-                        this.txtName.Text = "sensor" + Kcount.ToString();
+                        this.sensorNameCount++;
+                        this.txtName.Text = "sensor" + sensorNameCount.ToString();
                         this.UpdateTree();
                     }
                     this.selectedIndex = 0;
@@ -1788,8 +1788,8 @@ namespace GasLab
             lstConnected.Items.Add(dSen.ToString());
             this.rtbTerm.Text += "**** " + dSen.Model + "   '" + txtName.Text + "' Connected on " + cmbPorts.Text + " ****\n";
 
-            Kcount++;
-            this.txtName.Text = "sensor" + Kcount.ToString();
+            sensorNameCount++;
+            this.txtName.Text = "sensor" + sensorNameCount.ToString();
             lstConnected.SelectedIndex = lstConnected.Items.Count - 1;
         }
 
