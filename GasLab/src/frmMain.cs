@@ -20,7 +20,7 @@ namespace GasLab
     {
         #region Declarations
         
-        int Kcount;
+        int sensorNameCount;
         string selectedLog = "";
         int logCount;
         int logsWritten;
@@ -32,7 +32,7 @@ namespace GasLab
         /// <summary>
         /// Index into Sensors and lstConnected for the selected sensor; -1 means none.
         /// </summary>
-        int K;
+        int selectedIndex;
         TimeSpan duration;
         Stopwatch logged_duration;
         
@@ -179,7 +179,7 @@ namespace GasLab
         /// <summary>
         /// Builds the sensor object for the chosen series, shares an already open port when one
         /// exists, and connects. The sensor is then added to Sensors and lstConnected at the same
-        /// index, which K later indexes.
+        /// index, which selectedIndex later indexes.
         /// </summary>
         private void btnConnect_Click(object sender, EventArgs e)
         {
@@ -215,7 +215,7 @@ namespace GasLab
                 // txtAddress holds a decimal integer; anything else gives address 0.
                 Int32 address;
                 Int32.TryParse(txtAddress.Text, out address);
-                Int32 sIndex = cmbMod.SelectedIndex;
+                Int32 modelIndex = cmbMod.SelectedIndex;
 
                 // Case numbers follow the order of cmSensor.getSensorTypes(), which
                 // loadSensorTypes copies into cmbSeries. Adding or reordering a series needs the
@@ -223,19 +223,19 @@ namespace GasLab
                 switch (cmbSeries.SelectedIndex)
                 {
                     case 0:
-                        newSen = new kSeries(sIndex, port, name, this.i2cSelected, this.kit, address, 0);
+                        newSen = new kSeries(modelIndex, port, name, this.i2cSelected, this.kit, address, 0);
                         break;
                     case 1:
-                        newSen = new kSeries(sIndex, port, name, this.i2cSelected, this.kit, address, 0);
+                        newSen = new kSeries(modelIndex, port, name, this.i2cSelected, this.kit, address, 0);
                         break;
                     case 2:
                         newSen = new cmMHZ92(port, name);
                         break;
                     case 3:
-                        newSen = new cmCozir(sIndex, port, name, this.kit);
+                        newSen = new cmCozir(modelIndex, port, name, this.kit);
                         break;
                     case 4:
-                        newSen = new cmCozir(sIndex, port, name, this.kit); //Gascard
+                        newSen = new cmCozir(modelIndex, port, name, this.kit); //Gascard
                         break;
                     case 5:
                         newSen = new cmOX100(cmbPorts.Text, txtName.Text, address);//Ox100 /I2C_Comm.cmOX100
@@ -280,16 +280,16 @@ namespace GasLab
                             MessageBox.Show("RS485 Address must be between 1 and 31", "Invalid Address", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
-                        newSen = new cmEC200(sIndex, port, name, address, this.i2cSelected, this.kit);
+                        newSen = new cmEC200(modelIndex, port, name, address, this.i2cSelected, this.kit);
                         break;
                     case 16: //T6XXX
-                        newSen = new cm_T6XXX_UART(sIndex, port, name);
+                        newSen = new cm_T6XXX_UART(modelIndex, port, name);
                         break;
                     case 17: //LP8
-                        newSen = new cm_LP8(sIndex, port, name, this.kit);
+                        newSen = new cm_LP8(modelIndex, port, name, this.kit);
                         break;
                     case 18: //Figaro
-                        newSen = new cm_Figaro(sIndex, port, name, this.i2cSelected, this.kit);
+                        newSen = new cm_Figaro(modelIndex, port, name, this.i2cSelected, this.kit);
                         break;
                     case 19: //S11
                         newSen = new cm_S11(port, name, address, this.i2cSelected, this.kit);
@@ -309,24 +309,24 @@ namespace GasLab
                         }
                         break;
                     case 21: //Sprintir MCU
-                        newSen = new cmAtex(sIndex, port, name, address, this.kit);
+                        newSen = new cmAtex(modelIndex, port, name, address, this.kit);
                         break;
                     case 22: //SAN11
                         newSen = new cm_SAN11(port, name, address, false, 0);
                         break;
                     case 23: //CU11, PMxxxU
                         // The model index picks the class: 0-1 CU11xx, 2-3 PMxx, 4 and up SHTx.
-                        if (sIndex <= 1) //CU1100H/iD
+                        if (modelIndex <= 1) //CU1100H/iD
                         {
-                            newSen = new cm_CU11xx(port, name, sIndex, false, this.kit);
+                            newSen = new cm_CU11xx(port, name, modelIndex, false, this.kit);
                         }
-                        else if (sIndex > 1 && sIndex <= 3) //PM20xxU/PM50xxU
+                        else if (modelIndex > 1 && modelIndex <= 3) //PM20xxU/PM50xxU
                         {
-                            newSen = new cm_PMxx(port, name, sIndex, false, this.kit);
+                            newSen = new cm_PMxx(port, name, modelIndex, false, this.kit);
                         }
                         else //SHTx
                         {
-                            newSen = new cm_SHTx(port, name, sIndex, false, this.kit);
+                            newSen = new cm_SHTx(port, name, modelIndex, false, this.kit);
                         }
                         break;
                     case 24: //MicroHybrid
@@ -392,9 +392,9 @@ namespace GasLab
                     lstConnected.Items.Add(newSen.ToString());
                     this.rtbTerm.Text += "**** " + newSen.Model + "   '" + txtName.Text + "' Connected on " + cmbPorts.Text + " ****\n";
                     
-                    // Kcount only seeds the next default name; it never indexes Sensors.
-                    Kcount++;
-                    this.txtName.Text = "sensor" + Kcount.ToString();
+                    // sensorNameCount only seeds the next default name; it never indexes Sensors.
+                    sensorNameCount++;
+                    this.txtName.Text = "sensor" + sensorNameCount.ToString();
                     lstConnected.SelectedIndex = lstConnected.Items.Count - 1;                    
                 }
             }
@@ -425,23 +425,23 @@ namespace GasLab
         }
         /// <summary>
         /// Shared by btn00 to btn07. The button's position selects Data.Types[i] of the sensor at
-        /// K.
+        /// selectedIndex.
         /// </summary>
         private void Read_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
 
-            bool statusUPDATE = false;
+            bool statusShown = false;
             // kSeries models 4 and 5 show the status form during the read. Their single button
             // prints every type instead of one.
-            if (Sensors[K] is kSeries)
+            if (Sensors[selectedIndex] is kSeries)
             {
-                if (Sensors[K].intModel == 5 || Sensors[K].intModel == 4)
+                if (Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4)
                 {
                     frmStatus.Show(this);
                     frmStatus.TopMost = true;
                     frmStatus.Refresh();
-                    statusUPDATE = true;
+                    statusShown = true;
                 }
             }
 
@@ -451,15 +451,15 @@ namespace GasLab
             {
                 if (sender == btns[i])
                 {
-                    cmDataType dType = Sensors[K].Data.Types[i];
-                    Sensors[K].Read(dType, DateTime.Now);
-                    if (Sensors[K] is kSeries)
+                    cmDataType dType = Sensors[selectedIndex].Data.Types[i];
+                    Sensors[selectedIndex].Read(dType, DateTime.Now);
+                    if (Sensors[selectedIndex] is kSeries)
                     {
-                        if (Sensors[K].intModel == 5 || Sensors[K].intModel == 4)
+                        if (Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4)
                         {
-                            for (int j = 0; j < Sensors[K].Data.Types.Count; j++)
+                            for (int j = 0; j < Sensors[selectedIndex].Data.Types.Count; j++)
                             {
-                                dType = Sensors[K].Data.Types[j];
+                                dType = Sensors[selectedIndex].Data.Types[j];
                                 this.rtbTerm.Text += "\t" + dType.String + " = " + dType.getVal().ToString() + "\n";
                             }
 
@@ -470,13 +470,13 @@ namespace GasLab
                     // These sensor classes print nothing here; UpdateTree hooks their updateGraph
                     // callback instead.
                     if(
-                        Sensors[K] is cm_S11 ||
-                        Sensors[K] is cm_ZG09 ||
-                        Sensors[K] is cm_CU11xx ||
-                        Sensors[K] is cm_MicroHybrid ||
-                        Sensors[K] is cm_PMxx ||
-                        Sensors[K] is cm_SHTx ||
-                        Sensors[K] is cm_TecMicro)  
+                        Sensors[selectedIndex] is cm_S11 ||
+                        Sensors[selectedIndex] is cm_ZG09 ||
+                        Sensors[selectedIndex] is cm_CU11xx ||
+                        Sensors[selectedIndex] is cm_MicroHybrid ||
+                        Sensors[selectedIndex] is cm_PMxx ||
+                        Sensors[selectedIndex] is cm_SHTx ||
+                        Sensors[selectedIndex] is cm_TecMicro)  
                     {
                         break;
                     }
@@ -485,7 +485,7 @@ namespace GasLab
                 }
             }
 
-            if (statusUPDATE)
+            if (statusShown)
             {
                 frmStatus.Hide();
             }
@@ -501,13 +501,13 @@ namespace GasLab
         }
 
         /// <summary>
-        /// Sends txtCustom as raw bytes to the sensor at K. ASCII sensors get the text as typed.
-        /// All others expect space-separated hex, so "0xFE 0x44 00" becomes FE 44 00.
+        /// Sends txtCustom as raw bytes to the sensor at selectedIndex. ASCII sensors get the text
+        /// as typed. All others expect space-separated hex, so "0xFE 0x44 00" becomes FE 44 00.
         /// </summary>
         private void btnSend_Click(object sender, EventArgs e)
         {
             List<byte> packet = new List<byte>();
-            if (Sensors[K].Protocol == packetType.ascii)
+            if (Sensors[selectedIndex].Protocol == packetType.ascii)
             {
                 packet.AddRange(Encoding.ASCII.GetBytes(this.txtCustom.Text));
             }
@@ -527,12 +527,12 @@ namespace GasLab
             }
             // cmEC200 takes its own request path. What the checkbox adds for each protocol is set
             // in lstConnected_SelectedIndexChanged.
-            if (Sensors[K] is cmEC200)
+            if (Sensors[selectedIndex] is cmEC200)
             {
-                (Sensors[K] as cmEC200).sendRequest(packet, this.chkChksum.Checked);
+                (Sensors[selectedIndex] as cmEC200).sendRequest(packet, this.chkChksum.Checked);
             }
             else
-                Sensors[K].sendReq(packet, this.chkChksum.Checked, 1);
+                Sensors[selectedIndex].sendReq(packet, this.chkChksum.Checked, 1);
             
             capTerm();
         }
@@ -552,12 +552,12 @@ namespace GasLab
                 int intInterval = cmbIntervalUnits.SelectedIndex;
                 int intDuration = cmbDurUnits.SelectedIndex;
 
-                List<int> starter = this.StartLogging(intInterval, intDuration);
+                List<int> intervalAndCount = this.StartLogging(intInterval, intDuration);
 
                 // The button text is set before StartLogging's result is checked. The null branch
                 // below must therefore put it back, along with isLogging and btnConfig.
                 btnStartAuto.Text = "Stop Logging";
-                if (starter == null)
+                if (intervalAndCount == null)
                 {
                     this.isLogging = false;
                     this.btnConfig.Enabled = true;
@@ -565,7 +565,7 @@ namespace GasLab
                     return;
                 }
                 // LogginBackgroundWorker_DoWork reads this list as [interval ms, reading count].
-                logginBackgroundWorker.RunWorkerAsync(starter);
+                logginBackgroundWorker.RunWorkerAsync(intervalAndCount);
             }
         }
         /// <summary>
@@ -599,15 +599,15 @@ namespace GasLab
         private void LogginBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             List<int> info = e.Argument as List<int>;
-            int logInt = info[0];
-            int logCount = info[1];
+            int intervalMs = info[0];
+            int readingCount = info[1];
 
             Stopwatch sw = new Stopwatch();
 
-            for (int i = 0; i < logCount; i++)
+            for (int i = 0; i < readingCount; i++)
             {
                 // Reporting before the wait makes the first reading happen at once. The loop takes
-                // logCount readings and RunWorkerCompleted takes one more, so one hour at 30
+                // readingCount readings and RunWorkerCompleted takes one more, so one hour at 30
                 // seconds gives 120 + 1 = 121 rows.
                 logginBackgroundWorker.ReportProgress(0);
 
@@ -618,12 +618,12 @@ namespace GasLab
                 // every pass. A Stop Logging click therefore ends the wait at once instead of
                 // after the full interval.
                 do { } //block
-                while (sw.ElapsedMilliseconds < logInt && !logginBackgroundWorker.CancellationPending);
+                while (sw.ElapsedMilliseconds < intervalMs && !logginBackgroundWorker.CancellationPending);
                 sw.Stop();
 
                 // Only a wait cut short by cancellation ends the loop. A cancel that arrives after
                 // the interval has fully elapsed still lets one more progress report run.
-                if (sw.ElapsedMilliseconds < logInt && logginBackgroundWorker.CancellationPending)
+                if (sw.ElapsedMilliseconds < intervalMs && logginBackgroundWorker.CancellationPending)
                     break;
 
             }
@@ -639,20 +639,20 @@ namespace GasLab
             }
         }
         /// <summary>
-        /// Removing at K from both Sensors and lstConnected keeps their indexes aligned. K = -1
-        /// then makes enableButtons disable the sensor groups.
+        /// Removing at selectedIndex from both Sensors and lstConnected keeps their indexes
+        /// aligned. selectedIndex = -1 then makes enableButtons disable the sensor groups.
         /// </summary>
         private void btnDisconnect_Click(object sender, EventArgs e)
         {
-            if (K >= 0)
+            if (selectedIndex >= 0)
             {
-                if (Sensors[K] != null)
+                if (Sensors[selectedIndex] != null)
                 {
-                    Sensors[K].disconnect();
-                    Sensors.RemoveAt(K);
+                    Sensors[selectedIndex].disconnect();
+                    Sensors.RemoveAt(selectedIndex);
                     refreshPorts();
-                    lstConnected.Items.RemoveAt(K);
-                    K = -1;
+                    lstConnected.Items.RemoveAt(selectedIndex);
+                    selectedIndex = -1;
                 }
             }
             enableButtons();
@@ -667,7 +667,7 @@ namespace GasLab
         }
         private void btnConfig_Click(object sender, EventArgs e)
         {
-            Sensors[K].Configure(false);
+            Sensors[selectedIndex].Configure(false);
             RefreshGraph();
         }
         /// <summary>
@@ -701,7 +701,7 @@ namespace GasLab
         /// </summary>
         private void timCheckPort_Tick(object sender, EventArgs e)
         {
-            if (isLogging == true)
+            if (isLogging)
                 return;
             string sel = cmbPorts.Text;
             refreshPorts();
@@ -713,26 +713,27 @@ namespace GasLab
             ((TextBox)sender).SelectAll();
         }
         /// <summary>
-        /// K follows the list selection, since lstConnected rows and Sensors entries share indexes.
+        /// selectedIndex follows the list selection, since lstConnected rows and Sensors entries
+        /// share indexes.
         /// </summary>
         private void lstConnected_SelectedIndexChanged(object sender, EventArgs e)
         {
-            K = lstConnected.SelectedIndex;
+            selectedIndex = lstConnected.SelectedIndex;
 
             // Losing the selection while sensors remain snaps back to the first one. Setting
             // SelectedIndex raises this handler again, so the body below also runs for index 0
             // inside that nested call.
-            if(K==-1 && Sensors.Count > 0)
+            if(selectedIndex==-1 && Sensors.Count > 0)
             { 
                 lstConnected.SelectedIndex = 0;
-                K = 0;
+                selectedIndex = 0;
             }
 
-            if (K >= 0)
+            if (selectedIndex >= 0)
             {
                 btnDisconnect.Enabled = true;
                 enableButtons();
-                switch (Sensors[K].Protocol)
+                switch (Sensors[selectedIndex].Protocol)
                 {
                     case packetType.ascii:
                         lblCustomInfo.Text = "Enter ASCII Commands as shown in sensor datasheet";
@@ -759,14 +760,14 @@ namespace GasLab
                         chkChksum.Text = "Auto-add checksum";
                         break;
                 }
-                cmbPorts.SelectedItem = Sensors[K].portName;
+                cmbPorts.SelectedItem = Sensors[selectedIndex].portName;
 
-                if (Sensors[K].Data.Types.Count > 0)
+                if (Sensors[selectedIndex].Data.Types.Count > 0)
                 {
                     
                     // A sensor with no samples yet gets an initial reading by clicking every
                     // enabled read button.
-                    if (Sensors[K].Data.Types[0].getCount() <= 0)
+                    if (Sensors[selectedIndex].Data.Types[0].getCount() <= 0)
                     {
                         //read all
                         List<Button> btns = new List<Button> { btn00, btn01, btn02, btn03, btn04, btn05, btn06, btn07 };
@@ -775,7 +776,7 @@ namespace GasLab
                                 btns[i].PerformClick();
                     }
                 }
-                lbl_status.Text = "Selected Device: " + Sensors[K].Model + " on Port: " + Sensors[K].portName; ;
+                lbl_status.Text = "Selected Device: " + Sensors[selectedIndex].Model + " on Port: " + Sensors[selectedIndex].portName; ;
             }
         }
 
@@ -826,13 +827,10 @@ namespace GasLab
         /// </summary>
         public void writeHex(byte[] packet, int dir, String note="")
         {
-            int packsize = packet.Count<byte>();
             string line = "";
-            for (int c = 0; c < packsize; c++)
+            for (int c = 0; c < packet.Length; c++)
             {
-                byte k = packet[c];
-                string h = k.ToString("X");
-                line += "0x" + h + " ";
+                line += "0x" + packet[c].ToString("X") + " ";
             }
             line += "            "+note+" ";
             writeLine(line,dir);
@@ -870,12 +868,13 @@ namespace GasLab
         }
 
         /// <summary>
-        /// K == -1 or an empty list disables all sensor groups. Otherwise the buttons are
-        /// relabelled for the sensor at K, and any button past its types is blanked and disabled.
+        /// selectedIndex == -1 or an empty list disables all sensor groups. Otherwise the buttons
+        /// are relabelled for the sensor at selectedIndex, and any button past its types is
+        /// blanked and disabled.
         /// </summary>
         private void enableButtons()
         {
-            if (K == -1 || Sensors.Count <= 0)
+            if (selectedIndex == -1 || Sensors.Count <= 0)
             {
                 grpAuto.Enabled = false;
                 grpCommands.Enabled = false;
@@ -886,7 +885,7 @@ namespace GasLab
             grpCommands.Enabled = true;
             btnEnableCst.Enabled = true;
 
-            if (Sensors[K].config)
+            if (Sensors[selectedIndex].config)
                 btnConfig.Visible = true;
             else
                 btnConfig.Visible = false;
@@ -894,7 +893,7 @@ namespace GasLab
             List<Button> btns = new List<Button> { btn00, btn01, btn02, btn03, btn04, btn05, btn06, btn07 };
             int ind = 0;
             // These sensors read all values at once, so they get a single "Read Sensor" button.
-            if (Sensors[K] is kSeries || Sensors[K].intModel == 5 || Sensors[K].intModel == 4 || Sensors[K] is cm_LP8)
+            if (Sensors[selectedIndex] is kSeries || Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4 || Sensors[selectedIndex] is cm_LP8)
             {
                 btns[ind].Enabled = true;
                 btns[ind].Text = "Read Sensor";
@@ -904,7 +903,7 @@ namespace GasLab
             {
                 // One button per data type. Data.Types must hold at most eight entries, the number
                 // of buttons.
-                foreach (cmDataType dt in Sensors[K].Data.Types)
+                foreach (cmDataType dt in Sensors[selectedIndex].Data.Types)
                 {
                     btns[ind].Enabled = true;
                     btns[ind].Text = "Read " + dt.String;
@@ -933,26 +932,26 @@ namespace GasLab
             logsWritten = 0;
             double interval;
             double totalDuration;
-            // kSeries models 4 and 5 get a stricter floor, checked in seconds: 0.5 minutes gives a
-            // = 30 and passes, 15 seconds fails. Non-numeric text throws here, outside the try
-            // below.
-            if (Sensors[K] is kSeries )
+            // kSeries models 4 and 5 get a stricter floor, checked in seconds: 0.5 minutes gives
+            // intervalSeconds = 30 and passes, 15 seconds fails. Non-numeric text throws here,
+            // outside the try below.
+            if (Sensors[selectedIndex] is kSeries )
             {
-                if (Sensors[K].intModel == 5 || Sensors[K].intModel == 4)
+                if (Sensors[selectedIndex].intModel == 5 || Sensors[selectedIndex].intModel == 4)
                 {
-                    double a = double.Parse(txtInterval.Text);
+                    double intervalSeconds = double.Parse(txtInterval.Text);
                     switch (intervalIndex)
                     {
                         case 1:
-                            a = a * 60;
+                            intervalSeconds = intervalSeconds * 60;
                             break;
                         case 2:
-                            a = a * 3600;
+                            intervalSeconds = intervalSeconds * 3600;
                             break;
                         case 0:
                             break;
                     }
-                    if (a < 20)
+                    if (intervalSeconds < 20)
                     {
                         System.Windows.Forms.MessageBox.Show("For ELG/BLG Units the minimum logging interval is 20 seconds.", "Logging Interval Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         txtInterval.Focus();
@@ -1005,7 +1004,7 @@ namespace GasLab
                 }
                 totalDuration = double.Parse(txtDur.Text);
                 // intervals and duration successfully parsed.
-                double durFinal = 0;
+                double readingCount = 0;
                 switch (durationIndex)
                 {
                     case 0:
@@ -1013,27 +1012,27 @@ namespace GasLab
                         // The reading count is the duration in seconds divided by the interval in
                         // seconds. One hour at a 30000 ms interval gives 3600 / 30000 * 1000 =
                         // 120. Case 3 takes int.MaxValue passes, so logging runs until stopped.
-                        durFinal = (totalDuration / interval) * 1000.0;
+                        readingCount = (totalDuration / interval) * 1000.0;
                         break; //seconds
                     case 1:
                         this.duration = TimeSpan.FromMinutes(totalDuration);
-                        durFinal = (totalDuration * 60 / interval) * 1000.0;
+                        readingCount = (totalDuration * 60 / interval) * 1000.0;
                         break; //minutes
                     case 2:
                         this.duration = TimeSpan.FromHours(totalDuration);
-                        durFinal = (totalDuration * 3600 / interval) * 1000.0;
+                        readingCount = (totalDuration * 3600 / interval) * 1000.0;
                         break; //hours
                     case 3:
                         this.duration = TimeSpan.FromMilliseconds(0);
-                        durFinal = int.MaxValue;
+                        readingCount = int.MaxValue;
                         break; // unlimited
                 }
                 // Used for display only: 30000 ms gives 1000 / 30000 ≈ 0.033 Hz, which
                 // ProcessLogging shows in lblLog.
                 logFrequency = 1000.0 / (interval);
                 // Only the selected sensor's data set is flagged. ProcessLogging(true) clears the
-                // flag on whichever sensor K selects at that time.
-                Sensors[K].Data.loggingActive = true;
+                // flag on whichever sensor selectedIndex points at then.
+                Sensors[selectedIndex].Data.loggingActive = true;
 
                 foreach (cmSensor s in Sensors)
                 {
@@ -1051,7 +1050,7 @@ namespace GasLab
                 
                 // Both values are truncated to int: a 1.5 s interval becomes 1500, and 120.9
                 // readings become 120.
-                return new System.Collections.Generic.List<int>() { (int)interval, (int)durFinal};                
+                return new System.Collections.Generic.List<int>() { (int)interval, (int)readingCount};                
                 
             }
             catch (Exception ex)
@@ -1072,24 +1071,23 @@ namespace GasLab
         private void ProcessLogging( bool stopLogging = false)
         {
             DateTime logDate_Time = DateTime.Now;
-            List<cmDataSet> logDat = new List<cmDataSet>();
 
             // Checked means the selected sensor only; the box reads "Only Show/Log Selected
             // Sensor". Unchecked reads every connected sensor, and all readings are stamped with
             // the same logDate_Time.
             if (chkAll.Checked)
             {
-                this.Sensors[K].isLogging = true;
-                this.Sensors[K].ReadALL(logDate_Time);
-                this.Sensors[K].lastRead = logDate_Time;
-                this.Sensors[K].isLogging = false;
+                this.Sensors[selectedIndex].isLogging = true;
+                this.Sensors[selectedIndex].ReadALL(logDate_Time);
+                this.Sensors[selectedIndex].lastRead = logDate_Time;
+                this.Sensors[selectedIndex].isLogging = false;
                 // Waits up to 500 × 2 ms, about one second, for BUSY to clear before writing.
                 // After that the write goes ahead anyway.
-                for(int i =0; this.Sensors[K].BUSY && i < 500 ; i++) 
+                for(int i =0; this.Sensors[selectedIndex].BUSY && i < 500 ; i++) 
                 {
                     System.Threading.Thread.Sleep(2);
                 }
-                cmDataHelper.appendCSVFileWithSensor(this.SessionFileName, Sensors[K], ref logDate_Time);
+                cmDataHelper.appendCSVFileWithSensor(this.SessionFileName, Sensors[selectedIndex], ref logDate_Time);
             }
             else
             {
@@ -1115,7 +1113,7 @@ namespace GasLab
             if (stopLogging)
             {
                 isLogging = false;
-                this.Sensors[K].Data.loggingActive = false;
+                this.Sensors[selectedIndex].Data.loggingActive = false;
                 this.btnConfig.Enabled = true;
                 this.btnStartAuto.Text = "Start Logging";
             }
@@ -1228,7 +1226,7 @@ namespace GasLab
 
             if (chkAll.Checked && Sensors.Count > 0)
             {
-                cmDataSet ds = Sensors[K].Data;
+                cmDataSet ds = Sensors[selectedIndex].Data;
                 // The arrays are sized by Types.Count, and nIndex counts curves. has(type, false)
                 // gives how many ranges of one type the sensor holds.
                 PointPairList[] lists = new PointPairList[ds.Types.Count];
@@ -1236,24 +1234,24 @@ namespace GasLab
                 int nIndex = 0;
                 for (int i = 0; i < 18; i++) //iterates thorugh cmTypes
                 {
-                    if (Sensors[K].has((solvaRia.dType)i, true) != 0) //not all and is gas
+                    if (Sensors[selectedIndex].has((solvaRia.dType)i, true) != 0) //not all and is gas
                     {
-                        for (int j = 0; j < Sensors[K].has((solvaRia.dType)i, false); j++) // iterates through the number of Ranges (cmRes) for cmType (j)
+                        for (int j = 0; j < Sensors[selectedIndex].has((solvaRia.dType)i, false); j++) // iterates through the number of Ranges (cmRes) for cmType (j)
                         {
-                            cmDataType t2 = Sensors[K].Type((solvaRia.dType)i, j);
+                            cmDataType dataType = Sensors[selectedIndex].Type((solvaRia.dType)i, j);
                             myPane.YAxisList[i].IsVisible = true;
-                            double[] values = Sensors[K].Data.getData((solvaRia.dType)i, titleString, j);
-                            double[] times = Sensors[K].Data.getZedTimes((solvaRia.dType)i, j);
+                            double[] values = Sensors[selectedIndex].Data.getData((solvaRia.dType)i, titleString, j);
+                            double[] times = Sensors[selectedIndex].Data.getZedTimes((solvaRia.dType)i, j);
 
                             // min keeps the earliest start of any curve, while max takes the end
                             // of the last curve drawn.
-                            if (min > Sensors[K].Data.getMinTime())
-                                min = Sensors[K].Data.getMinTime();
-                            max = Sensors[K].Data.getMaxTime();
+                            if (min > Sensors[selectedIndex].Data.getMinTime())
+                                min = Sensors[selectedIndex].Data.getMinTime();
+                            max = Sensors[selectedIndex].Data.getMaxTime();
 
                             lists[nIndex] = new PointPairList(times, values); 
-                            graphs[nIndex] = new LineItem(t2.String, lists[nIndex], t2.graphColor, SymbolType.Circle, 2);
-                            graphs[nIndex].Symbol.Fill = new Fill(t2.graphColor);
+                            graphs[nIndex] = new LineItem(dataType.String, lists[nIndex], dataType.graphColor, SymbolType.Circle, 2);
+                            graphs[nIndex].Symbol.Fill = new Fill(dataType.graphColor);
                             myPane.CurveList.Add(graphs[nIndex]);
                             graphs[nIndex].YAxisIndex = i;
                             nIndex++;
@@ -1278,7 +1276,7 @@ namespace GasLab
                         {
                             for (int j = 0; j < sen.has((solvaRia.dType)i, false); j++) // iterates through the number of Ranges (cmRes) for cmType (j)
                             {
-                                cmDataType t2 = sen.Type((solvaRia.dType)i, j);
+                                cmDataType dataType = sen.Type((solvaRia.dType)i, j);
                                 myPane.YAxisList[i].IsVisible = true;
                                 double[] values = sen.Data.getData((solvaRia.dType)i, titleString, j);
                                 double[] times = sen.Data.getZedTimes((solvaRia.dType)i, j);
@@ -1289,7 +1287,7 @@ namespace GasLab
                                     max = sen.Data.getMaxTime();
 
                                 lists[nIndex] = new PointPairList(times, values);
-                                graphs[nIndex] = new LineItem(t2.String + "[" + sen.Name + "]", lists[nIndex], changeCol(t2.graphColor, cIndex[i]), SymbolType.None);
+                                graphs[nIndex] = new LineItem(dataType.String + "[" + sen.Name + "]", lists[nIndex], changeCol(dataType.graphColor, cIndex[i]), SymbolType.None);
                                 myPane.CurveList.Add(graphs[nIndex]);
                                 graphs[nIndex].YAxisIndex = i;
                                 nIndex++;
@@ -1323,8 +1321,7 @@ namespace GasLab
             byte R = (byte)(color.R + (deg * 75));
             byte G = (byte)(color.G + (deg * 85));
             byte B = (byte)(color.B + (deg * 65));
-            Color newCol =  Color.FromArgb(255, R, G, B);
-            return newCol;
+            return Color.FromArgb(255, R, G, B);
         }
 
         private void initializeGraph()
@@ -1334,10 +1331,9 @@ namespace GasLab
             //Asssembly containing resources
             var thisExe = Assembly.GetExecutingAssembly();
 
-            var resources = thisExe.GetManifestResourceNames();
             //Resource stream, for PNG images
             System.IO.Stream stream = thisExe.GetManifestResourceStream("GasLab.Resources.GasLab_New_Molecule_Software_Logo1.png");
-            TextureBrush brush = new TextureBrush(Image.FromStream(stream) as System.Drawing.Bitmap);
+            TextureBrush brush = new TextureBrush(Image.FromStream(stream));
             myPane.Chart.Fill = new Fill(brush);
 
             addAxis();
@@ -1623,16 +1619,16 @@ namespace GasLab
                 grpAuto.Enabled = true;
                 grpCommands.Enabled = true;
 
-                // Kcount continues from its current value here rather than restarting.
+                // sensorNameCount continues from its current value here rather than restarting.
                 foreach (cmSensor s in this.backup)
                 {
                     this.Sensors.Add(s);
                     lstConnected.Items.Add(s.ToString());
-                    Kcount++;
-                    txtName.Text = "sensor" + Kcount.ToString();
+                    sensorNameCount++;
+                    txtName.Text = "sensor" + sensorNameCount.ToString();
                 }
 
-                this.K = 0;
+                this.selectedIndex = 0;
                 if (lstConnected.Items.Count > 0)
                     lstConnected.SetSelected(0, true);
                 
@@ -1704,20 +1700,19 @@ namespace GasLab
                 {
                     // Only the first log opened from live view saves the live sensors. Moving
                     // between logs must not overwrite the backup with imported sensors.
-                    bool backup1 = selectedLog == "";
+                    bool fromLiveView = selectedLog == "";
 
                     string logName = lstLogs.SelectedItem.ToString();
                     selectedLog = logName;
-                    List<cmSensor> importFile = new List<cmSensor>();
-                    importFile = cmDataHelper.importCSV(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/GaslabLogs/" + logName);
-                    if (importFile == null)
+                    List<cmSensor> importedSensors = cmDataHelper.importCSV(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/GaslabLogs/" + logName);
+                    if (importedSensors == null)
                     {
                         MessageBox.Show("There was an error reading the file\nIs it open in another application?");
                         switchView("LIVE");
                         lstLogs.SelectedIndex = -1;
                         return;
                     }
-                    else if (importFile != null && importFile.Count<cmSensor>() < 1)
+                    else if (importedSensors != null && importedSensors.Count < 1)
                     {
                         MessageBox.Show("No data was found in the file selected.");
                         switchView("LIVE");
@@ -1725,7 +1720,7 @@ namespace GasLab
                         return;
                     }
 
-                    if (backup1)
+                    if (fromLiveView)
                     {
                         this.backup.Clear();
                         foreach (cmSensor s in this.Sensors)
@@ -1736,20 +1731,20 @@ namespace GasLab
 
                     lstConnected.Items.Clear();
                     Sensors.Clear();
-                    // Kcount restarts, so default names continue from the number of imported
+                    // sensorNameCount restarts, so default names continue from the number of imported
                     // sensors.
-                    this.Kcount = 0;
+                    this.sensorNameCount = 0;
 
 
-                    foreach (cmSensor s in importFile)
+                    foreach (cmSensor s in importedSensors)
                     {
                         Sensors.Add(s);
                         this.lstConnected.Items.Add(s.ToString());
-                        this.Kcount++;
-                        this.txtName.Text = "sensor" + Kcount.ToString();
+                        this.sensorNameCount++;
+                        this.txtName.Text = "sensor" + sensorNameCount.ToString();
                         this.UpdateTree();
                     }
-                    this.K = 0;
+                    this.selectedIndex = 0;
                     switchView("LOG");
                     RefreshGraph();
                 }
@@ -1793,8 +1788,8 @@ namespace GasLab
             lstConnected.Items.Add(dSen.ToString());
             this.rtbTerm.Text += "**** " + dSen.Model + "   '" + txtName.Text + "' Connected on " + cmbPorts.Text + " ****\n";
 
-            Kcount++;
-            this.txtName.Text = "sensor" + Kcount.ToString();
+            sensorNameCount++;
+            this.txtName.Text = "sensor" + sensorNameCount.ToString();
             lstConnected.SelectedIndex = lstConnected.Items.Count - 1;
         }
 
@@ -1894,7 +1889,7 @@ namespace GasLab
             Process.Start("http://evlerix.example");
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void I2CSelect_CheckedChanged(object sender, EventArgs e)
         {
             System.Windows.Forms.CheckBox cb = (System.Windows.Forms.CheckBox)sender;
 
@@ -1903,8 +1898,8 @@ namespace GasLab
 
         private void kitDropdown_SelectedIndexChanged(object sender, EventArgs e)
         {
-            System.Windows.Forms.ComboBox kit = (System.Windows.Forms.ComboBox)sender;
-            this.kit = kit.SelectedIndex;
+            System.Windows.Forms.ComboBox dropdown = (System.Windows.Forms.ComboBox)sender;
+            this.kit = dropdown.SelectedIndex;
             
         }
 
