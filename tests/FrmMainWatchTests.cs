@@ -84,7 +84,7 @@ namespace solvaRia.Tests
                     SynchronizationContext.SetSynchronizationContext(new UiContext());
                     main = new frm_main();
                     // The ports the machine already has count as probed, so only the sims are:
-                    // cmAQ500 probes a silent port for minutes (GAPS 2.1.6), calling
+                    // cmAQ500 probes a silent port for minutes, calling
                     // Application.DoEvents on the timer thread, which can crash Mono.
                     var probed = F<Dictionary<string, cmSensor>>(F(main, "m_portManager"), "m_ports");
                     foreach (string port in SerialPort.GetPortNames().Except(sims.Select(s => s.PortName))) probed[port] = new dummySensor();
