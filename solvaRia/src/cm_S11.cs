@@ -573,11 +573,11 @@ namespace solvaRia
         /// </summary>
         public void GetABC(Action<int> callback)
         {
-            var getAddressCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0D, 0x00, 0x01 };
-            addCRC(ref getAddressCommand);
+            var getABCCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0D, 0x00, 0x01 };
+            addCRC(ref getABCCommand);
             clearPort();
-            sendPacket(getAddressCommand);
-            writeHex(getAddressCommand, 1);
+            sendPacket(getABCCommand);
+            writeHex(getABCCommand, 1);
 
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
@@ -602,7 +602,7 @@ namespace solvaRia
                     else
                     {
                         readPacket = new List<byte>();
-                        sendPacket(getAddressCommand);
+                        sendPacket(getABCCommand);
                     }
 
                 };
@@ -638,11 +638,11 @@ namespace solvaRia
         /// </summary>
         public void GetMeasurementPeriod(Action<int> callback)
         {
-            var getAddressCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0B, 0x00, 0x01 };
-            addCRC(ref getAddressCommand);
+            var getPeriodCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0B, 0x00, 0x01 };
+            addCRC(ref getPeriodCommand);
             clearPort();
-            sendPacket(getAddressCommand);
-            writeHex(getAddressCommand, 1);
+            sendPacket(getPeriodCommand);
+            writeHex(getPeriodCommand, 1);
 
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
@@ -667,7 +667,7 @@ namespace solvaRia
                     else
                     {
                         readPacket = new List<byte>();
-                        sendPacket(getAddressCommand);
+                        sendPacket(getPeriodCommand);
                     }
 
                 };
@@ -704,11 +704,11 @@ namespace solvaRia
         /// </summary>
         private void resetSystem(Action<bool> callback)
         {
-            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x01, 0x00, 0x01, 0x02, 0x00, 0xFF };
-            addCRC(ref setABCCommand);
+            var resetCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x01, 0x00, 0x01, 0x02, 0x00, 0xFF };
+            addCRC(ref resetCommand);
             clearPort();
-            sendPacket(setABCCommand);
-            writeHex(setABCCommand, 1);
+            sendPacket(resetCommand);
+            writeHex(resetCommand, 1);
             callback(true);
         }
 
@@ -796,11 +796,11 @@ namespace solvaRia
             first &= 0xFF;
             byte second = (byte)seconds;
             second &= 0xFF;
-            var setmeasureperiod = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, first, second };
-            addCRC(ref setmeasureperiod);
+            var setPeriodCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, first, second };
+            addCRC(ref setPeriodCommand);
             clearPort();
-            sendPacket(setmeasureperiod);
-            writeHex(setmeasureperiod, 1);
+            sendPacket(setPeriodCommand);
+            writeHex(setPeriodCommand, 1);
 
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
@@ -825,7 +825,7 @@ namespace solvaRia
                     else
                     {
                         readPacket = new List<byte>();
-                        sendPacket(setmeasureperiod);
+                        sendPacket(setPeriodCommand);
                     }
 
                 };
