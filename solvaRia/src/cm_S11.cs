@@ -498,12 +498,11 @@ namespace solvaRia
         /// Writes the new address with function 0x43 to 0x0000, then chains copyAddressToRAM. The
         /// callback fires only from the end of that chain or from a timeout. Address is not
         /// changed, so later commands still go to the old address. A value above 255 is truncated
-        /// by the byte cast, and the &amp; 0xFF after it has no further effect.
+        /// by the byte cast.
         /// </summary>
         public void setAddress(int address, Action<bool> callback)
         {
             byte addr = (byte)address;
-            addr &= 0xFF;
             var setAddressCommand = new List<byte>() { (byte)Address, 0x43, 0x00, 0x00, 0x01, addr };
             addCRC(ref setAddressCommand);
             clearPort();
@@ -719,11 +718,9 @@ namespace solvaRia
         /// </summary>
         public void setABC(int hours, Action<bool> callback)
         {
-            byte first = (byte)(hours >> 8);
-            first &= 0xFF;
-            byte second = (byte)hours;
-            second &= 0xFF;
-            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0D, 0x00, 0x01, 0x02, first, second };
+            byte high = (byte)(hours >> 8);
+            byte low = (byte)hours;
+            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0D, 0x00, 0x01, 0x02, high, low };
             addCRC(ref setABCCommand);
             clearPort();
             sendPacket(setABCCommand);
@@ -792,11 +789,9 @@ namespace solvaRia
         /// </summary>
         public void setMeasurementPeriod(int seconds, Action<bool> callback)
         {
-            byte first = (byte)(seconds >> 8);
-            first &= 0xFF;
-            byte second = (byte)seconds;
-            second &= 0xFF;
-            var setPeriodCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, first, second };
+            byte high = (byte)(seconds >> 8);
+            byte low = (byte)seconds;
+            var setPeriodCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, high, low };
             addCRC(ref setPeriodCommand);
             clearPort();
             sendPacket(setPeriodCommand);
@@ -929,12 +924,10 @@ namespace solvaRia
         /// </summary>
         public void calibrateAmbient(Action<bool> callback)
         {
-            int spec = 400;
-            byte first = (byte)(spec >> 8);
-            first &= 0xFF;
-            byte second = (byte)spec;
-            second &= 0xFF;
-            var calibrateCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x02, 0x00, 0x01, 0x02, first, second };
+            int target = 400;
+            byte high = (byte)(target >> 8);
+            byte low = (byte)target;
+            var calibrateCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x02, 0x00, 0x01, 0x02, high, low };
             addCRC(ref calibrateCommand);
             clearPort();
             sendPacket(calibrateCommand);
