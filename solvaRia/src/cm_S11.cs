@@ -627,7 +627,7 @@ namespace solvaRia
                     clearPort();
                     writeHex(readPacket, 2);
                     receiveDataPacket = null;
-                    callback(evaluateABC(readPacket));
+                    callback(evaluateWord(readPacket));
                 }
             };
         }
@@ -692,7 +692,7 @@ namespace solvaRia
                     clearPort();
                     writeHex(readPacket, 2);
                     receiveDataPacket = null;
-                    callback(evaluateABC(readPacket));
+                    callback(evaluateWord(readPacket));
                 }
             };
         }
@@ -1126,7 +1126,7 @@ namespace solvaRia
             {
                 return true;
             }
-            if ((byte)(packet[1] & 0x80) != 0)
+            if ((packet[1] & 0x80) != 0)
             {
                 return true;
             }
@@ -1211,20 +1211,16 @@ namespace solvaRia
         /// </summary>
         private int evaluateAddress(List<byte> packet)
         {
-            int retVal = (int)(packet[3]);
-            return retVal;
+            return packet[3];
         }
 
         /// <summary>
-        /// This is the same big-endian decode of bytes 3 and 4. GetMeasurementPeriod reuses it, so
-        /// both registers are read as one 16-bit word.
+        /// This is the same big-endian decode of bytes 3 and 4. GetABC and GetMeasurementPeriod
+        /// both use it, so both registers are read as one 16-bit word.
         /// </summary>
-        private int evaluateABC(List<byte> packet)
+        private int evaluateWord(List<byte> packet)
         {
-            int firstByte = (((int)packet[3]) << 8) & 0xFF00;
-            int secondByte = (int)packet[4];
-            secondByte &= 0xFF;
-            return firstByte + secondByte;
+            return (packet[3] << 8) + packet[4];
         }
 
         /// <summary>
@@ -1233,11 +1229,7 @@ namespace solvaRia
         /// </summary>
         private Int32 evaluateCO2(List<byte> packet)
         {
-            int firstByte = (((int)packet[3]) << 8) & 0xFF00;
-            int secondByte = (int)packet[4];
-            secondByte &= 0xFF;
-            int retVal = firstByte + secondByte;
-            return retVal;
+            return (packet[3] << 8) + packet[4];
         }
     }
 }
