@@ -60,7 +60,7 @@ namespace solvaRia
             // Opens the dialog with tab index 2 already selected when the caller asks for the log
             // page.
             if (setLogPage)
-                cf.tabDatalogs.SelectedIndex = 2;
+                cf.tabConfig.SelectedIndex = 2;
             cf.ShowDialog();
         }
 

@@ -15,7 +15,7 @@ namespace solvaRia
 
         private void InitializeComponent()
         {
-            this.tabDatalogs = new System.Windows.Forms.TabControl();
+            this.tabConfig = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.tabPage3 = new System.Windows.Forms.TabPage();
@@ -43,8 +43,8 @@ namespace solvaRia
             this.dlgSave = new System.Windows.Forms.SaveFileDialog();
             this.dlgOpen = new System.Windows.Forms.OpenFileDialog();
             this.SuspendLayout();
-            this.tabDatalogs.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tabDatalogs.Name = "tabDatalogs";
+            this.tabConfig.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabConfig.Name = "tabConfig";
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Text = "Settings";
             this.tabPage2.Name = "tabPage2";
@@ -162,9 +162,9 @@ namespace solvaRia
             this.grpSettings.Controls.Add(this.lblLow);
             this.grpSettings.Controls.Add(this.cmbLow);
             this.grpSettings.Controls.Add(this.btnWrite);
-            this.tabDatalogs.Controls.Add(this.tabPage1);
-            this.tabDatalogs.Controls.Add(this.tabPage2);
-            this.tabDatalogs.Controls.Add(this.tabPage3);
+            this.tabConfig.Controls.Add(this.tabPage1);
+            this.tabConfig.Controls.Add(this.tabPage2);
+            this.tabConfig.Controls.Add(this.tabPage3);
             this.tabPage1.Controls.Add(this.grpSettings);
             this.tabPage2.Controls.Add(this.btnClock);
             this.tabPage2.Controls.Add(this.btnMemory);
@@ -176,7 +176,7 @@ namespace solvaRia
             this.tabPage3.Controls.Add(this.btnLoad);
             this.tabPage3.Controls.Add(this.txtLog);
             this.ClientSize = new System.Drawing.Size(480, 360);
-            this.Controls.Add(this.tabDatalogs);
+            this.Controls.Add(this.tabConfig);
             this.Controls.Add(this.lblStatus);
             this.Name = "cm_frmConfigSAN11";
             this.Text = "Configure";
@@ -184,7 +184,7 @@ namespace solvaRia
             this.ResumeLayout(false);
         }
 
-        internal System.Windows.Forms.TabControl tabDatalogs;
+        internal System.Windows.Forms.TabControl tabConfig;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.TabPage tabPage3;
