@@ -136,7 +136,7 @@ namespace solvaRia
                 }
             };
 
-            ReceiveDataPacket b = delegate (List<byte> rcvPacket) {
+            receiveDataPacket = delegate (List<byte> rcvPacket) {
                 if (timer != null)
                 {
                     timer.Stop();
@@ -154,7 +154,6 @@ namespace solvaRia
                     receiveDataPacket = null;
                 }
             };
-            receiveDataPacket = b;
         }
 
         /// <summary>
@@ -166,9 +165,9 @@ namespace solvaRia
             int len = packet.Count;
             if (len < 2)
                 return false;
-            byte b1 = packet[len - 2];
-            char b2 = (char)packet[len - 1];
-            if (b1 == 13 && b2 == '\n')
+            byte secondLast = packet[len - 2];
+            char last = (char)packet[len - 1];
+            if (secondLast == 13 && last == '\n')
             {
                 return true;
             }
@@ -183,16 +182,16 @@ namespace solvaRia
         void parseDeviceInformationPacket(List<byte> packet)
         {
             string responseString = new ASCIIEncoding().GetString(packet.ToArray()).TrimEnd('\r', '\n');
-            string[] split = responseString.Split(',');
+            string[] fields = responseString.Split(',');
 
-            string[] value = split[0].Split('=');
-            serialNumber = Convert.ToInt32(value[1]);
+            string[] keyValue = fields[0].Split('=');
+            serialNumber = Convert.ToInt32(keyValue[1]);
 
-            value = split[2].Split('=');
-            string index = value[1];
+            keyValue = fields[2].Split('=');
+            string label = keyValue[1];
             // Strings not listed here leave logPeriodIndex unchanged. For example, "300s" gives 3,
             // which setLoggingPeriod sends back as "P300".
-            switch (index)
+            switch (label)
             {
                 case "30s":
                     logPeriodIndex = 0;
@@ -219,14 +218,14 @@ namespace solvaRia
                     break;
             }
 
-            value = split[3].Split('=');
-            manDownOn = Convert.ToInt32(value[1]);
+            keyValue = fields[3].Split('=');
+            manDownOn = Convert.ToInt32(keyValue[1]);
 
-            value = split[4].Split('=');
-            index = value[1];
+            keyValue = fields[4].Split('=');
+            label = keyValue[1];
             // The high and low alarms share one label table. "5000ppm TWA" maps to 1, and labels
             // not listed leave the index unchanged.
-            switch (index)
+            switch (label)
             {
                 case "5000ppm":
                     hiAlarmIndex = 0;
@@ -249,9 +248,9 @@ namespace solvaRia
                     break;
             }
 
-            value = split[5].Split('=');
-            index = value[1];
-            switch (index)
+            keyValue = fields[5].Split('=');
+            label = keyValue[1];
+            switch (label)
             {
                 case "5000ppm":
                     loAlarmIndex = 0;
@@ -304,8 +303,8 @@ namespace solvaRia
         {
             // The device clock gets local PC time as yyMMddHHmmss. For example, 5 March 2024
             // 14:07:09 is sent as "SAN-11 TC240305140709".
-            string setRTC = DateTime.Now.ToString("yyMMddHHmmss");
-            string instructionString = "SAN-11 TC" + setRTC;
+            string timestamp = DateTime.Now.ToString("yyMMddHHmmss");
+            string instructionString = "SAN-11 TC" + timestamp;
             List<byte> packet = new List<byte>();
             packet.AddRange(Encoding.ASCII.GetBytes(instructionString));
             sendPacket(packet);
@@ -404,7 +403,7 @@ namespace solvaRia
                 }
             };
 
-            ReceiveDataPacket b = delegate (List<byte> rcvPacket) {
+            receiveDataPacket = delegate (List<byte> rcvPacket) {
                 if (timer != null)
                 {
                     timer.Stop();
@@ -412,7 +411,6 @@ namespace solvaRia
                 }
                 readPacket.AddRange(rcvPacket);
             };
-            receiveDataPacket = b;
             // Started here, so a device that sends nothing, as with an empty log, also ends after
             // three ticks.
             timer.Start();
@@ -440,13 +438,13 @@ namespace solvaRia
         {
             // Splitting on CR and LF separately while dropping empty entries handles both CRLF and
             // bare LF line endings.
-            string[] all_csvData = dataFile.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = dataFile.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
-            foreach (string line in all_csvData)
+            foreach (string line in lines)
             {
                 string[] csvData = line.Split(',');
                 // Minimum of valid data
-                if (csvData[0] != "0" && csvData[0] != "11" && csvData.Count() >= 10)
+                if (csvData[0] != "0" && csvData[0] != "11" && csvData.Length >= 10)
                 {
                     try
                     {
@@ -460,7 +458,7 @@ namespace solvaRia
                         DateTime time = new DateTime(Year, Month, Day, Hour, Minute, Second);
 
                         int gas = Convert.ToInt32(csvData[(int)SAN11LogEnum.Gas]);
-                        double temperture = Convert.ToDouble(csvData[(int)SAN11LogEnum.Temperature], CultureInfo.InvariantCulture);
+                        double temperature = Convert.ToDouble(csvData[(int)SAN11LogEnum.Temperature], CultureInfo.InvariantCulture);
                         double humidity = Convert.ToDouble(csvData[(int)SAN11LogEnum.Humidity], CultureInfo.InvariantCulture);
                         // The temperature, humidity and alarm values are parsed only as a check
                         // and then discarded.
@@ -468,8 +466,7 @@ namespace solvaRia
 
                         // Only gas is charted. It is pushed to the first data type, which
                         // setValues adds as CO2.
-                        cmDataType cmdtGas = Data.Types[0];
-                        Data.Push(cmdtGas, gas, time, 0, false);
+                        Data.Push(Data.Types[0], gas, time, 0, false);
                     }
                     catch (Exception) { }
                 }
