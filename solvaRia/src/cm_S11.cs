@@ -498,12 +498,11 @@ namespace solvaRia
         /// Writes the new address with function 0x43 to 0x0000, then chains copyAddressToRAM. The
         /// callback fires only from the end of that chain or from a timeout. Address is not
         /// changed, so later commands still go to the old address. A value above 255 is truncated
-        /// by the byte cast, and the &amp; 0xFF after it has no further effect.
+        /// by the byte cast.
         /// </summary>
         public void setAddress(int address, Action<bool> callback)
         {
             byte addr = (byte)address;
-            addr &= 0xFF;
             var setAddressCommand = new List<byte>() { (byte)Address, 0x43, 0x00, 0x00, 0x01, addr };
             addCRC(ref setAddressCommand);
             clearPort();
@@ -573,11 +572,11 @@ namespace solvaRia
         /// </summary>
         public void GetABC(Action<int> callback)
         {
-            var getAddressCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0D, 0x00, 0x01 };
-            addCRC(ref getAddressCommand);
+            var getABCCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0D, 0x00, 0x01 };
+            addCRC(ref getABCCommand);
             clearPort();
-            sendPacket(getAddressCommand);
-            writeHex(getAddressCommand, 1);
+            sendPacket(getABCCommand);
+            writeHex(getABCCommand, 1);
 
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
@@ -602,7 +601,7 @@ namespace solvaRia
                     else
                     {
                         readPacket = new List<byte>();
-                        sendPacket(getAddressCommand);
+                        sendPacket(getABCCommand);
                     }
 
                 };
@@ -628,7 +627,7 @@ namespace solvaRia
                     clearPort();
                     writeHex(readPacket, 2);
                     receiveDataPacket = null;
-                    callback(evaluateABC(readPacket));
+                    callback(evaluateWord(readPacket));
                 }
             };
         }
@@ -638,11 +637,11 @@ namespace solvaRia
         /// </summary>
         public void GetMeasurementPeriod(Action<int> callback)
         {
-            var getAddressCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0B, 0x00, 0x01 };
-            addCRC(ref getAddressCommand);
+            var getPeriodCommand = new List<byte> { (byte)Address, 0x03, 0x00, 0x0B, 0x00, 0x01 };
+            addCRC(ref getPeriodCommand);
             clearPort();
-            sendPacket(getAddressCommand);
-            writeHex(getAddressCommand, 1);
+            sendPacket(getPeriodCommand);
+            writeHex(getPeriodCommand, 1);
 
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
@@ -667,7 +666,7 @@ namespace solvaRia
                     else
                     {
                         readPacket = new List<byte>();
-                        sendPacket(getAddressCommand);
+                        sendPacket(getPeriodCommand);
                     }
 
                 };
@@ -693,7 +692,7 @@ namespace solvaRia
                     clearPort();
                     writeHex(readPacket, 2);
                     receiveDataPacket = null;
-                    callback(evaluateABC(readPacket));
+                    callback(evaluateWord(readPacket));
                 }
             };
         }
@@ -704,11 +703,11 @@ namespace solvaRia
         /// </summary>
         private void resetSystem(Action<bool> callback)
         {
-            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x01, 0x00, 0x01, 0x02, 0x00, 0xFF };
-            addCRC(ref setABCCommand);
+            var resetCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x01, 0x00, 0x01, 0x02, 0x00, 0xFF };
+            addCRC(ref resetCommand);
             clearPort();
-            sendPacket(setABCCommand);
-            writeHex(setABCCommand, 1);
+            sendPacket(resetCommand);
+            writeHex(resetCommand, 1);
             callback(true);
         }
 
@@ -719,11 +718,9 @@ namespace solvaRia
         /// </summary>
         public void setABC(int hours, Action<bool> callback)
         {
-            byte first = (byte)(hours >> 8);
-            first &= 0xFF;
-            byte second = (byte)hours;
-            second &= 0xFF;
-            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0D, 0x00, 0x01, 0x02, first, second };
+            byte high = (byte)(hours >> 8);
+            byte low = (byte)hours;
+            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0D, 0x00, 0x01, 0x02, high, low };
             addCRC(ref setABCCommand);
             clearPort();
             sendPacket(setABCCommand);
@@ -792,15 +789,13 @@ namespace solvaRia
         /// </summary>
         public void setMeasurementPeriod(int seconds, Action<bool> callback)
         {
-            byte first = (byte)(seconds >> 8);
-            first &= 0xFF;
-            byte second = (byte)seconds;
-            second &= 0xFF;
-            var setmeasureperiod = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, first, second };
-            addCRC(ref setmeasureperiod);
+            byte high = (byte)(seconds >> 8);
+            byte low = (byte)seconds;
+            var setPeriodCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, high, low };
+            addCRC(ref setPeriodCommand);
             clearPort();
-            sendPacket(setmeasureperiod);
-            writeHex(setmeasureperiod, 1);
+            sendPacket(setPeriodCommand);
+            writeHex(setPeriodCommand, 1);
 
             var readPacket = new List<byte>();
             var trigger = new Timer(1000);
@@ -825,7 +820,7 @@ namespace solvaRia
                     else
                     {
                         readPacket = new List<byte>();
-                        sendPacket(setmeasureperiod);
+                        sendPacket(setPeriodCommand);
                     }
 
                 };
@@ -929,12 +924,10 @@ namespace solvaRia
         /// </summary>
         public void calibrateAmbient(Action<bool> callback)
         {
-            int spec = 400;
-            byte first = (byte)(spec >> 8);
-            first &= 0xFF;
-            byte second = (byte)spec;
-            second &= 0xFF;
-            var calibrateCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x02, 0x00, 0x01, 0x02, first, second };
+            int target = 400;
+            byte high = (byte)(target >> 8);
+            byte low = (byte)target;
+            var calibrateCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x02, 0x00, 0x01, 0x02, high, low };
             addCRC(ref calibrateCommand);
             clearPort();
             sendPacket(calibrateCommand);
@@ -1133,7 +1126,7 @@ namespace solvaRia
             {
                 return true;
             }
-            if ((byte)(packet[1] & 0x80) != 0)
+            if ((packet[1] & 0x80) != 0)
             {
                 return true;
             }
@@ -1218,20 +1211,16 @@ namespace solvaRia
         /// </summary>
         private int evaluateAddress(List<byte> packet)
         {
-            int retVal = (int)(packet[3]);
-            return retVal;
+            return packet[3];
         }
 
         /// <summary>
-        /// This is the same big-endian decode of bytes 3 and 4. GetMeasurementPeriod reuses it, so
-        /// both registers are read as one 16-bit word.
+        /// This is the same big-endian decode of bytes 3 and 4. GetABC and GetMeasurementPeriod
+        /// both use it, so both registers are read as one 16-bit word.
         /// </summary>
-        private int evaluateABC(List<byte> packet)
+        private int evaluateWord(List<byte> packet)
         {
-            int firstByte = (((int)packet[3]) << 8) & 0xFF00;
-            int secondByte = (int)packet[4];
-            secondByte &= 0xFF;
-            return firstByte + secondByte;
+            return (packet[3] << 8) + packet[4];
         }
 
         /// <summary>
@@ -1240,11 +1229,7 @@ namespace solvaRia
         /// </summary>
         private Int32 evaluateCO2(List<byte> packet)
         {
-            int firstByte = (((int)packet[3]) << 8) & 0xFF00;
-            int secondByte = (int)packet[4];
-            secondByte &= 0xFF;
-            int retVal = firstByte + secondByte;
-            return retVal;
+            return (packet[3] << 8) + packet[4];
         }
     }
 }
