@@ -244,7 +244,6 @@ namespace solvaRia
           return;
         if (timer != null)
         {
-          timer.Elapsed -= null;
           timer.Stop();
           timer = null;
         }

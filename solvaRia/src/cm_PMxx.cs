@@ -221,7 +221,6 @@ namespace solvaRia {
                     // The received bytes accumulate across chunks until the reply passes the check.
                     if (validateCalibrationPacket(readPacket)) {
                         if (timer != null) {
-                            timer.Elapsed -= null;
                             timer.Stop();
                             timer = null;
                         }

@@ -411,7 +411,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -482,7 +481,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -553,7 +551,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -620,7 +617,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -685,7 +681,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -767,7 +762,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -839,7 +833,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -905,7 +898,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -975,7 +967,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -1041,7 +1032,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }
@@ -1054,7 +1044,6 @@ namespace solvaRia
                 {
                     if (trigger != null)
                     {
-                        trigger.Elapsed -= null;
                         trigger.Stop();
                         trigger = null;
                     }

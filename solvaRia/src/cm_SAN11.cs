@@ -125,7 +125,6 @@ namespace solvaRia
                     if (timer != null)
                     {
                         timer.Stop();
-                        timer.Elapsed -= null;
                         timer = null;
                     }
 
@@ -394,7 +393,6 @@ namespace solvaRia
                     if (timer != null)
                     {
                         timer.Stop();
-                        timer.Elapsed -= null;
                         timer = null;
                     }
 

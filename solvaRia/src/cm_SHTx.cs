@@ -239,7 +239,6 @@ namespace solvaRia {
 
                     if (validateCalibrationPacket(readPacket)) {
                         if (timer != null) {
-                            timer.Elapsed -= null;
                             timer.Stop();
                             timer = null;
                         }
@@ -302,7 +301,6 @@ namespace solvaRia {
 
                     if (validateCalibrationPacket(readPacket)) {
                         if (timer != null) {
-                            timer.Elapsed -= null;
                             timer.Stop();
                             timer = null;
                         }

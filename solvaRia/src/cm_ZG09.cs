@@ -402,7 +402,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -486,7 +485,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -564,7 +562,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -646,7 +643,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -724,7 +720,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -806,7 +801,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -884,7 +878,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -966,7 +959,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -1045,7 +1037,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -1124,7 +1115,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -1204,7 +1194,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -1289,7 +1278,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -1370,7 +1358,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
@@ -1392,7 +1379,6 @@ namespace solvaRia
                 {
                     if (readTimer != null)
                     {
-                        readTimer.Elapsed -= null;
                         readTimer.Stop();
                         readTimer = null;
                     }
