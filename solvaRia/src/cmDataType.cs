@@ -50,11 +50,11 @@ namespace solvaRia
             nodeView = newNode;
 
             // Child order is fixed: updateNode writes children 0 to 3 by position.
-            TreeNode qq = new TreeNode("Readings: ???");   
-            TreeNode q = new TreeNode("Value: ???");  
-            TreeNode qqq = new TreeNode("Max: ???");
-            TreeNode qqqq = new TreeNode("Min: ???");
-            newNode.Nodes.AddRange(new TreeNode[] { qq, q, qqq, qqqq });
+            TreeNode readingsNode = new TreeNode("Readings: ???");   
+            TreeNode valueNode = new TreeNode("Value: ???");  
+            TreeNode maxNode = new TreeNode("Max: ???");
+            TreeNode minNode = new TreeNode("Min: ???");
+            newNode.Nodes.AddRange(new TreeNode[] { readingsNode, valueNode, maxNode, minNode });
         }
 
         public int getCount()
@@ -121,8 +121,7 @@ namespace solvaRia
                 {
                     // One quoted CSV cell, e.g. 2150 in a decimal type gives "21.5",; a negative
                     // index or invalid slot gives a bare comma so columns stay aligned.
-                    string r = "\"" + (Dec ? ((double)Values[timInd]) / 100 : Values[timInd]) + "\",";
-                    return r;
+                    return "\"" + (Dec ? ((double)Values[timInd]) / 100 : Values[timInd]) + "\",";
                 }
             }
             return ",";
@@ -196,10 +195,10 @@ namespace solvaRia
         {
             List<double> data = new List<double>();
             double mult = 1;
-            bool temp = false;
+            bool fahrenheit = false;
             // Fahrenheit conversion applies only to TEMP after scaling, e.g. 2150 -> 21.5 -> 70.7.
             if (Type == dType.TEMP && form.Contains('f'))
-                temp = true;
+                fahrenheit = true;
             // Decimal types are stored times 100; otherwise '%' scales by 0.0001, e.g. 209000 ->
             // 20.9.
             if (Dec)
@@ -218,7 +217,7 @@ namespace solvaRia
                 {
 
                     double val = ((double)Values[i]) * mult;
-                    if (temp)
+                    if (fahrenheit)
                         val = val * 1.8 + 32;
                     data.Add(val);
                 }
