@@ -159,9 +159,9 @@ namespace solvaRia
         {
             List<double> ret = new List<double>();
             double dec = 1;
-            bool f = false;
+            bool fahrenheit = false;
             // Temperature is converted to Fahrenheit when form contains 'f'.
-            if (cmType.Type == dType.TEMP && form.Contains('f')) f = true;
+            if (cmType.Type == dType.TEMP && form.Contains('f')) fahrenheit = true;
             if (cmType.Dec)
             {
                 dec = 0.01;
@@ -178,7 +178,7 @@ namespace solvaRia
                 if (cmType.Valid[i])
                 {
                     double x = (double)cmType.Values[i] * dec;
-                    if (f) x = x * 1.8 + 32;
+                    if (fahrenheit) x = x * 1.8 + 32;
                     ret.Add(x);
                 }
 
@@ -205,8 +205,8 @@ namespace solvaRia
             List<double> ret = new List<double>();
             cmDataType cmType = Type(type, ind);
             double dec = 1;
-            bool f = false;
-            if (type == dType.TEMP && form.Contains('f')) f = true;
+            bool fahrenheit = false;
+            if (type == dType.TEMP && form.Contains('f')) fahrenheit = true;
             double scale = 100; // Divide by 100 to get actual.
             if (cmType.Dec)
             {
@@ -225,7 +225,7 @@ namespace solvaRia
                 if (cmType.Valid[i])
                 {
                     double x = (double)cmType.Values[i] * dec;
-                    if (f) x = x * 1.8 + 32;
+                    if (fahrenheit) x = x * 1.8 + 32;
                     ret.Add(x);
                 }
             }
