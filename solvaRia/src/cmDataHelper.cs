@@ -181,11 +181,11 @@ namespace solvaRia
 
            
             cmDataSet curSD = new cmDataSet("");
-            int IDimentions = nameStrings.Count();
-            int[] typeFinder = new int[IDimentions];
-            dType[] types = new dType[IDimentions];
+            int columnCount = nameStrings.Count();
+            int[] setOfColumn = new int[columnCount];
+            dType[] types = new dType[columnCount];
             // Column zero holds the timestamp, so type columns start at one.
-            for (int i = 1; i < IDimentions; i++) //First should be date blank。
+            for (int i = 1; i < columnCount; i++) //First should be date blank。
             {
                 string cn = nameStrings[i].Trim();
                 string ct = typeStrings[i].Trim();
@@ -203,14 +203,14 @@ namespace solvaRia
                     types[i] = tt;
                 }
                 // Maps each column to the set it belongs to.
-                typeFinder[i] = sets.Count() - 1;
+                setOfColumn[i] = sets.Count() - 1;
 
             }
             for (int l = sInd; l < lines.Count(); l++ )
             {
                 string[] vals = lines[l].Split(',');
                 DateTime linetime = DateTime.ParseExact(vals[0], "MM/dd/yy H:mm:ss.fff", CultureInfo.CurrentCulture);
-                for (int i = 1; i < IDimentions; i++) //First should be date blank。
+                for (int i = 1; i < columnCount; i++) //First should be date blank。
                 {
                     try
                     {
@@ -230,7 +230,7 @@ namespace solvaRia
                                     intValue = (int)(double.Parse(vals[i]));
                                 }
                                 
-                                sets[typeFinder[i]].Push(types[i], intValue, linetime);
+                                sets[setOfColumn[i]].Push(types[i], intValue, linetime);
                             }
                         }
                
@@ -243,8 +243,7 @@ namespace solvaRia
             }
             foreach (cmDataSet s in sets)
             {
-                cmSensor ns = new dummySensor(s);
-                Sensors.Add(ns);
+                Sensors.Add(new dummySensor(s));
                 
             }
 
