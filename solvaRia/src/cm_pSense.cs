@@ -10,11 +10,11 @@ namespace solvaRia
     /// </summary>
     public class cm_pSense : cmSensor
     {
-        double tmpCo2 = 0;
-        double tmpDew = 0;
-        double tmpWet = 0;
-        double tmpTemp = 0;
-        double tmpHum = 0;
+        double lastCo2 = 0;
+        double lastDew = 0;
+        double lastWet = 0;
+        double lastTemp = 0;
+        double lastHum = 0;
 
         public cm_pSense(string port, string name) : base(port, name)
         {
@@ -32,28 +32,28 @@ namespace solvaRia
         {
             double val = 0;
 
-            int tmpVal = 0;
+            int stored = 0;
 
             switch (type)
             {
-                case dType.CO2: val = tmpCo2; break;
-                case dType.TEMP: val = tmpTemp; break;
-                case dType.RH: val = tmpHum; break;
-                case dType.DEW: val = tmpDew; break;
-                case dType.WET: val = tmpWet; break;
+                case dType.CO2: val = lastCo2; break;
+                case dType.TEMP: val = lastTemp; break;
+                case dType.RH: val = lastHum; break;
+                case dType.DEW: val = lastDew; break;
+                case dType.WET: val = lastWet; break;
             }
 
             // Types with decimals are stored as hundredths, e.g. 21.57 becomes 2157.
             if (Type(type).Dec)
             {
-                tmpVal = (int)Math.Round(val * 100);
+                stored = (int)Math.Round(val * 100);
             }
             else
             {
-                tmpVal = (int)val;
+                stored = (int)val;
             }
 
-            Data.Push(type, tmpVal, time);
+            Data.Push(type, stored, time);
         }
 
         public override void Read(cmDataType type, DateTime time)
@@ -98,11 +98,11 @@ namespace solvaRia
                     // wet-bulb, 'd' is dew point); any other prefix is ignored.
                     switch (line[0])
                     {
-                        case 'C': tmpCo2 = val; break;
-                        case 'H': tmpHum = val; break;
-                        case 'T': tmpTemp = val; break;
-                        case 'w': tmpWet = val; break;
-                        case 'd': tmpDew = val; break;
+                        case 'C': lastCo2 = val; break;
+                        case 'H': lastHum = val; break;
+                        case 'T': lastTemp = val; break;
+                        case 'w': lastWet = val; break;
+                        case 'd': lastDew = val; break;
                     }
                 }
             }
