@@ -90,7 +90,7 @@ namespace solvaRia
                 return -255;
             }
             string key = " " + command[0] + " ";
-            string line = readln(packetBuffer[0]);
+            string line = asText(packetBuffer[0]);
             for (int i = 0; i < 3 && !line.Contains(key); i++)
             {
                 line = readln();

@@ -42,7 +42,7 @@ namespace solvaRia
         {
             if (sendReq(packet, addChecksum, 1) && Protocol == packetType.ascii)
             {
-                writeLine(readln(packetBuffer[0]).TrimEnd(), 2);
+                writeLine(asText(packetBuffer[0]).TrimEnd(), 2);
             }
         }
 
@@ -73,12 +73,12 @@ namespace solvaRia
             List<int> values = new List<int>();
             if (Protocol == packetType.ascii)
             {
-                string[] f = sendReq(new List<byte> { (byte)'A' }, true) ? readln(packetBuffer[0]).Split(' ') : new string[0];
+                string[] fields = sendReq(new List<byte> { (byte)'A' }, true) ? asText(packetBuffer[0]).Split(' ') : new string[0];
                 // The fields after O, T, P and % in the units of the types below.
                 double[] scale = { 100, 10, 1, 100 };
-                for (int i = 0; i < scale.Length && 2 * i + 1 < f.Length; i++)
+                for (int i = 0; i < scale.Length && 2 * i + 1 < fields.Length; i++)
                 {
-                    values.Add((int)Math.Round(getDigits(f[2 * i + 1], true) * scale[i]));
+                    values.Add((int)Math.Round(getDigits(fields[2 * i + 1], true) * scale[i]));
                 }
             }
             else

@@ -495,7 +495,7 @@ namespace solvaRia
         /// <summary>
         /// The packet as ASCII text, line ends included.
         /// </summary>
-        public string readln(List<byte> packet)
+        public string asText(List<byte> packet)
         {
             return Encoding.ASCII.GetString(packet.ToArray());
         }

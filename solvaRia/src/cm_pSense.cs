@@ -84,7 +84,7 @@ namespace solvaRia
         {
             // CRLF becomes ':' so a packet holding several lines splits the same way as a packet
             // of ':'-separated fields.
-            string data = readln(packet).Replace("\r\n", ":");
+            string data = asText(packet).Replace("\r\n", ":");
 
             foreach (string line in data.Split(':'))
             {
