@@ -147,7 +147,7 @@ namespace solvaRia
 
             try
             {
-                lines = File.ReadAllLines(fileName).ToList<string>();
+                lines = File.ReadAllLines(fileName).ToList();
             }
             catch
             {

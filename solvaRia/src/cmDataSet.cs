@@ -177,7 +177,7 @@ namespace solvaRia
             {
                 if (cmType.Valid[i])
                 {
-                    double x = (double)cmType.Values[i] * dec;
+                    double x = cmType.Values[i] * dec;
                     if (fahrenheit) x = x * 1.8 + 32;
                     ret.Add(x);
                 }
@@ -224,7 +224,7 @@ namespace solvaRia
             {
                 if (cmType.Valid[i])
                 {
-                    double x = (double)cmType.Values[i] * dec;
+                    double x = cmType.Values[i] * dec;
                     if (fahrenheit) x = x * 1.8 + 32;
                     ret.Add(x);
                 }

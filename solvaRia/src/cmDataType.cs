@@ -130,7 +130,7 @@ namespace solvaRia
         public double getVal()
         {
             if (Dec)
-                return ((double)Value) * 0.01;
+                return Value * 0.01;
             else
                 return Value;
         }
@@ -216,7 +216,7 @@ namespace solvaRia
                 if (Valid[i])
                 {
 
-                    double val = ((double)Values[i]) * mult;
+                    double val = Values[i] * mult;
                     if (fahrenheit)
                         val = val * 1.8 + 32;
                     data.Add(val);
