@@ -95,25 +95,21 @@ namespace solvaRia
         /// </summary>
         public static double getScaling(SensorType s)
         {
-            SensorParameters.SensorDataRow row = getRow(s);
-            return row.Scaling;
+            return getRow(s).Scaling;
         }
         public static string getName(SensorType s)
         {
-            SensorParameters.SensorDataRow row = getRow(s);
-            return row.Name;
+            return getRow(s).Name;
         }
 
         public static string getMeasure(SensorType s)
         {
-            SensorParameters.SensorDataRow row = getRow(s);
-            return row.Measure;
+            return getRow(s).Measure;
         }
 
         public static string getUnits(SensorType s)
         {
-            SensorParameters.SensorDataRow row = getRow(s);
-            return row.Units;
+            return getRow(s).Units;
         }
     }
 }
