@@ -77,10 +77,7 @@ namespace solvaRia
             nodeView.Nodes[1].Text = "Value: " + getString(Value);
             nodeView.Nodes[2].Text = "Max: " + getString(Max);
             nodeView.Nodes[3].Text = "Min: " + getString(Min);
-            if (updateGraph != null)
-            {
-                updateGraph?.Invoke();
-            }
+            updateGraph?.Invoke();
         }
 
         public string getString(int val)
