@@ -149,8 +149,7 @@ namespace solvaRia
             {
                 if (cmType.Valid[i])
                 {
-                    XDate x = new XDate(Time[i]);
-                    ret.Add(x);
+                    ret.Add(new XDate(Time[i]));
                 }
             }
             return ret.ToArray();

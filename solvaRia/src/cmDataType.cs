@@ -182,8 +182,7 @@ namespace solvaRia
             {
                 if (Valid[i])
                 {
-                    XDate xlDateTime = new XDate(parent.Time[i].ToOADate());
-                    times.Add(xlDateTime);
+                    times.Add(new XDate(parent.Time[i].ToOADate()));
                 }
             }
             return times.ToArray();
