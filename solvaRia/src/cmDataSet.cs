@@ -149,8 +149,7 @@ namespace solvaRia
             {
                 if (cmType.Valid[i])
                 {
-                    XDate x = new XDate(Time[i]);
-                    ret.Add(x);
+                    ret.Add(new XDate(Time[i]));
                 }
             }
             return ret.ToArray();
@@ -159,9 +158,9 @@ namespace solvaRia
         {
             List<double> ret = new List<double>();
             double dec = 1;
-            bool f = false;
+            bool fahrenheit = false;
             // Temperature is converted to Fahrenheit when form contains 'f'.
-            if (cmType.Type == dType.TEMP && form.Contains('f')) f = true;
+            if (cmType.Type == dType.TEMP && form.Contains('f')) fahrenheit = true;
             if (cmType.Dec)
             {
                 dec = 0.01;
@@ -177,8 +176,8 @@ namespace solvaRia
             {
                 if (cmType.Valid[i])
                 {
-                    double x = (double)cmType.Values[i] * dec;
-                    if (f) x = x * 1.8 + 32;
+                    double x = cmType.Values[i] * dec;
+                    if (fahrenheit) x = x * 1.8 + 32;
                     ret.Add(x);
                 }
 
@@ -205,8 +204,8 @@ namespace solvaRia
             List<double> ret = new List<double>();
             cmDataType cmType = Type(type, ind);
             double dec = 1;
-            bool f = false;
-            if (type == dType.TEMP && form.Contains('f')) f = true;
+            bool fahrenheit = false;
+            if (type == dType.TEMP && form.Contains('f')) fahrenheit = true;
             double scale = 100; // Divide by 100 to get actual.
             if (cmType.Dec)
             {
@@ -224,8 +223,8 @@ namespace solvaRia
             {
                 if (cmType.Valid[i])
                 {
-                    double x = (double)cmType.Values[i] * dec;
-                    if (f) x = x * 1.8 + 32;
+                    double x = cmType.Values[i] * dec;
+                    if (fahrenheit) x = x * 1.8 + 32;
                     ret.Add(x);
                 }
             }

@@ -50,11 +50,11 @@ namespace solvaRia
             nodeView = newNode;
 
             // Child order is fixed: updateNode writes children 0 to 3 by position.
-            TreeNode qq = new TreeNode("Readings: ???");   
-            TreeNode q = new TreeNode("Value: ???");  
-            TreeNode qqq = new TreeNode("Max: ???");
-            TreeNode qqqq = new TreeNode("Min: ???");
-            newNode.Nodes.AddRange(new TreeNode[] { qq, q, qqq, qqqq });
+            TreeNode readingsNode = new TreeNode("Readings: ???");   
+            TreeNode valueNode = new TreeNode("Value: ???");  
+            TreeNode maxNode = new TreeNode("Max: ???");
+            TreeNode minNode = new TreeNode("Min: ???");
+            newNode.Nodes.AddRange(new TreeNode[] { readingsNode, valueNode, maxNode, minNode });
         }
 
         public int getCount()
@@ -77,10 +77,7 @@ namespace solvaRia
             nodeView.Nodes[1].Text = "Value: " + getString(Value);
             nodeView.Nodes[2].Text = "Max: " + getString(Max);
             nodeView.Nodes[3].Text = "Min: " + getString(Min);
-            if (updateGraph != null)
-            {
-                updateGraph?.Invoke();
-            }
+            updateGraph?.Invoke();
         }
 
         public string getString(int val)
@@ -121,8 +118,7 @@ namespace solvaRia
                 {
                     // One quoted CSV cell, e.g. 2150 in a decimal type gives "21.5",; a negative
                     // index or invalid slot gives a bare comma so columns stay aligned.
-                    string r = "\"" + (Dec ? ((double)Values[timInd]) / 100 : Values[timInd]) + "\",";
-                    return r;
+                    return "\"" + (Dec ? ((double)Values[timInd]) / 100 : Values[timInd]) + "\",";
                 }
             }
             return ",";
@@ -131,7 +127,7 @@ namespace solvaRia
         public double getVal()
         {
             if (Dec)
-                return ((double)Value) * 0.01;
+                return Value * 0.01;
             else
                 return Value;
         }
@@ -186,8 +182,7 @@ namespace solvaRia
             {
                 if (Valid[i])
                 {
-                    XDate xlDateTime = new XDate(parent.Time[i].ToOADate());
-                    times.Add(xlDateTime);
+                    times.Add(new XDate(parent.Time[i].ToOADate()));
                 }
             }
             return times.ToArray();
@@ -196,10 +191,10 @@ namespace solvaRia
         {
             List<double> data = new List<double>();
             double mult = 1;
-            bool temp = false;
+            bool fahrenheit = false;
             // Fahrenheit conversion applies only to TEMP after scaling, e.g. 2150 -> 21.5 -> 70.7.
             if (Type == dType.TEMP && form.Contains('f'))
-                temp = true;
+                fahrenheit = true;
             // Decimal types are stored times 100; otherwise '%' scales by 0.0001, e.g. 209000 ->
             // 20.9.
             if (Dec)
@@ -217,8 +212,8 @@ namespace solvaRia
                 if (Valid[i])
                 {
 
-                    double val = ((double)Values[i]) * mult;
-                    if (temp)
+                    double val = Values[i] * mult;
+                    if (fahrenheit)
                         val = val * 1.8 + 32;
                     data.Add(val);
                 }
