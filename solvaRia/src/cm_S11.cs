@@ -713,9 +713,9 @@ namespace solvaRia
         /// </summary>
         public void setABC(int hours, Action<bool> callback)
         {
-            byte high = (byte)(hours >> 8);
-            byte low = (byte)hours;
-            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0D, 0x00, 0x01, 0x02, high, low };
+            byte highByte = (byte)(hours >> 8);
+            byte lowByte = (byte)hours;
+            var setABCCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0D, 0x00, 0x01, 0x02, highByte, lowByte };
             addCRC(ref setABCCommand);
             clearPort();
             sendPacket(setABCCommand);
@@ -783,9 +783,9 @@ namespace solvaRia
         /// </summary>
         public void setMeasurementPeriod(int seconds, Action<bool> callback)
         {
-            byte high = (byte)(seconds >> 8);
-            byte low = (byte)seconds;
-            var setPeriodCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, high, low };
+            byte highByte = (byte)(seconds >> 8);
+            byte lowByte = (byte)seconds;
+            var setPeriodCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x0B, 0x00, 0x01, 0x02, highByte, lowByte };
             addCRC(ref setPeriodCommand);
             clearPort();
             sendPacket(setPeriodCommand);
@@ -917,9 +917,9 @@ namespace solvaRia
         public void calibrateAmbient(Action<bool> callback)
         {
             int target = 400;
-            byte high = (byte)(target >> 8);
-            byte low = (byte)target;
-            var calibrateCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x02, 0x00, 0x01, 0x02, high, low };
+            byte highByte = (byte)(target >> 8);
+            byte lowByte = (byte)target;
+            var calibrateCommand = new List<byte>() { (byte)Address, 0x10, 0x00, 0x02, 0x00, 0x01, 0x02, highByte, lowByte };
             addCRC(ref calibrateCommand);
             clearPort();
             sendPacket(calibrateCommand);
