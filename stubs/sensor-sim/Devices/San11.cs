@@ -49,17 +49,17 @@ namespace SensorSim
         void Do(string c, List<byte> output)
         {
             int n;
-            bool num = int.TryParse(c.Length > 1 ? c.Substring(1) : "", out n);
+            bool hasNumber = int.TryParse(c.Length > 1 ? c.Substring(1) : "", out n);
             string text = null;
             if (c == "I")
                 text = string.Format("SN={0},FW=1.00,LP={1}s,MD={2},HA={3},LA={4}\r\n",
                     GetInt("serial", 12345), period, manDown, alarms[hi], alarms[lo]);
             else if (c == "D") text = Log();
             else if (c == "RES") records = 0;
-            else if (c[0] == 'P' && num) period = n;
-            else if (c[0] == 'M' && num) manDown = n;
-            else if (c[0] == 'H' && num && n >= 0 && n < alarms.Length) hi = n;
-            else if (c[0] == 'L' && num && n >= 0 && n < alarms.Length) lo = n;
+            else if (c[0] == 'P' && hasNumber) period = n;
+            else if (c[0] == 'M' && hasNumber) manDown = n;
+            else if (c[0] == 'H' && hasNumber && n >= 0 && n < alarms.Length) hi = n;
+            else if (c[0] == 'L' && hasNumber && n >= 0 && n < alarms.Length) lo = n;
             if (text != null) output.AddRange(Encoding.ASCII.GetBytes(text));
         }
 
